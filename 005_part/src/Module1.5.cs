@@ -1,0 +1,1006 @@
+using System;
+
+internal partial class Module1
+{
+	internal static unsafe ushort SetDefaultHubInputR(ushort mFlng, F23DflangeS* flngS)
+	{
+		F23DflangeS* ptr;
+		ushort result = 0;
+		// Each flange record in flngS is 528 bytes, so flange mFlng starts at mFlng * 528; for
+		// example, flange 1 starts at byte 528.
+		ptr = (F23DflangeS*)((nint)flngS + mFlng * 528);
+		switch (*(ushort*)((nint)ptr + 48))
+		{
+		case 0:
+			// Type 0 takes its diameters and thickness from the shell geometry at flngS + 1104,
+			// then sets its cylinder pointers from that shell.
+			F23DCopyDiaThk((F23DGeometryShell*)((nint)flngS + 1104), (F23DGeometryShell*)((nint)ptr + 432));
+			F23GeometryCylDiaPtrs((F23DGeometryShell*)((nint)flngS + 1104), (F23DGeometryShell*)((nint)ptr + 432));
+			break;
+		case 1:
+		case 2:
+			// Types 1 and 2 need the flag at +50 to be set, and return 23 when it is zero.
+			if (*(ushort*)((nint)ptr + 50) == 0)
+			{
+				return 23;
+			}
+			if (FlangeHasHub(1, mFlng, flngS) != 0)
+			{
+				F23DCopyDiaThk((F23DGeometryShell*)((nint)flngS + 1104), (F23DGeometryShell*)((nint)ptr + 432));
+			}
+			break;
+		default:
+			return 1;
+		}
+		// When the flag at +50 is zero, the hub is fully specified: slope, length and the two
+		// diameter checks all run. Otherwise only the length at +424 is copied from +464.
+		if (*(ushort*)((nint)ptr + 50) == 0)
+		{
+			result = SetMaxHubSlope((F23Dflange*)((nint)ptr + 48));
+			if (result != 0)
+			{
+				return result;
+			}
+			// The back of the flange is taken as position 0.0, and the hub length comes from the
+			// value at +480.
+			result = SetHubLength(*(double*)((nint)ptr + 480), 0.0, (F23DGeometryHub*)((nint)ptr + 416));
+			if (result != 0)
+			{
+				return result;
+			}
+			// This returns 5 when the value at +424 fails comparison mode 3 against +464. It must
+			// run after SetHubLength has written +424.
+			if (CompareReal(*(double*)((nint)ptr + 424), 3, *(double*)((nint)ptr + 464)) != 0)
+			{
+				return 5;
+			}
+			// Passing 1 selects the second entry of the pair at +408 (byte 416) in ChkHubSlope.
+			result = ChkHubSlope(1, (F23Dflange*)((nint)ptr + 48));
+			if (result != 0)
+			{
+				return result;
+			}
+			// This result is kept and returned unless the check just after it returns 6 first.
+			result = F23DGeometryNoidSet(3, (F23DGeometryShell*)((nint)ptr + 432));
+			if (CompareReal(*(double*)((nint)ptr + 464), 3, *(double*)((nint)ptr + 312)) != 0)
+			{
+				return 6;
+			}
+		}
+		else
+		{
+			*(double*)((nint)ptr + 424) = *(double*)((nint)ptr + 464);
+		}
+		return result;
+	}
+
+	internal static unsafe ushort SetHubLength(double hubLen, double locBackOfFlange, F23DGeometryHub* hub)
+	{
+		return F23DGeometrySetLength(0, hubLen, locBackOfFlange, (F23DGeometryShell*)((nint)hub + 16));
+	}
+
+	internal static unsafe ushort FlangeHasHub(ushort inclWeld, ushort mFlng, F23DflangeS* flngS)
+	{
+		ushort result = 0;
+		F23DflangeS* ptr = (F23DflangeS*)((nint)flngS + mFlng * 528);
+		switch (*(ushort*)((nint)ptr + 48))
+		{
+		case 0:
+			result = 1;
+			break;
+		case 1:
+		case 2:
+			// With inclWeld == 1, any value other than 3 at flngS + 4 counts the weld as a hub,
+			// whatever the flag at +50 says.
+			if ((inclWeld == 1 && *(ushort*)((nint)flngS + 4) != 3) || *(ushort*)((nint)ptr + 50) == 0)
+			{
+				result = 1;
+				break;
+			}
+			break;
+		case 3:
+			// Type 3 has a hub only when the flag at +50 is zero. Any type not listed returns 0.
+			result = ((*(ushort*)((nint)ptr + 50) == 0) ? ((ushort)1) : result);
+			break;
+		}
+		return result;
+	}
+
+	internal static unsafe ushort SetMaxHubSlope(F23Dflange* flng)
+	{
+		// Selector 0 gives a maximum slope of 1/3 and selector 1 gives 1.0. Any other value
+		// returns error 1 and leaves +24 unchanged.
+		ushort num = *(ushort*)((nint)flng + 4);
+		if (num == 0)
+		{
+			*(double*)((nint)flng + 24) = 0.3333333333333333;
+		}
+		else if (num == 1)
+		{
+			*(double*)((nint)flng + 24) = 1.0;
+		}
+		else
+		{
+			return 1;
+		}
+		return 0;
+	}
+
+	internal static unsafe ushort ChkHubSlope(ushort odid, F23Dflange* flng)
+	{
+		// The radial rise is half the diameter difference, and dividing by the slope limit gives
+		// the shortest length allowed. For example, diameters 120 and 100 with a slope of 1/3 give
+		// 10 / (1/3) = 30.
+		double num = fabs(*(double*)((nint)flng + odid * 8 + 408) - *(double*)((nint)flng + 376)) * 0.5;
+		// The slope at +24 must not be zero here; SetMaxHubSlope only ever writes 1/3 or 1.0.
+		num /= *(double*)((nint)flng + 24);
+		ushort result;
+		// This returns 16 when the length at +448 fails comparison mode 4 against the required
+		// length.
+		if (CompareReal(*(double*)((nint)flng + 448), 4, num) == 0)
+		{
+			result = 0;
+		}
+		else
+		{
+			result = 16;
+		}
+		return result;
+	}
+
+	internal static unsafe ushort FlangeCheckGap(F23DflangeS* flngS, double* gap)
+	{
+		ushort result = 0;
+		*gap = 0.0;
+		switch (*(ushort*)((nint)flngS + 48))
+		{
+		case 0:
+			break;
+		case 1:
+		case 2:
+		case 3:
+			if (*(ushort*)((nint)flngS + 2) != 0)
+			{
+				*gap = (*(double*)((nint)flngS + 1136) - *(double*)((nint)flngS + 312)) * 0.5;
+			}
+			else
+			{
+				*gap = (*(double*)((nint)flngS + 320) - *(double*)((nint)flngS + 1128)) * 0.5;
+			}
+			// This returns 6 when the gap fails comparison mode 4 against zero.
+			result = ((CompareReal(*gap, 4, 0.0) == 0) ? ((ushort)result) : (ushort)6);
+			break;
+		default:
+			return 1;
+		}
+		return result;
+	}
+
+	internal static unsafe ushort CheckFlangeWelds(ushort mFlng, F23DflangeS* flngS)
+	{
+		F23DflangeS* ptr = (F23DflangeS*)((nint)flngS + mFlng * 528);
+		switch (*(ushort*)((nint)ptr + 48))
+		{
+		case 0:
+		case 3:
+			break;
+		case 1:
+		case 2:
+		{
+			double num;
+			double num2;
+			double num3;
+			if (*(ushort*)((nint)flngS + 2) == 0)
+			{
+				double num4 = *(double*)((nint)ptr + 320);
+				double num5 = *(double*)((nint)flngS + 1128);
+				num = (num4 - num5) * 0.5;
+				num2 = (num4 - *(double*)((nint)flngS + 1136)) * 0.5;
+				if (*(ushort*)((nint)ptr + 50) == 0)
+				{
+					num3 = (*(double*)((nint)ptr + 456) - num5) * 0.5;
+				}
+				else
+				{
+					num3 = (*(double*)((nint)ptr + 312) - num5) * 0.5;
+				}
+			}
+			else
+			{
+				double num6 = *(double*)((nint)flngS + 1136);
+				double num7 = *(double*)((nint)ptr + 312);
+				num = (num6 - num7) * 0.5;
+				num2 = (*(double*)((nint)flngS + 1128) - num7) * 0.5;
+				num3 = (num6 - *(double*)((nint)ptr + 320)) * 0.5;
+			}
+			// Either radial space failing comparison mode 4 against zero returns 6, before any
+			// weld sizes are checked.
+			if (CompareReal(num, 4, 0.0) != 0 || CompareReal(num2, 4, 0.0) != 0)
+			{
+				return 6;
+			}
+			// Only type 1 checks the weld size at +8, against both radial spaces. Both types check
+			// the weld size at +16 just below.
+			if (*(ushort*)((nint)ptr + 48) == 1 && (CompareReal(*(double*)((nint)flngS + 8), 4, num) != 0 || CompareReal(*(double*)((nint)flngS + 8), 2, num2) != 0))
+			{
+				return 22;
+			}
+			if (CompareReal(*(double*)((nint)flngS + 16), 4, num) != 0 || CompareReal(*(double*)((nint)flngS + 16), 2, num3) != 0)
+			{
+				return 22;
+			}
+			break;
+		}
+		default:
+			return 1;
+		}
+		return 0;
+	}
+
+	internal static unsafe ushort SetChkFlng2(ushort mFlng, F23DGeometryData* v, F23Dgasket* aGask, F23DflangeS* flngS)
+	{
+		ushort result = 0;
+		// A zero from the cylinder setup means success. Any other result returns 23 and skips the
+		// facing and lap checks.
+		if (F23DGeometryCylinder(v, (F23DGeometryShell*)((nint)flngS + 1104)) == 0)
+		{
+			ushort num = *(ushort*)flngS;
+			// Facing heights are checked only for the flange whose index is stored in the first
+			// word of flngS.
+			if (mFlng == num)
+			{
+				F23Dfacing* num2 = (F23Dfacing*)((nint)flngS + num * 528 + 88);
+				result = FacingCheckSetHeights(num2, v, aGask);
+				if (result != 0)
+				{
+					return result;
+				}
+			}
+			if (*(ushort*)((nint)flngS + 2) == 0)
+			{
+				result = SetChkFaceLap(mFlng, v, flngS);
+			}
+		}
+		else
+		{
+			result = 23;
+		}
+		return result;
+	}
+
+	internal static unsafe ushort SetChkFaceLap(ushort mFlng, F23DGeometryData* v, F23DflangeS* flngS)
+	{
+		// This applies only when the first word of flngS is 1 and the flange is flange 0.
+		if (*(ushort*)flngS == 1 && mFlng == 0)
+		{
+			*(double*)((nint)flngS + 200) = *(double*)((nint)flngS + 112);
+			// When the value at +216 passes comparison mode 2 against zero, the value at +192 is
+			// kept and must lie between +200 and +104. Otherwise +192 is reset to +104 and the
+			// flag at +88 is set.
+			if (CompareReal(*(double*)((nint)flngS + 216), 2, 0.0) != 0)
+			{
+				*(short*)((nint)flngS + 88) = 0;
+				if (CompareReal(*(double*)((nint)flngS + 192), 5, *(double*)((nint)flngS + 200)) != 0 || CompareReal(*(double*)((nint)flngS + 192), 3, *(double*)((nint)flngS + 104)) != 0)
+				{
+					return 5;
+				}
+			}
+			else
+			{
+				*(short*)((nint)flngS + 88) = 1;
+				*(double*)((nint)flngS + 192) = *(double*)((nint)flngS + 104);
+			}
+		}
+		return 0;
+	}
+
+	internal static unsafe F23Dgasket* SetLapGask(F23Dflange* flng, F23Dgasket* aGask, F23Dgasket* aGaskLap)
+	{
+		// The lap gasket is cleared on every call, even when the caller's aGask is the one
+		// returned.
+		memset(aGaskLap, 0, 456u);
+		if (*(ushort*)flng == 3)
+		{
+			*(short*)((nint)aGaskLap + 6) = 0;
+			*(short*)((nint)aGaskLap + 10) = 1;
+			*(short*)((nint)aGaskLap + 8) = 1;
+			return aGaskLap;
+		}
+		return aGask;
+	}
+
+	internal static unsafe ushort FlangeBoltPcdHubEdge(F23Dbolt* aBolt, F23DflangeS* flngS)
+	{
+		double num;
+		double num2;
+		if (*(ushort*)((nint)flngS + 2) == 0)
+		{
+			switch (*(ushort*)((nint)flngS + 48))
+			{
+			case 0:
+			{
+				num = *(double*)((nint)aBolt + 184) * 2.0 + *(double*)((nint)flngS + 424);
+				if (*(ushort*)((nint)flngS + 50) == 1)
+				{
+					// For flag value 1, the minimum pitch circle also has to clear the larger
+					// diameter at +1128 plus the weld at +64, and the larger of the two limits
+					// wins.
+					double num3 = (*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 64)) * 2.0 + *(double*)((nint)flngS + 1128);
+					num = EngMaxReal(num, num3);
+				}
+				break;
+			}
+			case 1:
+			case 2:
+			case 3:
+				if (*(ushort*)((nint)flngS + 48) == 3)
+				{
+					// Type 3 first sets a minimum pitch circle from +840 plus the bolt value at
+					// +104. The call at the end of the method then overwrites that minimum.
+					SetBoltPcdMin(aBolt, *(double*)((nint)flngS + 840) + *(double*)((nint)aBolt + 104));
+				}
+				num = ((*(ushort*)((nint)flngS + 50) != 1) ? (*(double*)((nint)aBolt + 184) * 2.0 + *(double*)((nint)flngS + 424)) : ((*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 16)) * 2.0 + *(double*)((nint)flngS + 1128)));
+				break;
+			default:
+				return 1;
+			}
+			// The outer limit is the diameter at +312 less twice the bolt value at +176.
+			num2 = *(double*)((nint)flngS + 312) - *(double*)((nint)aBolt + 176) * 2.0;
+		}
+		else
+		{
+			switch (*(ushort*)((nint)flngS + 48))
+			{
+			case 0:
+			{
+				num2 = *(double*)((nint)flngS + 424) - *(double*)((nint)aBolt + 184) * 2.0;
+				if (*(ushort*)((nint)flngS + 50) == 1)
+				{
+					double num4 = *(double*)((nint)flngS + 1136) - (*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 64)) * 2.0;
+					num2 = EngMinReal(num2, num4);
+				}
+				break;
+			}
+			case 1:
+			case 2:
+				num2 = *(double*)((nint)flngS + 1136) - (*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 16)) * 2.0;
+				break;
+			default:
+				return 1;
+			}
+			num = *(double*)((nint)aBolt + 176) * 2.0 + *(double*)((nint)flngS + 320);
+		}
+		// The maximum is set before the minimum. The method returns 6 when BoltPcdIsValid rejects
+		// the resulting range.
+		SetBoltPcdMax(aBolt, num2);
+		SetBoltPcdMin(aBolt, num);
+		return ((BoltPcdIsValid(aBolt) != 0) ? ((ushort)0) : ((ushort)6));
+	}
+
+	internal static unsafe double DS_Bolt55(ushort dCase, ushort mPtr, matl_data* m, double mTemp, double nomDia, uint xtraAction)
+	{
+		// The action bits 0xC5 are added to the caller's xtraAction before the material data is
+		// filled in. DS_BoltA1 and DS_BoltA2 use the same mask.
+		myMatlData(dCase, m, mPtr, xtraAction | 0xC5u, mTemp, nomDia, nomDia);
+		return *(double*)((nint)m + 192) * 1.5;
+	}
+
+	internal unsafe static double DS_PD55(ushort test_case, int p_re20, int p_fT)
+	{
+		double result;
+		if (test_case != 0)
+		{
+			// A nonzero test_case uses 0.9 times the value at p_re20. Otherwise the value at p_fT
+			// is used unchanged.
+			result = E2kGetEngRealPos((ushort)p_re20) * 0.9;
+		}
+		else
+		{
+			result = E2kGetEngRealPos((ushort)p_fT);
+		}
+		return result;
+	}
+
+	internal static unsafe double DS_BoltA1(ushort dCase, ushort mPtr, matl_data* m, double mTemp, double nomDia, uint xtraAction)
+	{
+		myMatlData(dCase, m, mPtr, xtraAction | 0xC5u, mTemp, nomDia, nomDia);
+		return *(double*)((nint)m + 160) * 0.9;
+	}
+
+	internal unsafe static double DS_ASME1(ushort test_case, int p_re20, int p_fT)
+	{
+		double result;
+		if (test_case != 0)
+		{
+			result = E2kGetEngRealPos((ushort)p_re20) * 0.9;
+		}
+		else
+		{
+			result = E2kGetEngRealPos((ushort)p_fT);
+		}
+		return result;
+	}
+
+	internal static unsafe double DS_BoltA2(ushort dCase, ushort mPtr, matl_data* m, double mTemp, double nomDia, uint xtraAction)
+	{
+		myMatlData(dCase, m, mPtr, xtraAction | 0xC5u, mTemp, nomDia, nomDia);
+		return *(double*)((nint)m + 192) * 1.43;
+	}
+
+	internal static unsafe double DS_BoltEN(ushort dCase, ushort mPtr, matl_data* m, double mTemp, double nomDia, uint xtraAction)
+	{
+		myMatlData(dCase, m, mPtr, xtraAction | 0x17u, mTemp, nomDia, nomDia);
+		double* ptr;
+		// For austenitic material, the base stress is a quarter of +144, and a quarter of +152 for
+		// the second value. Other materials use the lower of a quarter of +144 and a third of +160
+		// or +176.
+		if (AmAustenitic(m) != 0)
+		{
+			SetRmDtMenu(m);
+			ptr = (double*)((nint)m + 192);
+			*ptr = *(double*)((nint)m + 144) * 0.25;
+			*(double*)((nint)m + 200) = *(double*)((nint)m + 152) * 0.25;
+		}
+		else
+		{
+			double num = *(double*)((nint)m + 144) * 0.25;
+			double num2 = *(double*)((nint)m + 160) / 3.0;
+			ptr = (double*)((nint)m + 192);
+			*ptr = EngMinReal(num, num2);
+			num2 = *(double*)((nint)m + 176) / 3.0;
+			*(double*)((nint)m + 200) = EngMinReal(num, num2);
+		}
+		// The returned value is read before EnChkSetDesignStress runs, so any change that call
+		// makes to +192 is not returned.
+		double result = *ptr * 1.5;
+		EnChkSetDesignStress(m);
+		return result;
+	}
+
+	internal static unsafe double DS_EN13445(mTestGroup* tG)
+	{
+		double result = 0.0;
+		// When the flag at +110 is zero, the general factors apply. For example, +224 = 300 and
+		// +208 = 600 give min(300 / 1.9, 600 / 3) ≈ 157.9.
+		if (*(ushort*)((nint)tG + 110) == 0)
+		{
+			if (*(ushort*)tG == 0)
+			{
+				double num;
+				if (*(ushort*)((nint)tG + 2) != 0)
+				{
+					num = *(double*)((nint)tG + 240) / 1.9;
+				}
+				else
+				{
+					num = *(double*)((nint)tG + 224) / 1.9;
+				}
+				double num2 = *(double*)((nint)tG + 208) / 3.0;
+				result = EngMinReal(num, num2);
+			}
+			else
+			{
+				result = *(double*)((nint)tG + 224) / 1.33;
+			}
+		}
+		else
+		{
+			matl_data* ptr = (matl_data*)((nint)tG + 64);
+			double num;
+			double num2;
+			if (AmAustenitic(ptr) != 0)
+			{
+				SetReP1Menu(ptr);
+				ushort num3 = *(ushort*)((nint)tG + 108);
+				// The value at +108 selects the austenitic rule: 35 or more, 30 to 34, and below
+				// 30 ends in a fatal error.
+				if (num3 >= 35)
+				{
+					if (*(ushort*)tG == 0)
+					{
+						if (*(ushort*)((nint)tG + 2) != 0)
+						{
+							if (CompareReal(*(double*)((nint)tG + 216), 2, 0.0) != 0)
+							{
+								SetRmDtMenu(ptr);
+							}
+							num = *(double*)((nint)tG + 248) / 1.2;
+							num2 = *(double*)((nint)tG + 216) / 3.0;
+							double num5 = EngMinReal(num, num2);
+							num = *(double*)((nint)tG + 248) / 1.5;
+							// The result is the larger of value / 1.5 and min(value / 1.2,
+							// strength / 3). For example, 240 and 600 give max(160, min(200, 200))
+							// = 200.
+							result = EngMaxReal(num, num5);
+						}
+						else
+						{
+							num = *(double*)((nint)tG + 232) / 1.2;
+							num2 = *(double*)((nint)tG + 208) / 3.0;
+							double num5 = EngMinReal(num, num2);
+							num = *(double*)((nint)tG + 232) / 1.5;
+							result = EngMaxReal(num, num5);
+						}
+					}
+					else
+					{
+						num = *(double*)((nint)tG + 232) / 1.05;
+						num2 = *(double*)((nint)tG + 208) * 0.5;
+						result = EngMaxReal(num, num2);
+					}
+				}
+				else if (num3 >= 30)
+				{
+					if (*(ushort*)tG == 0)
+					{
+						if (*(ushort*)((nint)tG + 2) != 0)
+						{
+							result = *(double*)((nint)tG + 248) / 1.5;
+						}
+						else
+						{
+							result = *(double*)((nint)tG + 232) / 1.5;
+						}
+					}
+					else
+					{
+						result = *(double*)((nint)tG + 232) / 1.05;
+					}
+				}
+				else
+				{
+					fatal_error(316, -1);
+				}
+			}
+			else if (*(ushort*)tG == 0)
+			{
+				if (*(ushort*)((nint)tG + 2) != 0)
+				{
+					num = *(double*)((nint)tG + 240) / 1.5;
+				}
+				else
+				{
+					num = *(double*)((nint)tG + 224) / 1.5;
+				}
+				num2 = *(double*)((nint)tG + 208) / 2.4;
+				result = EngMinReal(num, num2);
+			}
+			else
+			{
+				result = *(double*)((nint)tG + 224) / 1.05;
+			}
+		}
+		return result;
+	}
+
+	internal static unsafe void DS_EN_8_4(mTestGroup* tGptr)
+	{
+		double num = 1.0;
+		matl_data* ptr = (matl_data*)((nint)tGptr + 64);
+		// Austenitic material, duplex material, or code 7 at +120 divides the stress by 1.25
+		// instead of 1.0.
+		if (AmAustenitic(ptr) != 0 || AmDuplex(ptr) != 0 || *(ushort*)((nint)tGptr + 120) == 7)
+		{
+			num = 1.25;
+		}
+		if (*(ushort*)((nint)tGptr + 2) != 0)
+		{
+			*(double*)((nint)tGptr + 24) = *(double*)((nint)tGptr + 240) / num;
+			*(double*)((nint)tGptr + 16) = E2kGetEngRealPos(*(ushort*)((nint)tGptr + 320));
+		}
+		else
+		{
+			*(double*)((nint)tGptr + 24) = *(double*)((nint)tGptr + 224) / num;
+			*(double*)((nint)tGptr + 16) = E2kGetEngRealPos(*(ushort*)((nint)tGptr + 318));
+		}
+	}
+
+	internal static unsafe double DS_TestCase(double myReal, mTestGroup* tG)
+	{
+		if (*(ushort*)tG == 0)
+		{
+			myReal = *(double*)((nint)tG + 56) * myReal;
+		}
+		return myReal;
+	}
+
+	internal static unsafe void EnTestGroupSetWarn(ushort warnNum, mTestGroup* tG)
+	{
+		if (warnNum != 0)
+		{
+			*(ushort*)((nint)tG + 10) = warnNum;
+			*(ushort*)((nint)tG + 12) = warnNum;
+			*(ushort*)((nint)tG + 8) = warnNum;
+			*(ushort*)((nint)tG + 14) = warnNum;
+			return;
+		}
+		// A zero warning number is treated as a fatal error rather than as clearing the warnings.
+		fatal_error(966, -1);
+	}
+
+	internal static unsafe void EnSetGrpCaseFlags(ushort condition, mTestGroup* tG)
+	{
+		switch (condition)
+		{
+		case 0:
+			*(short*)tG = 0;
+			*(short*)((nint)tG + 2) = 1;
+			return;
+		case 1:
+		case 2:
+			*(short*)tG = 1;
+			*(short*)((nint)tG + 2) = 0;
+			return;
+		case 3:
+			*(short*)tG = 0;
+			*(short*)((nint)tG + 2) = 0;
+			return;
+		default:
+			fatal_error(966, -1);
+			return;
+		}
+	}
+
+	internal static unsafe void EnChkAustFlange(ushort amFlng, mTestGroup* tG)
+	{
+		// For an austenitic flange, the value at +108 is capped at 30.
+		if (amFlng == 1 && AmAustenitic((matl_data*)((nint)tG + 64)) != 0 && *(ushort*)((nint)tG + 108) > 30)
+		{
+			*(short*)((nint)tG + 108) = 30;
+		}
+	}
+
+	internal static unsafe void EnChkSetDesignStress(matl_data* m)
+	{
+		E2kSetEngReal(*(ushort*)((nint)m + 250), *(double*)((nint)m + 192));
+		E2kSetEngReal(*(ushort*)((nint)m + 252), *(double*)((nint)m + 200));
+		// The two stresses are written to their fields before the max/min check runs on offset
+		// 192.
+		myMatlMaxVersusMin(m, 192u);
+	}
+
+	internal static unsafe uint SetGasketMethodByte(fDBdef* tDb)
+	{
+		uint result = 0U;
+		uint num = DbGetFieldValL(11, tDb);
+		// Bit 0 of the result is set only when field 11 holds exactly one of the first two menu
+		// bits.
+		if (num == GasketBit(0) || num == GasketBit(1))
+		{
+			result = 1U;
+		}
+		if (DbGetFieldValS(15, tDb) != 0)
+		{
+			result |= 2U;
+		}
+		if (DbGetFieldValS(16, tDb) != 0)
+		{
+			result |= 4U;
+		}
+		return result;
+	}
+
+	internal static unsafe uint SetGasketScreenByte(fDBdef* tDb)
+	{
+		uint num2;
+		uint num = DbGetFieldValL(13, tDb);
+		if (num != GasketBit(0) && num != GasketBit(1) && num != GasketBit(2))
+		{
+			num2 = GasketBit(0);
+		}
+		else
+		{
+			num2 = GasketBit(1);
+		}
+		// Multiplying by 4 shifts the field 13 choice up two bits, so the flag at +270 can fill
+		// the low bits.
+		num2 *= 4U;
+		if (*(ushort*)((nint)tDb + 270) == 0)
+		{
+			num2 |= GasketBit(0);
+		}
+		else
+		{
+			num2 |= GasketBit(1);
+		}
+		return num2;
+	}
+
+	internal static uint GasketBit(ushort menuItem)
+	{
+		return 1U << (int)menuItem;
+	}
+
+	internal static unsafe void GasketModEngDataEN1591(GasketReadDataEN1591* g)
+	{
+		double* values = (double*)g;
+
+		ushort innerCount = *(ushort*)((nint)g + 106);
+		if (innerCount > 1)
+		{
+			for (ushort outer = 0; outer < *(ushort*)((nint)g + 102); outer++)
+			{
+				// Neighbours are filled by walking from the highest index down, so a value can
+				// spread down across several empty slots. A cell is filled only when its neighbour
+				// passes comparison mode 2 against zero and the cell itself passes mode 1.
+				for (ushort inner = (ushort)(innerCount - 1); inner > 0; inner--)
+				{
+					int index = outer * 12 + inner;
+					if (CompareReal(values[index + 33], 2, 0.0) != 0 && CompareReal(values[index + 32], 1, 0.0) != 0)
+					{
+						values[index + 32] = values[index + 33];
+					}
+					for (ushort third = 0; third < *(ushort*)((nint)g + 104); third++)
+					{
+						// Cells are laid out as (inner * 4 + outer) * 8 + third, which assumes
+						// outer is below 4 and third is below 8.
+						int cell = (inner * 4 + outer) * 8 + third;
+						if (CompareReal(values[cell + 81], 2, 0.0) != 0 && CompareReal(values[cell + 49], 1, 0.0) != 0)
+						{
+							values[cell + 49] = values[cell + 81];
+						}
+					}
+				}
+			}
+		}
+
+		ushort outerCount = *(ushort*)((nint)g + 102);
+		if (outerCount > 1)
+		{
+			for (ushort outer = (ushort)(outerCount - 1); outer > 0; outer--)
+			{
+				for (ushort inner = 0; inner < *(ushort*)((nint)g + 106); inner++)
+				{
+					int index = outer * 12 + inner;
+					if (CompareReal(values[index + 33], 2, 0.0) != 0 && CompareReal(values[index + 21], 1, 0.0) != 0)
+					{
+						values[index + 21] = values[index + 33];
+					}
+					for (ushort third = 0; third < *(ushort*)((nint)g + 104); third++)
+					{
+						int cell = (inner * 4 + outer) * 8 + third;
+						if (CompareReal(values[cell + 81], 2, 0.0) != 0 && CompareReal(values[cell + 73], 1, 0.0) != 0)
+						{
+							values[cell + 73] = values[cell + 81];
+						}
+					}
+				}
+			}
+		}
+
+		ushort shapeCount = *(ushort*)((nint)g + 108);
+		if (shapeCount > 1)
+		{
+			for (ushort shape = (ushort)(shapeCount - 1); shape > 0; shape--)
+			{
+				if (CompareReal(values[shape + 470], 2, 0.0) != 0 && CompareReal(values[shape + 469], 1, 0.0) != 0)
+				{
+					values[shape + 469] = values[shape + 470];
+				}
+				if (CompareReal(values[shape + 475], 2, 0.0) != 0 && CompareReal(values[shape + 474], 1, 0.0) != 0)
+				{
+					values[shape + 474] = values[shape + 475];
+				}
+				if (CompareReal(values[shape + 480], 2, 0.0) != 0 && CompareReal(values[shape + 479], 1, 0.0) != 0)
+				{
+					values[shape + 479] = values[shape + 480];
+				}
+				if (CompareReal(values[shape + 485], 2, 0.0) != 0 && CompareReal(values[shape + 484], 1, 0.0) != 0)
+				{
+					values[shape + 484] = values[shape + 485];
+				}
+			}
+		}
+
+		ushort rowCount = *(ushort*)((nint)g + 112);
+		if (rowCount > 1)
+		{
+			for (ushort row = (ushort)(rowCount - 1); row > 0; row--)
+			{
+				for (ushort col = 0; col < *(ushort*)((nint)g + 110); col++)
+				{
+					int source = (row + 103) * 5 + col;
+					if (CompareReal(values[source], 2, 0.0) != 0)
+					{
+						int target = (row + 102) * 5 + col;
+						if (CompareReal(values[target], 1, 0.0) != 0)
+						{
+							values[target] = values[source];
+						}
+					}
+				}
+			}
+		}
+
+		ushort colCount = *(ushort*)((nint)g + 110);
+		if (colCount > 1)
+		{
+			for (ushort col = (ushort)(colCount - 1); col > 0; col--)
+			{
+				for (ushort row = 0; row < *(ushort*)((nint)g + 112); row++)
+				{
+					int source = (row + 103) * 5 + col;
+					// This copy into the table at offset 514 uses comparison mode 6, unlike the
+					// mode 2 used in the other passes.
+					if (CompareReal(values[source], 6, 0.0) != 0)
+					{
+						int target = row * 5 + col + 514;
+						if (CompareReal(values[target], 1, 0.0) != 0)
+						{
+							values[target] = values[source];
+						}
+					}
+				}
+			}
+		}
+	}
+
+	internal static unsafe ushort GetMenuSval(ushort pMnu, ushort pGsk, CommonEngData* mDat)
+	{
+		ushort index = *(ushort*)((nint)mDat + (pGsk * 30 + pMnu) * 2 + 92342);
+		ushort result;
+		// Indices of 600 or more mean no stored entry, and fixed defaults are returned instead. An
+		// unlisted menu returns 600 itself.
+		if (index < 600)
+		{
+			result = *(ushort*)((nint)mDat + index * 2 + 45860);
+		}
+		else
+		{
+			switch (pMnu)
+			{
+			case 2:
+				result = 1;
+				break;
+			case 4:
+				result = 0;
+				break;
+			case 5:
+				result = 0;
+				break;
+			case 6:
+				result = 1;
+				break;
+			case 7:
+				result = 1;
+				break;
+			default:
+				result = 600;
+				break;
+			}
+		}
+		return result;
+	}
+
+	internal static unsafe ushort GuideRingDisplay(F23Dgasket* aGsk, GasketReadData* gDat)
+	{
+		ushort result = 1;
+		int gasketType = *(ushort*)((nint)aGsk + 6);
+		switch (gasketType)
+		{
+			case 0:
+			case 1:
+			case 2:
+			case 3:
+			case 4:
+			case 5:
+				int usrFlag = *(int*)((nint)gDat + 16);
+				// Types 0 to 5 show the guide ring unless bit 4 of the user flags is set. Types 6
+				// to 9 always show it, and other types return 0.
+				if ((usrFlag & 4) == 0)
+				{
+					*(short*)((nint)aGsk + 12) = 1;
+				}
+				break;
+			case 6:
+			case 7:
+			case 8:
+			case 9:
+				*(short*)((nint)aGsk + 12) = 1;
+				break;
+			default:
+				result = 0;
+				break;
+		}
+		return result;
+	}
+
+	internal static double B_prop_0(double Pitch)
+	{
+		// This is the height of an equilateral triangle with side Pitch: √3 / 2 × Pitch. For
+		// example, a pitch of 2 gives about 1.732.
+		return Math.Sqrt(3.0) * Pitch * 0.5;
+	}
+
+	internal static double B_prop_1(double Dia, double Pitch)
+	{
+		return Dia - B_prop_0(Pitch) * 1.5;
+	}
+
+	internal static double B_prop_2(double Dia, double Pitch)
+	{
+		return Dia - Pitch * 1.22687;
+	}
+
+	internal static double B_prop_3(double Dia, double Pitch)
+	{
+		double num = B_prop_0(Pitch);
+		return Dia - num * 1.25 - num / 6.0;
+	}
+
+	internal static double B_prop_4(double Dia, double Pitch)
+	{
+		double num = B_prop_0(Pitch);
+		return (Dia - num * 1.25 - num / 6.0 + (Dia - num * 0.75)) * 0.5;
+	}
+
+	internal static unsafe double BoltTotalArea(F23Dbolt* bolt)
+	{
+		return *(double*)((nint)bolt + 128) * *(double*)((nint)bolt + 120);
+	}
+
+	internal static unsafe double GetExtraBoltPreLoadInput(ushort wBoltLoad, double mBoltLoad, F23Dbolt* mBolt)
+	{
+		double num = 0.0;
+		if (*(int*)((nint)mBolt + 72) == 2)
+		{
+			double num2 = *(double*)((nint)mBolt + 144) * *(double*)((nint)mBolt + 128);
+			// Extra preload exists only when the capacity at +144 × +128 passes comparison mode 2
+			// against the load. Otherwise a warning is shown, the field blinks, and 0 is returned.
+			if (CompareReal(num2, 2, mBoltLoad) != 0)
+			{
+				num = num2 - mBoltLoad;
+			}
+			else
+			{
+				warning_message(wBoltLoad);
+				blink_on(*(ushort*)((nint)mBolt + 66));
+			}
+		}
+		return num;
+	}
+
+	internal static unsafe void ChkExtraBoltStress2(ushort stressLim, ushort yieldLim, ushort pEngReal, double rVal)
+	{
+		if (pEngReal != 0)
+		{
+			if (stressLim == 2 || yieldLim == 2)
+			{
+				blink_on(pEngReal);
+			}
+			E2kSetEngReal(pEngReal, rVal);
+		}
+	}
+
+	internal static unsafe void StdPinitSpace(ushort type, F23DGeometryData* v, PressureSpace* p)
+	{
+		memset(p, 0, 96u);
+		*(ushort*)p = type;
+		*(int*)((nint)p + 88) = (int)v;
+	}
+
+	internal static ushort E2kPressGetSpacePtr(ushort pSpc, ushort pVar, ushort dCase)
+	{
+		// For example, pSpc 1, pVar 2 and dCase 3 give (8 + 2 + 410) * 10 + 3 = 4203.
+		return (ushort)((pSpc * 8 + pVar + 410) * 10 + dCase);
+	}
+
+	internal static unsafe void E2kPressAdjSpace2(ushort* pNew, ushort pOld)
+	{
+		if (pOld != 0)
+		{
+			ushort num = *pNew;
+			// The old pointer replaces the new one only when both are nonzero and different.
+			if (num != 0 && pOld != num)
+			{
+				*pNew = pOld;
+			}
+		}
+	}
+
+	internal static unsafe void D2InitData(StandardPressureAsme2* p)
+	{
+		memset(p, 0, 1520u);
+		*(short*)((nint)p + 26) = 1;
+	}
+}
