@@ -943,9 +943,9 @@ namespace MiriVia.Business_Logic_Layer
                         {
                             switch (TubesheetType)
                             {
-                                case TSType.TypeA:
+                                case TSType.Fixed:
                                     {
-                                        // The 2023 TypeA branch accepts exactly one input set: Ap
+                                        // The 2023 Fixed branch accepts exactly one input set: Ap
                                         // and Cp without RadAo, or RadAo without Ap and Cp. Any
                                         // mix returns false. Example: Ap = 100, Pe = 10, Mu = 0.5,
                                         // h = 2, Cp = 40 gives 1000 / 40 = 25, matching the 2021
@@ -971,10 +971,10 @@ namespace MiriVia.Business_Logic_Layer
                                         break;
                                     }
 
-                                case TSType.TypeB:
+                                case TSType.U_Tube:
                                 default:
                                     {
-                                        // TypeB and unknown tubesheet types in 2023 use the same
+                                        // U_Tube, Floating and unknown tubesheet types in 2023 use the same
                                         // routine as 2021.
                                         return CalcTau2(Mu, h, Pe, ref Tau, RadAo, Cp, Ap);
                                     }
