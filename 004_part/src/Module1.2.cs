@@ -75,9 +75,6 @@ internal partial class Module1 {
         *(long*)target = *(long*)span;
         return target;
     }
-    internal static int _AfxInitManaged() {
-        return 0;
-    }
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe CArchive* CArchive_CopyConstruct(CArchive* target, CArchive* arSrc) {
         amu((ATL.cm*)((nint)target + 20));
@@ -327,73 +324,6 @@ internal partial class Module1 {
         return warnings;
     }
     /// <summary>
-    /// Efficiency table. Type 0 gives 1.0, or 0.85 with code 2. Type 1 gives 1.0 / 0.85 / 0.7 and
-    /// type 2 gives 0.9 / 0.8 / 0.65 for no radiography / other code / code 2. Types 3 to 6 write
-    /// 0.6, 0.55, 0.5 and 0.45, but only for code 2.
-    /// </summary>
-    internal static unsafe ushort F23Div1WeldEfficiency(ushort chkXray, ushort xNum, ushort wNum, double* jEff) {
-        switch (wNum) {
-        case 0:
-            if (chkXray != 0 && xNum == 2) {
-                *jEff = 0.85;
-            } else {
-                *jEff = 1d;
-            }
-            break;
-        case 1:
-            if (chkXray != 0 && xNum != 0) {
-                if (xNum == 2) {
-                    *jEff = 0.7;
-                } else {
-                    *jEff = 0.85;
-                }
-            } else {
-                *jEff = 1d;
-            }
-            break;
-        case 2:
-            if (chkXray != 0 && xNum != 0) {
-                if (xNum == 2) {
-                    *jEff = 0.65;
-                } else {
-                    *jEff = 0.8;
-                }
-            } else {
-                *jEff = 0.9;
-            }
-            break;
-        case 3:
-            if (xNum == 2) {
-                *jEff = 0.6;
-            }
-            break;
-        case 4:
-            if (xNum == 2) {
-                *jEff = 0.55;
-            }
-            break;
-        case 5:
-            if (xNum == 2) {
-                *jEff = 0.5;
-            }
-            break;
-        case 6:
-            if (xNum == 2) {
-                *jEff = 0.45;
-            }
-            break;
-        }
-        ushort result;
-        // When no case wrote jEff, the caller's value decides this test. F23Div1WeldFactors zeroes
-        // both targets beforehand.
-        if (CompareReal(*jEff, 5, 0d) == 0) {
-            result = 0;
-        } else {
-            result = 32;
-        }
-        return result;
-    }
-    /// <summary>
     /// Clears 1320 to 1567, the block that ExtChecks and ExtP_ASME1_JuncOutput use, including the
     /// value at 1496.
     /// </summary>
@@ -408,9 +338,6 @@ internal partial class Module1 {
             available = 0;
         }
         return available;
-    }
-    internal static double ConeASME1_Len(double mRad, double mThk) {
-        return sqrt(mRad * mThk);
     }
     /// <summary>
     /// Returns a magnitude only, so its sign is never passed on. Example: a pressure of 100 becomes
@@ -504,53 +431,6 @@ internal partial class Module1 {
         }
     }
     /// <summary>
-    /// Example: allowable 20000 and yield 30000 give 16000. With GetMin set, 16000 and 15990 are
-    /// passed to EngMinReal.
-    /// </summary>
-    internal static unsafe double getTauMax(ushort GetMin, ushort amHot, matl_data* m) {
-        double tauMax, yieldStress, allowStress;
-        if (amHot != 0) {
-            allowStress = *(double*)((nint)m + 200);
-            yieldStress = *(double*)((nint)m + 176);
-        } else {
-            allowStress = *(double*)((nint)m + 192);
-            yieldStress = *(double*)((nint)m + 160);
-        }
-        tauMax = allowStress * 0.8;
-        if (GetMin != 0) {
-            tauMax = EngMinReal(tauMax, yieldStress * 0.533);
-        }
-        return tauMax;
-    }
-    /// <summary>
-    /// ndxList must be ascending with ndxSize of at least 2, because ndxList[1] and ndxSize-2 are
-    /// read. Out-of-range values are clamped to the end entry and flagged through minFlag or
-    /// maxFlag.
-    /// </summary>
-    internal static unsafe ushort ptr2Index(ushort* warn, ushort ndxSize, ushort minFlag, ushort maxFlag, double* iVal, double* ndxList) {
-        ushort index = 0;
-        if (CompareReal(*iVal, 4, ndxList[0]) != 0) {
-            *iVal = ndxList[0];
-            *warn = (ushort)(*warn | minFlag);
-        } else {
-            double* last = ndxList + ndxSize - 1;
-            if (CompareReal(*iVal, 3, *last) != 0) {
-                if (CompareReal(*iVal, 2, *last) != 0) {
-                    *warn = (ushort)(*warn | maxFlag);
-                }
-                index = (ushort)(ndxSize - 2u);
-                *iVal = *last;
-            } else if (CompareReal(*iVal, 3, ndxList[1]) != 0) {
-                // Values that pass this comparison against the last entry were already handled
-                // above, so the scan stops by index ndxSize-2 and index+1 stays inside the list.
-                do {
-                    index++;
-                } while (CompareReal(*iVal, 3, ndxList[index + 1]) != 0);
-            }
-        }
-        return index;
-    }
-    /// <summary>
     /// Extra load exists only in mode 2 at +72. Example: 1000 x 25 = 25000 against a required 20000
     /// gives 5000. Otherwise the result is 0, with a warning when the comparison fails.
     /// </summary>
@@ -579,11 +459,6 @@ internal partial class Module1 {
             }
             E2kSetEngReal(pEngReal, rVal);
         }
-    }
-    internal static unsafe double GetMaxBoltPitch(F23Dbolt* bolt, E2kGasket* g, double edgeThk) {
-        // Example: edgeThk 2, gasket value 3 at offset 584 and bolt value 0.75 give 12/3.5 + 1.5,
-        // about 4.93. A gasket value of -0.5 divides by zero.
-        return edgeThk * 6d / (*(double*)((nint)g + 584) + 0.5) + *(double*)((nint)bolt + 104) * 2d;
     }
     /// <summary>
     /// Units are stored before ReduceVolume and ConvertVolumeToMass run, because both read offset
@@ -621,184 +496,6 @@ internal partial class Module1 {
             *(double*)((nint)v + 64) = 50d;
         }
     }
-    internal static unsafe ushort F23DGeometryCylinder(F23DGeometryData* v, F23DGeometryShell* cyl) {
-        ushort result = F23DGeometryNoid(v, cyl);
-        if (result == 0) {
-            result = F23DGeometryCylWtVol(v, cyl);
-        }
-        return result;
-    }
-    internal static unsafe ushort F23DGeometryHeads(F23DGeometryData* v, F23DGeometryHead* hd) {
-        // The flange cylinder at offset 40 must resolve before the head shape is computed.
-        ushort result = F23DGeometryCylinder(v, (F23DGeometryShell*)((nint)hd + 40));
-        if (result != 0) {
-            return result;
-        }
-        // Types 3, 4-5 and 6-7 go to the Hemi, Ellips and Tori routines. Any other type returns 1.
-        switch (*(ushort*)hd) {
-        case 3:
-            result = F23DGeometryHemiWtVol(v, hd);
-            if (result != 0) {
-                return result;
-            }
-            break;
-        case 4:
-        case 5:
-            result = F23DGeometryEllipsWtVol(v, hd);
-            if (result != 0) {
-                return result;
-            }
-            break;
-        case 6:
-        case 7:
-            result = F23DGeometryToriWtVol(v, hd);
-            if (result != 0) {
-                return result;
-            }
-            break;
-        default:
-            return 1;
-        }
-        *(double*)((nint)hd + 24) = *(double*)((nint)hd + 112) + *(double*)((nint)hd + 24);
-        *(double*)((nint)hd + 32) = *(double*)((nint)hd + 120) + *(double*)((nint)hd + 32);
-        return result;
-    }
-    internal static ushort F23DGeometryConeHasKnuckle_Le(ushort cConf) {
-        // Bit 4 marks the large-end knuckle, and bit 2 (next) the small end.
-        ushort hasKnuckle = (ushort)((cConf & 4) >> 2);
-        return hasKnuckle;
-    }
-    internal static ushort F23DGeometryConeHasKnuckle_Se(ushort cConf) {
-        ushort hasKnuckle = (ushort)((cConf & 2) >> 1);
-        return hasKnuckle;
-    }
-    internal static unsafe ushort F23DGeometryGetConeType(F23DGeometryCone* cone) {
-        ushort coneType;
-        if ((*(ushort*)cone & 32) == 0) {
-            coneType = 1;
-        } else {
-            coneType = 2;
-        }
-        return coneType;
-    }
-    internal static ushort F23DGeometryConeApexValid(double hApexD) {
-        ushort valid;
-        // Accepts apex angles from 1 to 89 through RealInRange.
-        if (RealInRange(0, 1d, hApexD, 89d) == 0) {
-            valid = 0;
-        } else {
-            valid = 1;
-        }
-        return valid;
-    }
-    /// <summary>
-    /// Returns 0 when the first comparison holds, otherwise 1 or 2 depending on the second.
-    /// </summary>
-    internal static unsafe ushort F23DGeometryHubSide(F23DGeometryHub* hub) {
-        if (CompareReal(*(double*)((nint)hub + 8), 2, *(double*)((nint)hub + 40)) != 0) {
-            return 0;
-        }
-        ushort side;
-        if (CompareReal(*(double*)((nint)hub + 8), 4, *(double*)((nint)hub + 48)) == 0) {
-            side = 2;
-        } else {
-            side = 1;
-        }
-        return side;
-    }
-    /// <summary>
-    /// Computes one volume for each of the two diameters at +24, using the length at +64, and stops
-    /// at the first failure.
-    /// </summary>
-    internal static unsafe ushort F23DGeometryCylVol(F23DGeometryData* v, double* cVol, F23DGeometryShell* cyl) {
-        ushort i;
-        ushort result = 0;
-        i = 0;
-        while (result == 0) {
-            result = F23DGeometryCylVol2(v, ((double*)((nint)cyl + 24))[i], *(double*)((nint)cyl + 64), cVol + i);
-            i++;
-            if (i >= 2u) {
-                break;
-            }
-        }
-        return result;
-    }
-    internal static unsafe ushort F23DConvertVols(F23DGeometryData* v, double* cVol, double sg, double* vol, double* wt) {
-        // The difference of the two volumes goes to weight and the second volume goes to volume.
-        // 23 covers both the failed comparison and a failed weight conversion.
-        if (CompareReal(*cVol, 3, *(double*)((nint)cVol + 8)) != 0 && F23DConvertVolToWt(v, *cVol - *(double*)((nint)cVol + 8), sg, wt) == 0) {
-            return F23DConvertVolToVol(v, *(double*)((nint)cVol + 8), vol);
-        }
-        return 23;
-    }
-    /// <summary>
-    /// Brings an angle into range by adding or subtracting the full turn stored at v+16. Both loops
-    /// share one budget of 10, so at most 9 shifts happen. A return of 0 means the budget ran out.
-    /// Example: 800 degrees loses two turns and becomes 80.
-    /// </summary>
-    internal static unsafe ushort F23DGeometryModulateAngle(ushort amRadians, F23DGeometryData* v, double* ang) {
-        ushort tries = 10;
-        double raised, reduced, radToDeg;
-        if (amRadians == 0) {
-            // atan(1)/45 equals pi/180, taken from the same atan source as the constants in
-            // F23DSetVesselData.
-            double degToRad = atan(1d) / 45d;
-            *ang = *ang * degToRad;
-        }
-        if (CompareReal(*ang, 3, *(double*)((nint)v + 16)) != 0) {
-            do {
-                tries--;
-                if (tries == 0) {
-                    break;
-                }
-                reduced = *ang - *(double*)((nint)v + 16);
-                *ang = reduced;
-            } while (CompareReal(reduced, 3, *(double*)((nint)v + 16)) != 0);
-        }
-        if (CompareReal(*ang, 4, 0d) != 0) {
-            do {
-                tries--;
-                if (tries == 0) {
-                    break;
-                }
-                raised = *(double*)((nint)v + 16) + *ang;
-                *ang = raised;
-            } while (CompareReal(raised, 4, 0d) != 0);
-        }
-        // A value that passes the comparison against zero is stored as exactly 0.
-        if (CompareReal(*ang, 1, 0d) != 0) {
-            *ang = 0d;
-        }
-        if (amRadians == 0) {
-            radToDeg = 45d / atan(1d);
-            *ang = *ang * radToDeg;
-        }
-        return tries;
-    }
-    /// <summary>
-    /// Mode 0 looks up the pipe schedule and continues as mode 1 on success. A failed lookup
-    /// returns 2.
-    /// </summary>
-    internal static unsafe ushort F23DGeometryNoid(F23DGeometryData* v, F23DGeometryShell* cyl) {
-        ushort result = 2;
-        ushort noid = *(ushort*)cyl;
-        switch (noid) {
-        case 0:
-            if (GetPipeSchedule(*(ushort*)((nint)v + 6), *(ushort*)((nint)cyl + 2), *(ushort*)((nint)cyl + 4), (double*)((nint)cyl + 24), (double*)((nint)cyl + 40)) != 0) {
-                result = F23DGeometryNoidSet(1, cyl);
-            }
-            break;
-        case 1:
-        case 2:
-        case 3:
-            result = F23DGeometryNoidSet(noid, cyl);
-            break;
-        default:
-            result = 1;
-            break;
-        }
-        return result;
-    }
     /// <summary>
     /// The mode is stored even when the derivation fails. 1 derives the inner diameter, 2 the outer
     /// diameter, and 3 the thickness.
@@ -820,74 +517,6 @@ internal partial class Module1 {
         return result;
     }
     /// <summary>
-    /// Example: diameters 10 and 9 give thickness 0.5. A zero inner diameter is accepted only when
-    /// amSolid is set.
-    /// </summary>
-    internal static unsafe ushort F23DGeometryOdId(ushort amSolid, double* dia, double* thk) {
-        if (CompareReal(*dia, 5, *(double*)((nint)dia + 8)) == 0) {
-            if (amSolid != 0 || CompareReal(*(double*)((nint)dia + 8), 5, 0d) == 0) {
-                *thk = (*dia - *(double*)((nint)dia + 8)) * 0.5;
-                return 0;
-            }
-        }
-        return 5;
-    }
-    internal static ushort F23DGetFlushSide(ushort noid) {
-        return (ushort)(noid == 2 ? 1 : 0);
-    }
-    /// <summary>
-    /// Example: mPtr 0 with outer diameter 10 and thickness 0.5 gives an inner diameter of 9. A
-    /// thickness that fails its check returns 3 before anything is written.
-    /// </summary>
-    internal static unsafe ushort F23DGeometryOid(ushort amSolid, ushort mPtr, double* dia, double thk) {
-        if (CompareReal(thk, 5, 0d) != 0) {
-            return 3;
-        }
-        double* innerDia = (double*)((nint)dia + 8);
-        switch (mPtr) {
-        case 0:
-            *innerDia = *dia - thk * 2d;
-            break;
-        case 1:
-            *dia = thk * 2d + *innerDia;
-            break;
-        default:
-            return 1;
-        }
-        if (CompareReal(*dia, 5, *innerDia) == 0) {
-            if (CompareReal(*innerDia, 5, 0d) == 0 || amSolid != 0) {
-                return 0;
-            }
-        }
-        return 5;
-    }
-    internal static unsafe ushort F23DGeometryCylValid(F23DGeometryShell* cyl) {
-        if (cyl != null && CompareReal(*(double*)((nint)cyl + 40), 2, 0d) != 0 && CompareReal(*(double*)((nint)cyl + 24), 2, *(double*)((nint)cyl + 32)) != 0) {
-            if (*(ushort*)((nint)cyl + 6) != 0 || CompareReal(*(double*)((nint)cyl + 32), 2, 0d) != 0) {
-                return 1;
-            }
-        }
-        return 0;
-    }
-    /// <summary>
-    /// Both locations are stored even when invalid. The length is absolute, so their order does not
-    /// matter. A zero length is allowed only with canBzero.
-    /// </summary>
-    internal static unsafe ushort F23DGeometrySetLength(ushort canBzero, double loc1, double loc2, F23DGeometryShell* cyl) {
-        double length;
-        ushort result = 15;
-        *(double*)((nint)cyl + 48) = loc1;
-        *(double*)((nint)cyl + 56) = loc2;
-        if (RealValidInput(loc1) != 0 && RealValidInput(loc2) != 0) {
-            length = fabs(loc1 - loc2);
-            *(double*)((nint)cyl + 64) = length;
-            if (canBzero != 0 || CompareReal(length, 2, 0d) != 0) {
-                result = 0;
-            }
-        }
-        return result;
-    }
-    /// <summary>
     /// Copies both diameters, the thickness and the mode, but not the lengths.
     /// </summary>
     internal static unsafe void F23DCopyDiaThk(F23DGeometryShell* cylS, F23DGeometryShell* cylT) {
@@ -898,13 +527,5 @@ internal partial class Module1 {
         } while (i < 2u);
         *(double*)((nint)cylT + 40) = *(double*)((nint)cylS + 40);
         *(ushort*)cylT = *(ushort*)cylS;
-    }
-    internal static unsafe void F23GeometryCylDiaPtrs(F23DGeometryShell* cylS, F23DGeometryShell* cylT) {
-        ushort i = 0;
-        do {
-            ((ushort*)((nint)cylT + 12))[i] = ((ushort*)((nint)cylS + 12))[i];
-            i++;
-        } while (i < 2u);
-        *(ushort*)((nint)cylT + 16) = *(ushort*)((nint)cylS + 16);
     }
 }

@@ -340,28 +340,6 @@ internal partial class Module1
 	}
 
 
-	internal static unsafe uint SetGasketMethodByte(fDBdef* tDb)
-	{
-		//Gask->TubeEngr2.Method
-		uint sum = 0;
-		uint tmp;
-		tmp = DbGetFieldValL(11, tDb); // MENUINIT[11] is Contact
-		if ((tmp == GasketBit(0)) || (tmp == GasketBit(1)))
-		{
-			sum = (uint)(sum | GasketBit(0));
-		}
-		if (DbGetFieldValS(15, tDb) != 0) // MENUINIT[15] is Check Retainer Width
-		{
-			sum = (uint)(sum | GasketBit(1));
-		}
-		if (DbGetFieldValS(16, tDb) != 0) // MENUINIT[16] is Retainer Required?
-		{
-			sum = (uint)(sum | GasketBit(2));
-		}
-		return sum;
-	}
-
-
 	internal static unsafe uint SetGasketScreenByte(fDBdef* tDb)
 	{
 		//Gask->TubeEngr2.Screen
@@ -387,12 +365,6 @@ internal partial class Module1
 			sum = (uint)(tmpRetX1 | GasketBit(1));
 		}
 		return sum;
-	}
-
-
-	internal static uint GasketBit(ushort menuItem)
-	{
-		return (uint)1 << menuItem;
 	}
 
 	internal static unsafe void GasketModEngDataEN1591(GasketReadDataEN1591* g)
@@ -556,36 +528,6 @@ internal partial class Module1
 	}
 
 
-	internal static unsafe ushort GuideRingDisplay(F23Dgasket* aGsk, GasketReadData* gDat)
-	{
-		ushort result = 1;
-		switch ((ushort)(aGsk->agsco))
-		{
-			case 0:
-			case 1:
-			case 2:
-			case 3:
-			case 4:
-			case 5:
-				if ((gDat->OthersEN.editFlag & 4) == 0)
-				{
-					aGsk->bGuideRing = 1;
-				}
-				break;
-			case 6:
-			case 7:
-			case 8:
-			case 9:
-				aGsk->bGuideRing = 1;
-				break;
-			default:
-				result = 0;
-				break;
-		}
-		return result;
-	}
-
-
 	internal static unsafe void GetCommonTSthk(F23Dtubesheet* TS)
 	{
 		double r = (double)((double)E2kGetEngRealPos(TS->matl.TVPA));
@@ -607,38 +549,11 @@ internal partial class Module1
 		calcBoltingAndEdgeBend(dCase, pTS, mom_op, mom_20);
 	}
 
-	internal static double B_prop_0(double Pitch)
-	{
-		// Row spacing of a triangular pitch: sqrt(3)/2 × pitch, about 0.866 for a pitch of 1.
-		return sqrt(3d) * Pitch * 0.5d;
-	}
-
-	internal static double B_prop_1(double Dia, double Pitch)
-	{
-		return Dia - (B_prop_0(Pitch) * 1.5d);
-	}
-
-	internal static double B_prop_2(double Dia, double Pitch)
-	{
-		return Dia - (1.22687d * Pitch);
-	}
-
-	internal static double B_prop_3(double Dia, double Pitch)
-	{
-		double tmpX1 = B_prop_0(Pitch);
-		return Dia - 1.25d * tmpX1 - tmpX1 / 6;
-	}
-
 	internal static double B_prop_4(double Dia, double Pitch)
 	{
 		double tmpX1 = B_prop_0(Pitch);
 		// Mean of the B_prop_3 value and Dia minus 0.75 row spacings.
 		return (Dia - 1.25d * tmpX1 - tmpX1 / 6 + (Dia - 0.75d * tmpX1)) / 2;
-	}
-
-	internal static unsafe double BoltTotalArea(F23Dbolt* bolt)
-	{
-		return bolt->Kbg.bolt[0].Sact * bolt->Kbg.bolt[0].num;
 	}
 
 	internal static unsafe void StdPinitSpace(ushort type, F23DGeometryData* v, PressureSpace* p)
@@ -707,32 +622,6 @@ internal partial class Module1
 	}
 
 
-	internal static unsafe ushort EngPageGetInpColMax(ushort pIndx, EngPageData* ePg)
-	{
-		ushort pg;
-		ushort maxcol = 0;
-		if (pIndx < ePg->input.maxQty)
-		{
-			pg = ePg->input.pg[pIndx];
-			maxcol = ePg->@out.maxQty[pg];
-		}
-		return maxcol;
-	}
-
-
-	internal static unsafe ushort EngPageGetOutColMax(ushort pIndx, EngPageData* ePg)
-	{
-		ushort pg;
-		ushort maxcol = 0;
-		if (pIndx < ePg->outData.maxQty)
-		{
-			pg = ePg->outData.pg[pIndx];
-			maxcol = ePg->@out.maxQty[pg];
-		}
-		return maxcol;
-	}
-
-
 	internal static unsafe ushort EngPageGetInpColQty(ushort pIndx, EngPageData* ePg)
 	{
 		ushort pg;
@@ -747,93 +636,5 @@ internal partial class Module1
 			colqty = (ushort)(maxcol >= actcol ? actcol : maxcol);
 		}
 		return colqty;
-	}
-
-
-	internal static unsafe ushort EngPageGetOutColQty(ushort pIndx, EngPageData* ePg)
-	{
-		ushort pg;
-		ushort maxcol, actcol;
-		ushort colqty = 0;
-		if (pIndx < ePg->outData.maxQty)
-		{
-			pg = ePg->outData.pg[pIndx];
-			actcol = ePg->@out.colQty[pg];
-			maxcol = ePg->@out.maxQty[pg];
-			colqty = (ushort)(maxcol >= actcol ? actcol : maxcol);
-		}
-		return colqty;
-	}
-
-
-	internal static unsafe ushort EngPageSetOutColQty(ushort colQty, ushort pIndx, EngPageData* ePg)
-	{
-		if (colQty > 0)
-		{
-			if (pIndx < ePg->outData.maxQty)
-			{
-				EngPageSetOutCol(ePg->outData.pg[pIndx], colQty, ePg);
-				return 1;
-			}
-		}
-		return 0;
-	}
-
-
-	internal static unsafe void EngPageSetOutCol(ushort pg, ushort colQty, EngPageData* ePg)
-	{
-		ushort maxQty;
-		maxQty = ePg->@out.maxQty[pg];
-		if (colQty < maxQty)
-		{
-			ePg->@out.colQty[pg] = colQty;
-		}
-		else
-		{
-			ePg->@out.colQty[pg] = maxQty;
-		}
-	}
-
-
-	internal static unsafe void EngPageSetVariOutput(ushort vOutQty, ushort bOutQty, EngPageData* ePg)
-	{
-		ushort oLoop, vPg, tmpPage;
-		for (oLoop = 0; oLoop < ePg->outData.maxQty; oLoop++)
-		{
-			vPg = ePg->outData.pg[oLoop];
-			tmpPage = ePg->units[vPg];
-			// Bit 8 pages take the bolt output count first; bit 2 pages take the variable count
-			// only when bit 8 is clear.
-			if ((tmpPage & 8) != 0)
-			{
-				EngPageSetOutCol(vPg, bOutQty, ePg);
-			}
-			else if ((tmpPage & 2) != 0)
-			{
-				EngPageSetOutCol(vPg, vOutQty, ePg);
-			}
-		}
-	}
-
-
-	internal static ushort AmValidCode(ushort mCode)
-	{
-		switch (mCode)
-		{
-			case 0:
-			case 1:
-			case 2:
-			case 5:
-				return 1;
-			default:
-				return 0;
-		}
-	}
-
-	internal static ushort GetStatus(ushort mStatus, ushort vmask)
-	{
-		// Returns 1 only when every bit of vmask is set in mStatus, so a zero mask always gives 1.
-		ushort result = (ushort)((ushort)(mStatus & vmask) == vmask ? 1 : 0);
-		return result;
 	}
 }

@@ -103,150 +103,6 @@ internal partial class Module1
 		returnValue = (((c1 * degC) + c0) + (c2 * degC * degC));
 		return returnValue;
 	}
-	internal static unsafe void SetMatlError2(matl_data* mDat, ushort mError)
-	{
-		uint aBit = default;
-		ushort i = default;
-		for (i = (ushort)0U; i < 32U; i = (ushort)((uint)i + 1U))
-		{
-			// Each set bit of the error word is tested on its own, so SetMatlError can be called
-			// once per set bit; bits with no case of their own (such as 2048) go to the default
-			// category 0.
-			aBit = (uint)(1U << i) & (uint)*(int*)((byte*)mDat + AdvMatlErrorOffset);
-			switch (aBit)
-			{
-				case 0U:
-					{
-						break;
-					}
-
-				case 1U:
-				case 4U:
-				case 8U:
-				case 64U:
-				case 128U:
-					{
-						SetMatlError(mDat, 1, mError, 0);
-						break;
-					}
-
-				case 2U:
-					{
-						SetMatlError(mDat, 4, mError, 0);
-						break;
-					}
-
-				case 16U:
-					{
-						SetMatlError(mDat, 2, mError, 0);
-						break;
-					}
-
-				case 32U:
-					{
-						SetMatlError(mDat, 3, mError, 0);
-						break;
-					}
-
-				case 256U:
-				case 512U:
-					{
-						SetMatlError(mDat, 5, mError, 0);
-						break;
-					}
-
-				case 1024U:
-					{
-						SetMatlError(mDat, 6, mError, 0);
-						break;
-					}
-
-				case 8192U:
-					{
-						SetMatlError(mDat, 7, mError, 0);
-						break;
-					}
-
-				default:
-					{
-						SetMatlError(mDat, 0, mError, 0);
-						break;
-					}
-			}
-		}
-
-	}
-	internal static unsafe uint GetMatlActionCode(matl_data* mDat, uint action)
-	{
-		uint returnValue;
-		switch (*(ushort*)((byte*)mDat + SuperTypeOffset))
-		{
-			case 0:
-			case 1:
-			case 5:
-				{
-					returnValue = action;
-					break;
-				}
-
-			case 2:
-				{
-					returnValue = GetMatlActionEN(mDat, action);
-					break;
-				}
-
-			case 3:
-			case 4:
-			default:
-				{
-					fatal_error(966, -1);
-					returnValue = action;
-					break;
-				}
-		}
-
-		return returnValue;
-	}
-	internal static unsafe ushort IsMatlPropOptional(uint mBits, matl_data* mDat)
-	{
-		ushort returnValue;
-		switch (*(ushort*)((byte*)mDat + SuperTypeOffset))
-		{
-			case 0:
-				{
-					// The property is optional only when mBits has no bits other than 8 and 32 (40
-					// = 8|32).
-					returnValue = ((~40U & mBits) == 0U) ? (ushort)1U : (ushort)0U;
-					break;
-				}
-
-			case 1:
-			case 5:
-				{
-					returnValue = 0;
-					break;
-				}
-
-			case 2:
-				{
-					// Bolting materials never treat a property as optional; otherwise only bit 2
-					// may be set.
-					returnValue = (myMatlIsBolting(mDat) != 0) ? (ushort)0U : ((~2U & mBits) == 0U) ? (ushort)1U : (ushort)0U;
-					break;
-				}
-
-			case 3:
-			case 4:
-			default:
-				{
-					fatal_error(966, -1);
-					returnValue = 0;
-					break;
-				}
-		}
-
-		return returnValue;
-	}
 	internal static unsafe ushort myMatlGetSetData(uint mAction, double** mEngReal, matl_data* mDat)
 	{
 		ushort returnValue = 0;
@@ -363,16 +219,6 @@ internal partial class Module1
 		}
 
 		return returnValue;
-	}
-	internal static unsafe void myMatlMaxVersusMin(matl_data* mDat, uint action)
-	{
-		myMatlMaxVersusMin2(192U, mDat, action);
-		myMatlMaxVersusMin2(3U, mDat, action);
-		myMatlMaxVersusMin2(20U, mDat, action);
-		myMatlMaxVersusMin2(40U, mDat, action);
-		myMatlMaxVersusMin2(12U, mDat, action);
-		myMatlMaxVersusMin2(48U, mDat, action);
-		myMatlMaxVersusMin2(768U, mDat, action);
 	}
 	internal static unsafe void myMatlMaxVersusMin2(uint aMask, matl_data* mDat, uint action)
 	{
@@ -534,35 +380,6 @@ internal partial class Module1
 
 		return returnValue;
 	}
-	internal static unsafe ushort AmSteel(matl_data* m)
-	{
-		ushort returnValue = 0, eType = default;
-		eType = *(ushort*)((byte*)m + ElementTypeOffset);
-		switch (eType)
-		{
-			case 1:
-			case 2:
-			case 3:
-			case 4:
-			case 5:
-			case 6:
-			case 7:
-			case 9:
-			case 11:
-				{
-					returnValue = 1;
-					break;
-				}
-
-			default:
-				{
-					returnValue = 0;
-					break;
-				}
-		}
-
-		return returnValue;
-	}
 	internal static unsafe ushort AmAustenitic(matl_data* m)
 	{
 		ushort returnValue;
@@ -674,130 +491,12 @@ internal partial class Module1
 		returnValue = E2kValidEngRealPtr(ptr);
 		return returnValue;
 	}
-	internal static ushort ConvertOdId2Noid(ushort sVal)
-	{
-		// Any nonzero input maps to 1 and zero maps to 2.
-		sVal = (sVal == 0) ? (ushort)2 : (ushort)1;
-		return sVal;
-	}
-	internal static double SelectVal(ushort unitsAre, double valUS, double valSI)
-	{
-		double returnValue;
-		// Only unitsAre == 1 selects the US value; every other code selects SI.
-		returnValue = unitsAre == 1 ? valUS : valSI;
-		return returnValue;
-	}
 	internal static double ConvertAccel(ushort unitsAre, double mVal)
 	{
 		double tVal = default;
 		// Unit code 0 picks the SI factor and any other code picks the US factor. The result is
 		// 1E+36 when the product would leave the 1e±36 range.
 		tVal = unitsAre == 0 ? 9806.65 : 386.088;
-		if (UnitValidNumbers(1, mVal, tVal) != 0)
-		{
-			mVal = tVal * mVal;
-		}
-		else
-		{
-			mVal = 1E+36;
-		}
-
-		return mVal;
-	}
-	internal static double ConvertSpeed(ushort unitsAre, double mVal)
-	{
-		double tVal = default;
-		tVal = unitsAre == 0 ? 3.6 : 2.23694;
-		if (UnitValidNumbers(1, mVal, tVal) != 0)
-		{
-			mVal = tVal * mVal;
-		}
-		else
-		{
-			mVal = 1E+36;
-		}
-
-		return mVal;
-	}
-	internal static double ConvertVolumeToMass(ushort unitsAre, double mVal)
-	{
-		double tVal = default;
-		tVal = unitsAre == 0 ? 1E-06 : 0.0361273;
-		if (UnitValidNumbers(1, mVal, tVal) != 0)
-		{
-			mVal = tVal * mVal;
-		}
-		else
-		{
-			mVal = 1E+36;
-		}
-
-		return mVal;
-	}
-	internal static double ConvertVolumeToMass2(ushort unitsAre, double mVal)
-	{
-		double tVal = default;
-		tVal = unitsAre == 0 ? 999.9999999999999 : 62.427974400000004;
-		if (UnitValidNumbers(1, mVal, tVal) != 0)
-		{
-			mVal = tVal * mVal;
-		}
-		else
-		{
-			mVal = 1E+36;
-		}
-
-		return mVal;
-	}
-	internal static double ConvertMassToForce(ushort unitsAre, double mVal)
-	{
-		double tVal = default;
-		tVal = unitsAre == 0 ? 9.80665 : 1.0;
-		if (UnitValidNumbers(1, mVal, tVal) != 0)
-		{
-			mVal = tVal * mVal;
-		}
-		else
-		{
-			mVal = 1E+36;
-		}
-
-		return mVal;
-	}
-	internal static double ReduceVolume(ushort unitsAre, double mVal)
-	{
-		double tVal = default;
-		tVal = unitsAre == 0 ? 1E-09 : 0.0005787037037037037;
-		if (UnitValidNumbers(1, mVal, tVal) != 0)
-		{
-			mVal = tVal * mVal;
-		}
-		else
-		{
-			mVal = 1E+36;
-		}
-
-		return mVal;
-	}
-	internal static double ReduceArea(ushort unitsAre, double mVal)
-	{
-		double tVal = default;
-		tVal = unitsAre == 0 ? 1E-06 : 0.006944444444444444;
-		if (UnitValidNumbers(1, mVal, tVal) != 0)
-		{
-			mVal = tVal * mVal;
-		}
-		else
-		{
-			mVal = 1E+36;
-		}
-
-		return mVal;
-	}
-	internal static double ReduceLength(ushort unitsAre, double mVal)
-	{
-		double tVal = default;
-		tVal = unitsAre == 0 ? 0.001 : 0.08333333333333333;
 		if (UnitValidNumbers(1, mVal, tVal) != 0)
 		{
 			mVal = tVal * mVal;
@@ -936,37 +635,6 @@ internal partial class Module1
 		string returnValue;
 		returnValue = new string(myChar);
 		return returnValue;
-	}
-	internal static unsafe void FsStringToChar(string myString, sbyte* myChar, ushort Limit)
-	{
-		ushort i = default;
-		int maxReachPot = default;
-		if (myString != null)
-		{
-			maxReachPot = myString.Length;
-			// At most Limit-1 characters are copied so the terminating zero fits. Each char is cut
-			// to a single signed byte, and Limit must be at least 1.
-			if (maxReachPot >= Limit)
-			{
-				maxReachPot = Limit - 1;
-			}
-
-			i = 0;
-			if (0 < maxReachPot)
-			{
-				do
-				{
-					myChar[i] = (sbyte)myString[i];
-					i = (ushort)(i + 1U);
-				} while (i < maxReachPot);
-			}
-
-			myChar[maxReachPot] = 0;
-		}
-		else
-		{
-			myChar[0] = 0;
-		}
 	}
 	internal static unsafe F23FSEData* aiu(F23FSEData* a)
 	{

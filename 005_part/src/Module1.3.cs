@@ -134,107 +134,11 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void E2kSetDiaThk(F23DGeometryShell* cyl)
-    {
-        int ptr;
-        ptr = 0;
-        while (ptr < 2)
-        {
-            *((double*)cyl + 3 + ptr) = E2kGetEngReal((ushort)*((ushort*)cyl + 6 + ptr));
-            ptr += 1;
-        }
-
-        *((double*)cyl + 5) = E2kGetEngReal((ushort)*((ushort*)cyl + 8));
-    }
-
-    internal static unsafe void E2kSetCylLoc(F23DGeometryShell* cyl)
-    {
-        for (int ptr = 0, loopTo = 1; ptr <= (int)loopTo; ptr++)
-            *((double*)cyl + 6 + ptr) = E2kGetEngReal((ushort)*((ushort*)cyl + 4 + ptr));
-    }
-
     internal static unsafe void E2kUpdateDiaThk(F23DGeometryShell* cyl)
     {
         E2kSetEngReal((ushort)*((ushort*)cyl + 6), *((double*)cyl + 3));
         E2kSetEngReal((ushort)*((ushort*)cyl + 7), *((double*)cyl + 4));
         E2kSetEngReal((ushort)*((ushort*)cyl + 8), *((double*)cyl + 5));
-    }
-
-    internal static unsafe void E2kGetReducts2(F23DGeometryTolCor* red)
-    {
-        *((double*)red + 2) = E2kGetEngReal((ushort)*((ushort*)red + 2));
-        *((double*)red + 3) = E2kGetEngReal((ushort)*((ushort*)red + 3));
-        *((double*)red + 4) = E2kGetEngReal((ushort)*((ushort*)red + 4));
-        *((double*)red + 5) = E2kGetEngReal((ushort)*((ushort*)red + 5));
-    }
-
-    /// <summary>
-    /// Slots 4 and 5 are filled crosswise: double 5 comes from handle 4 and double 4 from handle 5.
-    /// </summary>
-    internal static unsafe void E2kSetRingDiaThk(F23DGeometryAnnulus* mRing)
-    {
-        int ptr;
-        ptr = 0;
-        while (ptr < 2)
-        {
-            *((double*)mRing + 2 + ptr) = E2kGetEngReal((ushort)*((ushort*)mRing + 2 + ptr));
-            ptr += 1;
-        }
-
-        *((double*)mRing + 5) = E2kGetEngReal((ushort)*((ushort*)mRing + 4));
-        *((double*)mRing + 4) = E2kGetEngReal((ushort)*((ushort*)mRing + 5));
-    }
-
-    internal static unsafe double CylZmod(F23DGeometryShell* cyl)
-    {
-        // Modulus divides by the outer radius, so a zero outer diameter gives infinity.
-        return CylImod(cyl) / (((double*)cyl)[3] * 0.5);
-    }
-
-    internal static unsafe void E2kSetOutputPgColQty(ushort colQty, ushort pIndx, EngPageData* ePg)
-    {
-        if (EngPageSetOutColQty(colQty, pIndx, ePg) == 0)
-            fatal_error(1196, -1);
-    }
-
-    /// <summary>
-    /// Resets the 112-byte vessel block and seeds constants: pi multiples, sqrt 2, unit-dependent
-    /// volume and mass factors and step sizes. Units 0 takes the first set of step values, and any
-    /// other unit takes the second.
-    /// </summary>
-    internal static unsafe void F23DSetVesselData(ushort whoRanEngMod, ushort whoCalled, ushort whatCode, ushort units, F23DGeometryData* v)
-    {
-        memset(v, 0, 112);
-        *((ushort*)v + 2) = whatCode;
-        *((ushort*)v + 0) = whoCalled;
-        *((ushort*)v + 1) = whoRanEngMod;
-        *((ushort*)v + 3) = units;
-        double pi = Math.Atan(1.0) * 4.0;
-        *((double*)v + 1) = pi;
-        *((double*)v + 2) = pi * 2.0;
-        *((double*)v + 3) = pi * 0.5;
-        *((double*)v + 4) = pi * 1.5;
-        *((double*)v + 5) = Math.Sqrt(2.0);
-        *((double*)v + 7) = ReduceVolume(*((ushort*)v + 3), 1.0);
-        *((double*)v + 6) = ConvertVolumeToMass(*((ushort*)v + 3), 1.0);
-        if ((int)*((ushort*)v + 3) == 0)
-        {
-            *((double*)v + 10) = 1.0;
-            *((double*)v + 11) = 2.0;
-            *((double*)v + 12) = 5.0;
-            *((double*)v + 13) = 10.0;
-            *((double*)v + 9) = 0.1014;
-            *((double*)v + 8) = 20.0;
-        }
-        else
-        {
-            *((double*)v + 10) = 0.0625;
-            *((double*)v + 11) = 0.125;
-            *((double*)v + 12) = 0.25;
-            *((double*)v + 13) = 0.5;
-            *((double*)v + 9) = 15.0;
-            *((double*)v + 8) = 50.0;
-        }
     }
 
     /// <summary>
@@ -520,38 +424,6 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Stores the type before resolving. Types 1 and 2 derive the inner or outer diameter from the
-    /// thickness. Type 3 derives the thickness from both diameters. Any other type returns 1.
-    /// </summary>
-    internal static unsafe ushort F23DGeometryNoidSet(ushort noid, F23DGeometryShell* cyl)
-    {
-        ushort ret = 1;
-        *((ushort*)cyl + 0) = noid;
-        switch ((int)noid)
-        {
-            case (int)1:
-                {
-                    ret = (ushort)F23DGeometryOid(*((ushort*)cyl + 3), 0, (double*)((double*)cyl + 3), *((double*)cyl + 5));
-                    break;
-                }
-
-            case (int)2:
-                {
-                    ret = (ushort)F23DGeometryOid(*((ushort*)cyl + 3), 1, (double*)((double*)cyl + 3), *((double*)cyl + 5));
-                    break;
-                }
-
-            case (int)3:
-                {
-                    ret = (ushort)F23DGeometryOdId(*((ushort*)cyl + 3), (double*)((double*)cyl + 3), (double*)((double*)cyl + 5));
-                    break;
-                }
-        }
-
-        return ret;
-    }
-
-    /// <summary>
     /// Needs outer above inner, and inner above zero unless the part is solid. Thickness is half
     /// the difference: for 100 and 90 that is 5. Otherwise 5 is returned.
     /// </summary>
@@ -679,20 +551,6 @@ internal partial class Module1
         return retCode;
     }
 
-    internal static unsafe void F23DCopyDiaThk(F23DGeometryShell* cylS, F23DGeometryShell* cylT)
-    {
-        int ptr;
-        ptr = 0;
-        while (ptr < 2)
-        {
-            *((double*)cylT + 3 + ptr) = *((double*)cylS + 3 + ptr);
-            ptr += 1;
-        }
-
-        *((double*)cylT + 5) = *((double*)cylS + 5);
-        *((ushort*)cylT + 0) = *((ushort*)cylS + 0);
-    }
-
     internal static unsafe void F23GeometryCylDiaPtrs(F23DGeometryShell* cylS, F23DGeometryShell* cylT)
     {
         int ptr;
@@ -704,31 +562,6 @@ internal partial class Module1
         }
 
         *((ushort*)cylT + 8) = *((ushort*)cylS + 8);
-    }
-
-    internal static unsafe void F23GeometryCylLocPtrs(F23DGeometryShell* cylS, F23DGeometryShell* cylT)
-    {
-        int ptr;
-        ptr = 0;
-        while (ptr < 2)
-        {
-            *((ushort*)cylT + 4 + ptr) = *((ushort*)cylS + 4 + ptr);
-            ptr += 1;
-        }
-    }
-
-    internal static unsafe void F23GeometryPadPtrs(F23DGeometryAnnulus* padS, F23DGeometryAnnulus* padT)
-    {
-        int ptr;
-        ptr = 0;
-        while (ptr < 2)
-        {
-            *((ushort*)padT + 2 + ptr) = *((ushort*)padS + 2 + ptr);
-            ptr += 1;
-        }
-
-        *((ushort*)padT + 4) = *((ushort*)padS + 4);
-        *((ushort*)padT + 5) = *((ushort*)padS + 5);
     }
 
     /// <summary>
@@ -910,20 +743,6 @@ internal partial class Module1
         return 1;
     }
 
-    internal static unsafe ushort F2kMathOpExp(F2kMathsData* m)
-    {
-        // exp of 80 is about 5.5e34, kept under the 1e36 ceiling used elsewhere.
-        if (Math.Abs(*((double*)m + 1)) < 80.0)
-        {
-            *((double*)m + 3) = Math.Exp(*((double*)m + 1));
-            return 1;
-        }
-        else
-        {
-            return F2kMathOpFail((F2kMathsData*)m);
-        }
-    }
-
     internal static unsafe ushort F2kMathOpLog(F2kMathsData* m)
     {
         double v1 = *((double*)m + 1);
@@ -1049,52 +868,6 @@ internal partial class Module1
         {
             return F2kMathOpFail((F2kMathsData*)m);
         }
-    }
-
-    internal static unsafe ushort F2kMathOpSqrt(F2kMathsData* m)
-    {
-        double v1 = *((double*)m + 1);
-        if (v1 >= 0.0)
-        {
-            *((double*)m + 3) = Math.Sqrt(v1);
-            return 1;
-        }
-        else
-        {
-            return F2kMathOpFail((F2kMathsData*)m);
-        }
-    }
-
-    /// <summary>
-    /// A zero divisor clears the action word before failing, so the failure record shows no action.
-    /// A zero dividend returns 0. Otherwise the log difference must stay under 36.
-    /// </summary>
-    internal static unsafe ushort F2kMathOpDivide(F2kMathsData* m)
-    {
-        double diff;
-        if (*((double*)m + 2) != 0.0)
-        {
-            if (*((double*)m + 1) != 0.0)
-            {
-                diff = *((double*)m + 4) - *((double*)m + 5);
-                if (Math.Abs(diff) < 36.0)
-                {
-                    *((double*)m + 3) = *((double*)m + 1) / *((double*)m + 2);
-                    return 1;
-                }
-            }
-            else
-            {
-                *((double*)m + 3) = 0.0;
-                return 1;
-            }
-        }
-        else
-        {
-            *((int*)m + 0) = 0;
-        }
-
-        return F2kMathOpFail((F2kMathsData*)m);
     }
 
     /// <summary>
@@ -1273,11 +1046,6 @@ internal partial class Module1
         }
     }
 
-    internal static double EngMaxAbsReal(double s1, double s2)
-    {
-        return EngMaxReal(Math.Abs(s1), Math.Abs(s2));
-    }
-
     internal static double EngNearestInt(double val)
     {
         // Rounds half-values down: 2.5 becomes floor(2.999999) = 2. Values at x.4999995 or above
@@ -1297,14 +1065,6 @@ internal partial class Module1
         double tempReal = *rVal1;
         *rVal1 = *rVal2;
         *rVal2 = tempReal;
-    }
-
-    internal static unsafe void InitBolt(F23Dbolt* b)
-    {
-        // 224 bytes must match the size of the bolt record. Slot 11 starts large so that a minimum
-        // search can lower it.
-        memset((F23Dbolt*)b, 0, 224);
-        *((double*)b + 11) = 1e+35; // large number
     }
 
 

@@ -60,26 +60,6 @@ internal partial class Module1 // MODULE
         }
     }
 
-    internal static unsafe ushort ChkBoltHole(F23DGeometryData* v, F23Dbolt* b)
-    {
-        double boltHole = *(double*)(((nint)b) + 104);
-        double maxBoltHole = SelectVal(*(ushort*)(((nint)v) + 6), 0.25, 6.0) + boltHole;
-        // A hole at +136 passes only when it lies between the bolt size at +104 and that size plus
-        // a unit-dependent allowance from SelectVal. Anything outside this window returns 5.
-        if (CompareReal(*(double*)(((nint)b) + 136), 5, boltHole) == 0 && CompareReal(*(double*)(((nint)b) + 136), 2, maxBoltHole) == 0)
-        {
-            return 0;
-        }
-        return 5;
-    }
-
-    internal static unsafe void SetBoltPcdMax(F23Dbolt* aBolt, double maxPCD)
-    {
-        // The maximum at +88 is overwritten only when the CompareReal test with mode 4 fails, so
-        // it can only ever be tightened.
-        if (CompareReal(maxPCD, 4, *(double*)(((nint)aBolt) + 88)) != 0) { *(double*)(((nint)aBolt) + 88) = maxPCD; }
-    }
-
     internal static unsafe void SetBoltPcdMin(F23Dbolt* aBolt, double minPCD)
     {
         // This is the mirror of SetBoltPcdMax for the minimum at +96, using mode 2.
@@ -186,12 +166,6 @@ internal partial class Module1 // MODULE
             return 0;
         }
         return 6;
-    }
-
-    internal static unsafe void GasketFacingValidDias2(F23Dgasket* aGask, double* dia)
-    {
-        *(double*)(((nint)aGask) + 80) = EngMinReal(*(double*)(((nint)aGask) + 80), *(double*)(((nint)dia) + 0));
-        *(double*)(((nint)aGask) + 88) = EngMaxReal(*(double*)(((nint)aGask) + 88), *(double*)(((nint)dia) + 8));
     }
 
     // Check the inner/outer facing diameters for validity
@@ -308,67 +282,6 @@ internal partial class Module1 // MODULE
         return 0.4;
     }
 
-    internal static unsafe ushort GetFacingDeductions(ushort canHavePass, F23Dfacing* face, F23Dgasket* aGask)
-    {
-        *(double*)(((nint)face) + 80) = *(double*)(((nint)face) + 64); *(double*)(((nint)face) + 72) = *(double*)(((nint)face) + 64); *(double*)(((nint)face) + 56) = 0;
-        ushort ok = GasketValidPassPart(aGask);
-        if (ok != 0) { return ok; }
-        // Gasket types 8 and 9 keep the defaults set above.
-        if (GasketIsEdgeBendType(aGask) != 0)
-        {
-            if (canHavePass == 1 && *(ushort*)(((nint)aGask) + 10) == 0)
-            {
-                if (IsThisTheInternConfFace(face, aGask) != 0)
-                {
-                    *(double*)(((nint)face) + 80) = EngMaxReal(*(double*)(((nint)face) + 64), *(double*)(((nint)face) + 40));
-                }
-            }
-            switch (*(ushort*)(((nint)face) + 0))
-            {
-                case 0: // FACE_FEMALE
-                {
-                    *(double*)(((nint)face) + 56) = *(double*)(((nint)face) + 48) + *(double*)(((nint)face) + 128) + *(double*)(((nint)face) + 40);
-                    if (GasketIsTandGtype(aGask) == 1)
-                    {
-                        double pass = *(double*)(((nint)face) + 128) + *(double*)(((nint)face) + 64);
-                        *(double*)(((nint)face) + 80) = pass; *(double*)(((nint)face) + 72) = pass;
-                    }
-                    break;
-                }
-                case 1: // FACE_MALE
-                {
-                    *(double*)(((nint)face) + 56) = *(double*)(((nint)face) + 48) + *(double*)(((nint)face) + 40);
-                    break;
-                }
-                case 2: // FACE_CONF
-                {
-                    *(double*)(((nint)face) + 56) = EngMaxReal(*(double*)(((nint)face) + 128), *(double*)(((nint)face) + 48));
-                    if (GasketIsFlatType(aGask) != 0)
-                    {
-                        if (GasketIsTandGtype(aGask) != 0)
-                        {
-                            if (canHavePass == 1 && *(ushort*)(((nint)aGask) + 10) == 0)
-                            {
-                                *(double*)(((nint)face) + 80) = EngMaxReal(*(double*)(((nint)face) + 64), *(double*)(((nint)face) + 128));
-                            }
-                        }
-                        else
-                        {
-                            double pass = *(double*)(((nint)face) + 128) + *(double*)(((nint)face) + 64);
-                            *(double*)(((nint)face) + 80) = pass; *(double*)(((nint)face) + 72) = pass;
-                        }
-                    }
-                    break;
-                }
-                default:
-                {
-                    return 1;
-                }
-            }
-        }
-        return 0;
-    }
-
     internal static unsafe ushort IsThisTheInternConfFace(F23Dfacing* face, F23Dgasket* aGask)
     {
         if (IsGasketInternallyConfined(aGask) != 0 && *(ushort*)(((nint)face) + 0) != 2) { return 1; }
@@ -399,97 +312,6 @@ internal partial class Module1 // MODULE
         return (ushort)(*(ushort*)(((nint)aGask) + 8) == 0 ? 1 : 0);
     }
 
-    internal static unsafe void FacingSetDefaultDias(F23Dfacing* face, F23Dgasket* aGask)
-    {
-        switch (*(ushort*)(((nint)aGask) + 6))
-        {
-            case 0: // StdRing
-            case 4: // IntGas_DHeight
-            case 5: // IntGasId_DHeight
-            {
-                if (*(ushort*)(((nint)face) + 0) == 1) // FACE_MALE
-                {
-                    *(ushort*)(((nint)face) + 92) = *(ushort*)(((nint)face) + 2); // mInnerDiaFt = maCF
-                    *(double*)(((nint)face) + 104) = *(double*)(((nint)face) + 16); // mInnerDia = maMean
-                }
-                // On a confined gasket, the outer diameter is set only on the face that does not
-                // hold the confinement.
-                if (IsGasketInternallyConfined(aGask) != 0)
-                {
-                    if (IsThisTheInternConfFace(face, aGask) == 0)
-                    {
-                        *(ushort*)(((nint)face) + 94) = *(ushort*)(((nint)face) + 4); // mOuterDiaFt = maGF
-                        *(double*)(((nint)face) + 112) = *(double*)(((nint)face) + 24); // mOuterDia = maOuter
-                    }
-                }
-                else
-                {
-                    *(ushort*)(((nint)face) + 94) = *(ushort*)(((nint)face) + 4); // mOuterDiaFt = maGF
-                    *(double*)(((nint)face) + 112) = *(double*)(((nint)face) + 24); // mOuterDia = maOuter
-                }
-                break;
-            }
-            case 1: // TandGID, IdTandGid
-            case 2: // TandGOD, OdTandGod
-            {
-                if (*(ushort*)(((nint)face) + 0) == 1) // FACE_MALE
-                {
-                    for (int i = 0; i < 2; i++)
-                    {
-                        *(ushort*)((((nint)face) + 92) + ((nint)i) * 2) = *(ushort*)((((nint)face) + 2) + ((nint)i) * 2); // mInnerDiaFt[i] = maCF[i]
-                        *(double*)((((nint)face) + 104) + ((nint)i) * 8) = *(double*)((((nint)face) + 16) + ((nint)i) * 8); // mInnerDia[i] = maMean[i]
-                    }
-                }
-                break;
-            }
-            case 3: // Flat
-            {
-                break;
-            }
-            case 6: // IntGasOuterRing
-            {
-                // For type 6, both inner diameters come from the gasket pair at +112. Their
-                // feature indices are both copied from the single value at +18.
-                for (int i = 0; i < 2; i++)
-                {
-                    *(ushort*)((((nint)face) + 92) + ((nint)i) * 2) = *(ushort*)(((nint)aGask) + 18); // mInnerDiaFt[i] = stanFtNdx
-                    *(double*)((((nint)face) + 104) + ((nint)i) * 8) = *(double*)((((nint)aGask) + 112) + ((nint)i) * 8); // mInnerDia[i] = v->geometry.gask.sD1[i]
-                }
-                break;
-            }
-            case 7: // IntGasInnerRing
-            {
-                if (*(ushort*)(((nint)face) + 0) == 2) // FACE_CONF
-                {
-                    for (int i = 0; i < 2; i++)
-                    {
-                        *(ushort*)((((nint)face) + 92) + ((nint)i) * 2) = *(ushort*)((((nint)aGask) + 100) + ((nint)i) * 2); // mInnerDiaFt[i] = v->geometry.gask.gFtGndx[i]
-                        *(double*)((((nint)face) + 104) + ((nint)i) * 8) = *(double*)((((nint)aGask) + 112) + ((nint)i) * 8); // mInnerDia[i] = v->geometry.gask.gIDPlus[i]
-                    }
-                }
-                else
-                {
-                    for (int i = 0; i < 2; i++)
-                    {
-                        *(ushort*)((((nint)face) + 92) + ((nint)i) * 2) = *(ushort*)((((nint)face) + 2) + ((nint)i) * 2); // mInnerDiaFt[i] = maCF[i]
-                        *(double*)((((nint)face) + 104) + ((nint)i) * 8) = *(double*)((((nint)face) + 16) + ((nint)i) * 8); // mInnerDia[i] = maMean[i]
-                    }
-                }
-                break;
-            }
-            case 8: // Fixed_Height_Inner_Ring
-            case 9: // Fixed_Height_Outer_Ring
-            {
-                for (int i = 0; i < 2; i++)
-                {
-                    *(ushort*)((((nint)face) + 92) + ((nint)i) * 2) = *(ushort*)((((nint)face) + 2) + ((nint)i) * 2); // mInnerDiaFt[i] = maCF[i]
-                    *(double*)((((nint)face) + 104) + ((nint)i) * 8) = *(double*)((((nint)face) + 16) + ((nint)i) * 8); // mInnerDia[i] = maMean[i]
-                }
-                break;
-            }
-        }
-    }
-
     internal static unsafe ushort GasketHasMeanDiaInput(F23Dgasket* aGask)
     {
         switch (*(ushort*)(((nint)aGask) + 6))
@@ -516,117 +338,6 @@ internal partial class Module1 // MODULE
             }
             default: return 0;
         }
-    }
-
-    internal static unsafe ushort SetChkGasketInput(ushort designOpts, F23DGeometryData* v, F23Dgasket* aGask)
-    {
-        ushort ok = 0;
-        *(short*)(((nint)aGask) + 96) = 3;
-        if (GasketIsFlatType(aGask) != 0)
-        {
-            // A flat gasket must already have a thickness at +136, or the status is 24.
-            if (CompareReal(*(double*)(((nint)aGask) + 136), 5, 0.0) != 0) { return 24; }
-        }
-        if (GasketHasMeanDiaInput(aGask) != 0)
-        {
-            ushort designOptsMasked = (ushort)(designOpts & 16);
-            if (designOptsMasked == 0)
-            {
-                *(double*)(((nint)aGask) + 112) = *(double*)(((nint)aGask) + 32) + *(double*)(((nint)aGask) + 40);
-                double uThk = *(double*)(((nint)aGask) + 40); *(double*)(((nint)aGask) + 120) = *(double*)(((nint)aGask) + 32) - uThk;
-                // The gasket thickness at +136 is replaced by the thickness at +40 only for the
-                // F23DGeometryDisk call, and the saved value is written back afterwards. If
-                // F23DGeometryDisk fails, the early return skips the restore, so +136 keeps the
-                // temporary thickness.
-                double stanThk = *(double*)(((nint)aGask) + 136); *(double*)(((nint)aGask) + 136) = uThk;
-                ok = F23DGeometryDisk(v, (F23DGeometryAnnulus*)(((nint)aGask) + 96)); if (ok != 0) { return ok; }
-                *(double*)(((nint)aGask) + 136) = stanThk;
-            }
-            else
-            {
-                // With design option bit 16 set, no values are derived, so the inputs supplied for
-                // the chosen mode must already pass their checks. Otherwise the status is 25.
-                if (CompareReal(*(double*)(((nint)aGask) + 40), 5, 0.0) != 0) { return 25; }
-            }
-        }
-        else
-        {
-            if (((ushort)(designOpts & 16)) == 0)
-            {
-                ok = F23DGeometryDisk(v, (F23DGeometryAnnulus*)(((nint)aGask) + 96)); if (ok != 0) { return ok; }
-            }
-            else
-            {
-                if (CompareReal(*(double*)(((nint)aGask) + 128), 5, 0.0) != 0) { return 25; }
-            }
-        }
-        if (((ushort)(designOpts & 16)) == 0)
-        {
-            *(short*)(((nint)aGask) + 240 + 96) = 3;
-            *(short*)(((nint)aGask) + 120 + 96) = 3;
-            *(double*)(((nint)aGask) + 144 + 96) = *(double*)(((nint)aGask) + 16 + 96);
-            // Both sub-annuli get half the gasket thickness. A thickness of 3 gives 1.5 at +256
-            // and at +376.
-            double uThk = *(double*)(((nint)aGask) + 136) * 0.5;
-            *(double*)(((nint)aGask) + 376) = uThk;
-            *(double*)(((nint)aGask) + 256) = uThk;
-            *(double*)(((nint)aGask) + 352) = *(double*)(((nint)aGask) + 120);
-            // The value at +12 selects how the sub-annuli are filled. Mode 1 copies the main
-            // diameters and zeroes the widths, and mode 2 computes both disks.
-            switch (*(ushort*)(((nint)aGask) + 12))
-            {
-                case 0:
-                {
-                    *(double*)(((nint)aGask) + 360) = *(double*)(((nint)aGask) + 120);
-                    *(double*)(((nint)aGask) + 368) = 0.0;
-                    ok = F23DGeometryDisk(v, (F23DGeometryAnnulus*)(((nint)aGask) + 120 + 96)); if (ok != 0) { return ok; }
-                    break;
-                }
-                case 1:
-                {
-                    *(double*)(((nint)aGask) + 232) = *(double*)(((nint)aGask) + 112);
-                    *(double*)(((nint)aGask) + 248) = 0.0;
-                    *(double*)(((nint)aGask) + 360) = *(double*)(((nint)aGask) + 120);
-                    *(double*)(((nint)aGask) + 368) = 0.0;
-                    break;
-                }
-                case 2:
-                {
-                    ok = F23DGeometryDisk(v, (F23DGeometryAnnulus*)(((nint)aGask) + 120 + 96)); if (ok != 0) { return ok; }
-                    ok = F23DGeometryDisk(v, (F23DGeometryAnnulus*)(((nint)aGask) + 240 + 96)); if (ok != 0) { return ok; }
-                    break;
-                }
-                default: return 1;
-            }
-        }
-        else
-        {
-            *(short*)(((nint)aGask) + 120 + 96) = 2;
-            *(short*)(((nint)aGask) + 240 + 96) = 1;
-            switch (*(ushort*)(((nint)aGask) + 12))
-            {
-                case 0:
-                {
-                    *(double*)(((nint)aGask) + 368) = 0.0;
-                    if (CompareReal(*(double*)(((nint)aGask) + 248), 5, 0.0) != 0) { return 25; }
-                    break;
-                }
-                case 1:
-                {
-                    *(double*)(((nint)aGask) + 368) = 0.0;
-                    *(double*)(((nint)aGask) + 248) = 0.0;
-                    break;
-                }
-                case 2:
-                {
-                    if (CompareReal(*(double*)(((nint)aGask) + 248), 5, 0.0) != 0) { return 25; }
-                    if (CompareReal(*(double*)(((nint)aGask) + 368), 5, 0.0) != 0) { return 25; }
-                    break;
-                }
-                default: return 1;
-            }
-        }
-        return ok;
     }
 
     internal static unsafe ushort GasketValidInput(ushort designOpts, F23DGeometryData* v, F23Dgasket* aGask, F23Dfacing* faceA, F23Dfacing* faceB)

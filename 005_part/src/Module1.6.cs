@@ -110,47 +110,6 @@ internal partial class Module1
         return result;
     }
 
-    /// <summary>
-    /// Zeroes six result fields before the allowable-stress steps run, so values from an earlier
-    /// pass cannot be carried over. The five values are then written to page entries chosen through
-    /// the index at offset 1036, which steps through 38-byte records.
-    /// </summary>
-    internal static unsafe void D2CompStrSetUp(StandardPressureAsme2* p)
-    {
-        *(double*)((nint)p + 432) = 0.0;
-        *(double*)((nint)p + 440) = 0.0;
-        *(double*)((nint)p + 400) = 0.0;
-        *(double*)((nint)p + 408) = 0.0;
-        *(double*)((nint)p + 424) = 0.0;
-        *(double*)((nint)p + 416) = 0.0;
-        D2ExtSetMx(p);
-        D2SetCompFhe(p);
-        AllowCmpS_4_4_12_2_a(p);
-        AllowCmpS_4_4_12_2_b(p);
-        AllowCmpS_4_4_12_2_c(p);
-        AllowCmpS_4_4_12_2_d(p);
-        E2kSetEngRealPlus(*(ushort*)((nint)p + *(ushort*)((nint)p + 1036) * 38 + 762), *(ushort*)((nint)p + 30), *(double*)((nint)p + 360));
-        E2kSetEngRealPlus(*(ushort*)((nint)p + (*(ushort*)((nint)p + 1036) + 20) * 38), *(ushort*)((nint)p + 30), *(double*)((nint)p + 368));
-        E2kSetEngRealPlus(*(ushort*)((nint)p + *(ushort*)((nint)p + 1036) * 38 + 764), *(ushort*)((nint)p + 30), *(double*)((nint)p + 488));
-        E2kSetEngRealPlus(*(ushort*)((nint)p + *(ushort*)((nint)p + 1036) * 38 + 752), *(ushort*)((nint)p + 30), *(double*)((nint)p + 464));
-        E2kSetEngRealPlus(*(ushort*)((nint)p + *(ushort*)((nint)p + 1036) * 38 + 788), *(ushort*)((nint)p + 30), *(double*)((nint)p + 472));
-    }
-
-    internal static unsafe ushort D2LowAlloySteel(matl_data* m)
-    {
-        ushort matlNum = m->matl_no;
-        ushort result;
-        if (matlNum == 1 || matlNum == 2 || matlNum == 3 || matlNum == 4 || matlNum == 5 || matlNum == 11)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result;
-    }
-
     internal static unsafe ushort D2HighAlloySteel(matl_data* m)
     {
         ushort matlNum = m->matl_no;
@@ -169,30 +128,6 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe ushort D2QuechTempSteel(matl_data* m)
-    {
-        ushort result = (ushort)(m->matl_no == 3 ? 1 : 0);
-        return result;
-    }
-
-    /// <summary>
-    /// Returns the index of the entry that matches pGskMnu, searching three 60-byte entries.
-    /// Returns 3 when none matches, so the caller must check for that before using the index.
-    /// </summary>
-    internal static unsafe ushort FindGaskNum(ushort pGskMnu, GasketMenuData* mnuGask)
-    {
-        ushort i = 0;
-        while (*(ushort*)((nint)mnuGask + i * 60 + 2) != pGskMnu)
-        {
-            ++i;
-            if (i >= 3)
-            {
-                break;
-            }
-        }
-        return i;
-    }
-
     /// <summary>
     /// Returns the column limit of the given input page, or 0 when pIndx is out of range.
     /// </summary>
@@ -202,43 +137,6 @@ internal partial class Module1
         if (pIndx < ePg->inpPageQty)
         {
             result |= *(ushort*)((nint)ePg + *(ushort*)((nint)ePg + pIndx * 2 + 480) * 2 + 320);
-        }
-        return result;
-    }
-
-    internal static unsafe ushort EngPageGetOutColMax(ushort pIndx, EngPageData* ePg)
-    {
-        ushort result = 0;
-        if (pIndx < ePg->outPageQty)
-        {
-            result |= *(ushort*)((nint)ePg + *(ushort*)((nint)ePg + pIndx * 2 + 642) * 2 + 320);
-        }
-        return result;
-    }
-
-    /// <summary>
-    /// Returns the page's stored column count, clamped to its maximum. An index out of range gives
-    /// 0.
-    /// </summary>
-    internal static unsafe ushort EngPageGetInpColQty(ushort pIndx, EngPageData* ePg)
-    {
-        ushort maxCol, qty, pg;
-        ushort result = 0;
-        if (pIndx < ePg->inpPageQty)
-        {
-            pg = ePg->inpPgN[pIndx];
-            qty = *(ushort*)((nint)ePg + pg * 2);
-            maxCol = *(ushort*)((nint)ePg + pg * 2 + 320);
-            ushort smaller;
-            if (qty >= maxCol)
-            {
-                smaller = maxCol;
-            }
-            else
-            {
-                smaller = qty;
-            }
-            result = smaller;
         }
         return result;
     }
@@ -293,27 +191,6 @@ internal partial class Module1
         else
         {
             *(ushort*)((nint)ePg + pg * 2) = maxCol;
-        }
-    }
-
-    /// <summary>
-    /// Bit 8 of the page's column type takes precedence over bit 2. A page with neither bit is left
-    /// as it is.
-    /// </summary>
-    internal static unsafe void EngPageSetVariOutput(ushort vOutQty, ushort bOutQty, EngPageData* ePg)
-    {
-        for (ushort i = 0; i < ePg->outPageQty; i++)
-        {
-            ushort pg = ePg->outPgN[i];
-            ushort colType = *(ushort*)((nint)ePg + pg * 2 + 810);
-            if ((ushort)(colType & 8) != 0)
-            {
-                EngPageSetOutCol(pg, bOutQty, ePg);
-            }
-            else if ((ushort)(colType & 2) != 0)
-            {
-                EngPageSetOutCol(pg, vOutQty, ePg);
-            }
         }
     }
 

@@ -249,31 +249,6 @@ unsafe partial class Module1
         return SelectVal;
     }
 
-    internal static double ConvertAccel(ushort unitsAre, double mVal)
-    {
-        double conv;
-
-        if (unitsAre == 0)
-        {
-            conv = 9806.65;
-        }
-        else
-        {
-            conv = 386.088;
-        }
-
-        if (Module1.UnitValidNumbers(1, mVal, conv) != 0)
-        {
-            mVal = conv * mVal;
-        }
-        else
-        {
-            mVal = 1E+36;
-        }
-
-        return mVal;
-    }
-
     internal static double ConvertSpeed(ushort unitsAre, double mVal)
     {
         double conv;
@@ -445,73 +420,6 @@ unsafe partial class Module1
         }
 
         return mVal;
-    }
-
-    internal static double static_head(ushort unitsAre, double Liquid_sg, double Liquid_head)
-    {
-        double ret = 1E+36;
-
-        Liquid_head = Module1.ConvertReal(0, unitsAre, 0, Liquid_head);
-
-        if (Liquid_head < 1E+36 && Module1.UnitValidNumbers(1, Liquid_head, Liquid_sg) != 0)
-        {
-            ret = Liquid_sg * Liquid_head;
-
-            // The product of specific gravity and head is scaled by 9.80665E-6 to a pressure
-            // before the final unit conversion.
-            if (Module1.UnitValidNumbers(1, ret, (double)9.806649999999999E-6) != 0)
-            {
-                ret = Module1.ConvertReal(36, 0, unitsAre, ret * (double)9.806649999999999E-6);
-            }
-            else
-            {
-                ret = 1E+36;
-            }
-        }
-
-        return ret;
-    }
-
-    internal static ushort UnitValidNumbers(ushort amMultiply, double rVal, double cVal)
-    {
-        ushort ret = 1;
-        double s;
-
-        if (Module1.fabs(rVal) > 0)
-        {
-            if (amMultiply != 0)
-            {
-                if (Module1.fabs(cVal) > 0)
-                {
-                    s = Module1.log10(Module1.fabs(rVal));
-                    s = Module1.log10(Module1.fabs(cVal)) + s;
-
-                    // The product (or quotient) must stay within 1e-36..1e36 in magnitude, or the
-                    // 1E+36 "no value" marker is returned. A zero value always passes. Dividing by
-                    // zero fails.
-                    if (!(-36 < s && s < 36))
-                    {
-                        ret = 0;
-                    }
-                }
-            }
-            else if (Module1.fabs(cVal) > 0)
-            {
-                s = Module1.log10(Module1.fabs(rVal));
-                s = s - Module1.log10(Module1.fabs(cVal));
-
-                if (!(-36 < s && s < 36))
-                {
-                    ret = 0;
-                }
-            }
-            else
-            {
-                ret = 0;
-            }
-        }
-
-        return ret;
     }
 
     internal static ushort DbMatlSpecLine(ushort mCode, ushort mUnits)

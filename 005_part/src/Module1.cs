@@ -18,9 +18,6 @@ internal unsafe partial class Module1
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int atExitLockRefCount;
 
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static uint __exit_list_size_app_domain;
-
     /// <summary>
     /// The begin and end pointers bound a list of exit callbacks for this app domain. Change them
     /// together with __exit_list_size_app_domain so the bounds and the size never disagree.
@@ -56,12 +53,6 @@ internal unsafe partial class Module1
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static k.Progress progressD;
 
-    /// Entry point.
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.STAThread()]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern uint _mainCRTStartup();
-
     /// <summary>
     /// EncodePointer and DecodePointer work as a pair. A value stored in encoded form must go
     /// through DecodePointer in the same process before it is called or dereferenced.
@@ -71,12 +62,6 @@ internal unsafe partial class Module1
     [System.Security.SecurityCritical()]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     public static extern void* DecodePointer(void* _Ptr);
-
-    [System.Runtime.InteropServices.DllImportAttribute("KERNEL32.dll", EntryPoint="EncodePointer")]
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    [System.Security.SecurityCritical()]
-    public static extern void* EncodePointer(void* _Ptr);
 
     /// <summary>
     /// Converts a Win32 error code to an HRESULT. Values that are zero or that already have the top
@@ -161,19 +146,6 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Returns 0 on success or an HRESULT built from the last Win32 error. A last error of 0 also
-    /// yields 0.
-    /// </summary>
-    internal static int CriticalSectionInit(ATL.CComCriticalSection* a) {
-        if ((InitCriticalSection((_RTL_CRITICAL_SECTION*)a, 0, 0) != 0)) {
-            return 0;
-        }
-        // GetLastError must be read directly after the failing call. Any other Win32 call placed
-        // in between could overwrite the value.
-        return HRESULT_FROM_WIN32(GetLastError());
-    }
-
-    /// <summary>
     /// Call this only after a successful CriticalSectionInit, and at most once per Init. The return
     /// is always 0.
     /// </summary>
@@ -197,23 +169,6 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void* HeapAllocate(ATL.CWin32Heap* a, uint nBytes) {
         return HeapAlloc(*(void**)((byte*)a + 4), 0, nBytes);
-    }
-
-    /// <summary>
-    /// A null pointer is ignored, so releasing an empty slot is harmless. Non-null blocks must come
-    /// from the same heap handle.
-    /// </summary>
-    internal static void HeapRelease(ATL.CWin32Heap* a, void* p) {
-        if ((p != null)) {
-            HeapFree(*(void**)((byte*)a + 4), 0, p);
-        }
-    }
-
-    /// <summary>
-    /// Unlike HeapRelease, this passes a null p through to HeapSize without a check.
-    /// </summary>
-    internal static uint HeapGetSize(ATL.CWin32Heap* a, void* p) {
-        return HeapSize(*(void**)((byte*)a + 4), 0, p);
     }
 
     /// <summary>
@@ -368,15 +323,6 @@ internal unsafe partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void SysFreeString(char* p0);
-
-    /// Return Type: void*
-    ///p0: void*
-    ///p1: unsigned int
-    ///p2: unsigned int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern void* HeapAlloc(void* p0, uint p1, uint p2);
 
     /// Return Type: unsigned int
     ///p0: unsigned int
@@ -593,15 +539,6 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double log10(double p0);
 
-    /// Return Type: BOOL->int
-    ///p0: void*
-    ///p1: unsigned int
-    ///p2: void*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern int HeapFree(void* p0, uint p1, void* p2);
-
     /// Return Type: double
     ///p0: double
     [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
@@ -684,10 +621,6 @@ internal unsafe partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void SizedArrayDelete(void* p0, uint p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern void _Init_thread_wait(uint p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity()]

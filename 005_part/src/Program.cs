@@ -437,46 +437,6 @@ unsafe partial class Module1
         }
         return action;
     }
-    internal static ushort GetMatlActionEnGrp(matl_data* mDat, double* maxTemp)
-    {
-        ushort result;
-        ushort Group = mDat->GrpEN;
-        var mPtr = mDat->SubGrpEN;
-        if ((Group >= 1 && Group <= 4) || mPtr == 51 || mPtr == 52)
-        {
-            *maxTemp = 600.0;
-            result = 1;
-        }
-        else if (mPtr == 53 || mPtr == 54 || Group == 6 || Group == 7)
-        {
-            *maxTemp = 600.0;
-            result = 2;
-        }
-        else if (mPtr == 81 || mPtr == 82)
-        {
-            *maxTemp = 800.0;
-            result = 3;
-        }
-        else if (mPtr == 91)
-        {
-            *maxTemp = 700.0;
-            result = 4;
-        }
-        else if (mPtr == 101)
-        {
-            *maxTemp = 300.0;
-            result = 5;
-        }
-        else if (mPtr == 102)
-        {
-            *maxTemp = 300.0;
-            result = 6;
-        }
-        else
-            result = 0;
-        return result;
-    }
-    internal static double GetMatlActionEnPoly(double c0, double c1, double c2, double degC) => c1 * degC + c0 + c2 * degC * degC;
     internal static void GetFig5_UG28(matl_data* mDat)
     {
     }
@@ -553,25 +513,6 @@ unsafe partial class Module1
     internal static ushort UG28FindChart2(ushort mPtr) => 0;
     internal static ushort UG28GetA(ushort Ptr, ushort C_ptr, double Stress_B, double* Factor_A) => 0;
     internal static double UG28GetB(ushort Ptr, ushort C_ptr, double Factor_A) => 0;
-    internal static uint GetMatlActionCode(matl_data* mDat, uint action)
-    {
-        switch (mDat->codeSet2)
-        {
-            case 0:
-                break;
-            case 1:
-                break;
-            case 2:
-                action = GetMatlActionEN(mDat, action);
-                break;
-            case 5:
-                break;
-            default:
-                fatal_error(966, -1);
-                break;
-        }
-        return action;
-    }
     internal static ushort IsMatlPropOptional(uint mBits, matl_data* mDat)
     {
         uint num;
@@ -598,79 +539,5 @@ unsafe partial class Module1
         if ((~num & mBits) == 0u)
             return 1;
         return 0;
-    }
-    internal static ushort myMatlGetSetData(uint mAction, double** mEngReal, matl_data* mDat)
-    {
-        ushort result = 0;
-        var val = mAction;
-        switch (val)
-        {
-            case 1u:
-                result = mDat->ptr.Smt_id;
-                *mEngReal = &mDat->Smt;
-                break;
-            case 2u:
-                result = mDat->ptr.Sy_id;
-                *mEngReal = &mDat->Sy;
-                break;
-            case 4u:
-                result = mDat->ptr.A_temp_id;
-                *mEngReal = &mDat->A_temp;
-                break;
-            case 8u:
-                result = mDat->ptr.Sm_temp_id;
-                *mEngReal = &mDat->Sm_temp;
-                break;
-            case 0x10u:
-                result = mDat->ptr.Su_temp_id;
-                *mEngReal = &mDat->Su_temp;
-                break;
-            case 0x20u:
-                result = mDat->ptr.Smt_da_id;
-                *mEngReal = &mDat->Smt_da;
-                break;
-            case 0x40u:
-                result = mDat->ptr.Y_mod_id;
-                *mEngReal = &mDat->Y_mod;
-                break;
-            case 0x80u:
-                result = mDat->ptr.bolt_temp_id;
-                *mEngReal = &mDat->bolt_temp;
-                break;
-            case 0x100u:
-                result = mDat->ptr.Z_fac_id;
-                *mEngReal = &mDat->Z_fac;
-                break;
-            case 0x200u:
-                result = mDat->ptr.E_mod_id;
-                *mEngReal = &mDat->E_mod;
-                break;
-            case 0x400u:
-                result = mDat->ptr.K_fac_id;
-                *mEngReal = &mDat->K_fac;
-                break;
-            case 0x800u:
-            case 0x1000u:
-            case 0x2000u:
-                break;
-            case 0x4000u:
-                result = mDat->ptr.Allow_id;
-                *mEngReal = &mDat->Allow;
-                break;
-            default:
-                fatal_error(966, -1);
-                break;
-        }
-        return result;
-    }
-    internal static void myMatlMaxVersusMin(matl_data* mDat, uint action)
-    {
-        myMatlMaxVersusMin2(192u, mDat, action);
-        myMatlMaxVersusMin2(3u, mDat, action);
-        myMatlMaxVersusMin2(20u, mDat, action);
-        myMatlMaxVersusMin2(40u, mDat, action);
-        myMatlMaxVersusMin2(12u, mDat, action);
-        myMatlMaxVersusMin2(48u, mDat, action);
-        myMatlMaxVersusMin2(768u, mDat, action);
     }
 }
