@@ -2,11 +2,11 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CComBSTR* CComBSTR_CopyConstruct(ATL.CComBSTR* target, ATL.CComBSTR* src) {
         // A null source yields a null target with no error. Only a failed copy of a non-null
-        // string raises aex.
+        // string raises ThrowHResult.
         char* copy = CComBSTR_Copy(src);
         *(int*)target = (int)copy;
         if (*(int*)src != 0 && copy == null) {
-            aex(-2147024882);
+            ThrowHResult(-2147024882);
         }
         return target;
     }
@@ -32,11 +32,11 @@ internal partial class Module1 {
         // clear uninitialised memory.
         int hr = VariantCopy((tagVARIANT*)target, (tagVARIANT*)varSrc);
         // On failure the target keeps the failing HRESULT under type 10, rather than half-copied
-        // data, before aex is called.
+        // data, before ThrowHResult is called.
         if (hr < 0) {
             *(short*)target = 10;
             *(int*)((nint)target + 8) = hr;
-            aex(hr);
+            ThrowHResult(hr);
         }
         return target;
     }
@@ -51,7 +51,7 @@ internal partial class Module1 {
         if (hr < 0) {
             *(short*)variant = 10;
             *(int*)((nint)variant + 8) = hr;
-            aex(hr);
+            ThrowHResult(hr);
         }
     }
     /// <summary>
@@ -152,7 +152,7 @@ internal partial class Module1 {
             return -2147024809;
         }
         *(int*)((nint)pWinModule + 28) = 0;
-        return afa((ATL.CComCriticalSection*)((nint)pWinModule + 4));
+        return CriticalSectionInit((ATL.CComCriticalSection*)((nint)pWinModule + 4));
     }
     internal static unsafe ATL.IAtlStringMgr* CAtlStringMgr_AsStringMgr(ATL.CAtlStringMgr* self) {
         return (ATL.IAtlStringMgr*)self;

@@ -25,7 +25,7 @@ internal partial class Module1
         {
             *(short*)self = 10;
             *(int*)((nint)self + 8) = hr;
-            adn(hr);
+            ThrowHResult(hr);
         }
         return self;
     }
@@ -42,7 +42,7 @@ internal partial class Module1
         {
             *(short*)self = 10;
             *(int*)((nint)self + 8) = hr;
-            adn(hr);
+            ThrowHResult(hr);
         }
     }
 
@@ -75,7 +75,7 @@ internal partial class Module1
 
     internal unsafe static CArchive* ArchiveCopy(CArchive* self, CArchive* arSrc)
     {
-        alj((cg*)((nint)self + 20));
+        amu((cm*)((nint)self + 20));
         return self;
     }
 
@@ -115,7 +115,7 @@ internal partial class Module1
 
     internal unsafe static void RegisterAtExit()
     {
-        _atexit_m(&agl);
+        _atexit_m(&ahv);
     }
 
     /// <summary>
@@ -173,7 +173,7 @@ internal partial class Module1
         else
         {
             *(int*)((nint)pWinModule + 28) = 0;
-            result = adq((CComCriticalSection*)((nint)pWinModule + 4));
+            result = CriticalSectionInit((CComCriticalSection*)((nint)pWinModule + 4));
         }
         return result;
     }
@@ -185,7 +185,7 @@ internal partial class Module1
 
     internal unsafe static ATLImplementationDetails.CAtlStringMgrStaticInitializer* StringMgrStaticInitializerInit(ATLImplementationDetails.CAtlStringMgrStaticInitializer* self)
     {
-        agt();
+        aid();
         return self;
     }
 
@@ -196,7 +196,7 @@ internal partial class Module1
 
     internal unsafe static void StringMgrStaticInitialize()
     {
-        agt();
+        aid();
     }
 
     internal unsafe static void StringDispIdFree(CComTypeInfoHolder.stringdispid* self)

@@ -1,0 +1,70 @@
+using System;
+
+/// <summary>
+/// Routines that the engine calls and that later work writes; until then each says so.
+/// </summary>
+unsafe partial class Module1
+{
+    internal static int acn;
+
+    internal static ushort F23DGeometryDisk(F23DGeometryData* v, F23DGeometryAnnulus* ann) => throw new NotSupportedException();
+    internal static ushort F23DGeometryCylWtVol(F23DGeometryData* v, F23DGeometryShell* cyl) => throw new NotSupportedException();
+    internal static ushort F23DGeometryHemiWtVol(F23DGeometryData* v, F23DGeometryHead* hd) => throw new NotSupportedException();
+    internal static ushort F23DGeometryEllipsWtVol(F23DGeometryData* v, F23DGeometryHead* hd) => throw new NotSupportedException();
+    internal static ushort F23DGeometryToriWtVol(F23DGeometryData* v, F23DGeometryHead* hd) => throw new NotSupportedException();
+    internal static ushort F23DGeometryCylVol2(F23DGeometryData* v, double dia, double length, double* vol) => throw new NotSupportedException();
+    internal static ushort F23DConvertVolToWt(F23DGeometryData* v, double vol, double sg, double* wt) => throw new NotSupportedException();
+    internal static ushort F23DConvertVolToVol(F23DGeometryData* v, double vol, double* outVol) => throw new NotSupportedException();
+    internal static double CylImod(F23DGeometryShell* cyl) => throw new NotSupportedException();
+    internal static ushort GetPipeSchedule(ushort units, ushort nominalSize, ushort schedule, double* dia, double* thk) => throw new NotSupportedException();
+    internal static double Corner_area(double radius, double limY, double limX) => throw new NotSupportedException();
+    internal static void off_dist1(ushort getRadial, ushort s, double dia, double h, double offset, F23DGeometryNoz* nozl, NozlDat* NozD, double* xx, double* yy) => throw new NotSupportedException();
+    internal static ushort NozlPlaneQty(F23DGeometryNoz* nozl) => throw new NotSupportedException();
+    internal static ushort E2kPressIntExt(ushort mode, double* press) => throw new NotSupportedException();
+    internal static void StartUpTestP(CombinedDat* CombData, ushort mode) => throw new NotSupportedException();
+    internal static ushort GetMatlSpecData(matl_data* mDat) => throw new NotSupportedException();
+    internal static ushort GetMatlGroupData(matl_data* mDat) => throw new NotSupportedException();
+    internal static ushort GetMatlDbUnits(matl_data* mDat, ushort TabType) => throw new NotSupportedException();
+    internal static ushort GetMatlDbTable(matl_data* mDat, ushort TabType) => throw new NotSupportedException();
+    internal static void GetMatlRulesPD(matl_data* mDat) => throw new NotSupportedException();
+    internal static void GetMatlBs(matl_data* mDat) => throw new NotSupportedException();
+    internal static void GetReD1D2(matl_data* mDat) => throw new NotSupportedException();
+    internal static void GetMatlActionEnSgNu(matl_data* mDat) => throw new NotSupportedException();
+    internal static uint GetMatlActionEnEmod(uint action, matl_data* mDat) => throw new NotSupportedException();
+    internal static uint GetMatlActionEnExp(uint action, matl_data* mDat) => throw new NotSupportedException();
+    internal static void SetRmDtMenu(matl_data* m) => throw new NotSupportedException();
+    internal static void SetReP1Menu(matl_data* m) => throw new NotSupportedException();
+    internal static void myMatlData(ushort dCase, matl_data* m, ushort mPtr, uint action, double temp, double nomDia1, double nomDia2) => throw new NotSupportedException();
+    internal static void IntP_ASME1_Init(StandardPressureAsme1* ip) => throw new NotSupportedException();
+    internal static void IntP_ASME2_Matl(ushort amHot, StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void Cyl_ASME2(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void Cone_ASME2(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void Hemi_ASME2(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void Elips2Tori_ASME2(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void Tori_ASME2(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void ToriCheck_ASME2(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void CalcDishStress_ASME2(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void ConeMinLen_ASME2(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void CheckThk_ASME2(int shell, StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void D2CheckExtPCyl(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void D2AllowCylExtP(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void D2ExtSetMx(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void D2SetCompFhe(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void AllowCmpS_4_4_12_2_a(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void AllowCmpS_4_4_12_2_b(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void AllowCmpS_4_4_12_2_c(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static void AllowCmpS_4_4_12_2_d(StandardPressureAsme2* p) => throw new NotSupportedException();
+    internal static double WeldEff_ASME2(ushort joint) => throw new NotSupportedException();
+    internal static void IntP_EN_Cyl(StdIntPressureEN* ip) => throw new NotSupportedException();
+    internal static void IntP_EN_Cone(StdIntPressureEN* ip) => throw new NotSupportedException();
+    internal static void IntP_EN_ConeChk(StdIntPressureEN* ip) => throw new NotSupportedException();
+    internal static void IntP_EN_Hemi(StdIntPressureEN* ip) => throw new NotSupportedException();
+    internal static void IntP_EN_ConvertEllips2Tori(StdIntPressureEN* ip) => throw new NotSupportedException();
+    internal static void IntP_EN_Tori(StdIntPressureEN* ip) => throw new NotSupportedException();
+    internal static void IntP_EN_ToriPmax(StdIntPressureEN* ip) => throw new NotSupportedException();
+    internal static void IntP_EN_ToriChk(StdIntPressureEN* ip) => throw new NotSupportedException();
+    internal static void IntP_EN_ThkChk(F23DGeometryShell* shell, StdIntPressureEN* ip) => throw new NotSupportedException();
+    internal static void FSEStressCheck(F23FSEData* p, int nRods) => throw new NotSupportedException();
+    internal static void getBoltStress(ushort amTestCond, ushort dCase, ushort pTS) => throw new NotSupportedException();
+    internal static void calcBoltingAndEdgeBend(ushort dCase, ushort pTS, double* mom_op, double* mom_20) => throw new NotSupportedException();
+}
