@@ -52,50 +52,24 @@ internal partial class Module1
 	/// This is the native entry point. It is marked STAThread so COM on the calling thread runs in
 	/// a single-threaded apartment.
 	/// </summary>
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("msvcrt.dll")]
 	[STAThread]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint _mainCRTStartup();
 
-	/// <summary>
-	/// Success is a nonzero return. The last error holds the reason on failure.
-	/// </summary>
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int InitializeCriticalSectionEx(_RTL_CRITICAL_SECTION* p0, uint p1, uint p2);
-
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("atl.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern cm* CmConstruct(cm* p0);
 
-	/// <summary>
-	/// On failure this returns null rather than throwing, because HeapAllocate passes no flags.
-	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void* HeapAlloc(void* p0, uint p1, uint p2);
-
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int _getpid();
 
-	/// <summary>
-	/// This returns zero on failure. HeapRelease ignores that return value.
-	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int HeapFree(void* p0, uint p1, void* p2);
-
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport("ole32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CoInitialize(void* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("msvcrt.dll")]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DeleteSized(void* p0, uint p1);
 
@@ -103,7 +77,7 @@ internal partial class Module1
 	/// The _Init_thread_* calls guard one-time initialisation of local statics across threads. The
 	/// lock and unlock calls must stay paired around the wait and notify calls.
 	/// </summary>
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("msvcrt.dll")]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _Init_thread_wait(uint p0);
 

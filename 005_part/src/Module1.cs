@@ -202,34 +202,33 @@ internal unsafe partial class Module1
         return SysAllocStringByteLen((sbyte*)str, SysStringByteLen(str));
     }
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.InteropServices.DllImportAttribute("kernel32.dll", EntryPoint="InitializeCriticalSectionEx")]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern int InitCriticalSection(_RTL_CRITICAL_SECTION* p0, uint p1, uint p2);
 
     /// Return Type: CAtlComModule*
     ///p0: CAtlComModule*
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.InteropServices.DllImportAttribute("atl.dll")]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern ATL.CAtlComModule* ComModuleConstruct(ATL.CAtlComModule* p0);
 
 
     /// Return Type: void
     ///p0: CAtlComModule*
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.InteropServices.DllImportAttribute("atl.dll")]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void ComModuleDestruct(ATL.CAtlComModule* p0);
 
 
     /// Return Type: void
     ///p0: CAtlComModule*
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.InteropServices.DllImportAttribute("atl.dll")]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void ComModuleTerm(ATL.CAtlComModule* p0);
 
     /// Return Type: cg*
     ///p0: cg*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("atl.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern ATL.cg* CgConstruct(ATL.cg* p0);
 
@@ -238,112 +237,64 @@ internal unsafe partial class Module1
     ///p1: size_t->unsigned int
     ///p2: size_t->unsigned int
     ///p3: FILE*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern uint fread(void* p0, uint p1, uint p2, _iobuf* p3);
 
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double sqrt(double p0);
 
     /// Return Type: double
     ///p0: double
     ///p1: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double pow(double p0, double p1);
 
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double tanh(double p0);
 
     /// Return Type: void*
-    ///p0: void*
-    ///p1: int
-    ///p2: size_t->unsigned int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern void* memset(void* p0, int p1, uint p2);
-
-    /// Return Type: void*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void* GetProcessHeap();
 
     /// Return Type: void
-    ///p0: _RTL_CRITICAL_SECTION*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
-
-    /// Return Type: void
     ///p0: void*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void free(void* p0);
 
-    /// Return Type: long->int
-    ///p0: int
-    ///p1: long->int
-    ///p2: int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern int _lseek(int p0, int p1, int p2);
-
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double exp(double p0);
 
     /// Return Type: int
     ///p0: void*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern int HeapDestroy(void* p0);
-
-    /// Return Type: void
-    ///p0: unsigned short*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern void SysFreeString(char* p0);
 
     /// Return Type: unsigned int
     ///p0: unsigned int
     ///p1: unsigned int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern uint _control87(uint p0, uint p1);
-
-    /// Return Type: void
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern void AfxThrowMemoryException();
 
     /// Return Type: errno_t->int
     ///p0: _iobuf**
     ///p1: char*
     ///p2: char*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern int fopen_s(_iobuf** p0, sbyte* p1, sbyte* p2);
 
@@ -352,23 +303,14 @@ internal unsafe partial class Module1
     ///p1: unsigned int
     ///p2: void*
     ///p3: unsigned int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void* HeapReAlloc(void* p0, uint p1, void* p2, uint p3);
-
-    /// Return Type: unsigned int
-    ///p0: unsigned short*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern uint SysStringByteLen(char* p0);
 
     /// Return Type: double
     ///p0: double
     ///p1: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double atan2(double p0, double p1);
 
@@ -377,234 +319,133 @@ internal unsafe partial class Module1
     ///p1: size_t->unsigned int
     ///p2: size_t->unsigned int
     ///p3: FILE*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3);
 
-    /// Return Type: void
-    ///p0: HRESULT->int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern void AfxThrowOleException(int p0);
-
-    /// Return Type: unsigned short*
-    ///p0: char*
-    ///p1: unsigned int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern char* SysAllocStringByteLen(sbyte* p0, uint p1);
-
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double log(double p0);
 
-    /// Return Type: long->int
-    ///p0: long->int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern int _close(int p0);
-
-    /// Return Type: errno_t->int
-    ///p0: int*
-    ///p1: char*
-    ///p2: int
-    ///p3: int
-    ///p4: int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern int _sopen_s(int* p0, sbyte* p1, int p2, int p3, int p4);
-
-    /// Return Type: DWORD->unsigned int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern uint GetLastError();
-
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double tan(double p0);
 
-    /// Return Type: HRESULT->int
-    ///p0: VARIANTARG*
-    ///p1: VARIANTARG*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
-
-    /// Return Type: void
-    ///p0: void*
-    ///p1: unsigned int
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern void delete(void* p0, uint p1);
-
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double fabs(double p0);
 
-    /// Return Type: size_t->unsigned int
-    ///p0: void*
-    ///p1: unsigned int
-    ///p2: void*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern uint HeapSize(void* p0, uint p1, void* p2);
-
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double acos(double p0);
 
-    /// Return Type: int
-    ///p0: int
-    ///p1: void*
-    ///p2: unsigned int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern int _read(int p0, void* p1, uint p2);
-
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double asin(double p0);
 
-    /// Return Type: int
-    ///p0: _iobuf*
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern int fclose(_iobuf* p0);
-
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double floor(double p0);
 
     /// Return Type: int
     ///p0: int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern int abs(int p0);
 
     /// Return Type: BOOL->int
     ///p0: char*
     ///p1: HINSTANCE
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("user32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern int UnregisterClassA(sbyte* p0, HINSTANCE__* p1);
 
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double cos(double p0);
 
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double ceil(double p0);
 
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double log10(double p0);
 
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double sin(double p0);
 
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double atan(double p0);
 
     /// Return Type: void
     ///p0: int
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void exit(int p0);
 
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void** __current_exception_context();
 
     /// <summary>
     /// Ends the process without normal exit processing.
     /// </summary>
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void terminate();
 
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void** __current_exception();
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll")]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void* _getFiberPtrId();
 
     /// <summary>
     /// _cexit runs the CRT exit processing but, unlike exit, leaves the process running.
     /// </summary>
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void _cexit();
 
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("kernel32.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void Sleep(uint p0);
 
     /// <summary>
     /// Like terminate, abort skips atexit handlers and the exit list above.
     /// </summary>
-    [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void abort();
 
@@ -612,21 +453,21 @@ internal unsafe partial class Module1
     /// This sets the stack-protection cookie. It has to run before any function that checks the
     /// cookie returns, which means early in startup.
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll")]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void __security_init_cookie();
 
     /// Return Type: void
     ///p0: void*
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll")]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void SizedArrayDelete(void* p0, uint p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll")]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void _Init_thread_notify();
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll")]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void _Init_thread_unlock();
 
@@ -635,7 +476,7 @@ internal unsafe partial class Module1
     /// CRT's one-time static initialisation protocol. They must be used as a set. A thread that
     /// finishes initialising must notify, or waiters stay blocked.
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll")]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void _Init_thread_lock();
 }
