@@ -188,4 +188,26 @@ unsafe partial class Module1
         FsStringToChar(path, fname, 256);
         return (ushort)path.Length;
     }
+
+    /// <summary>
+    /// Reports a missing material property: kind (0 to 7) picks the property, so the warning is
+    /// mError + kind, and fld is the field to mark.
+    /// </summary>
+    internal static void SetMatlError(matl_data* mDat, ushort kind, ushort mError, ushort fld)
+    {
+        WarnAndBlink(mError + kind, fld, -1);
+    }
+
+    /// <summary>
+    /// The minimum-thickness check of a shell: a shell thinner than minThk plus the allowance warns
+    /// with warnNo (and optWarnNo, where set) and marks the thickness fields.
+    /// </summary>
+    internal static void E2kMinThkCheck(ushort warnNo, ushort thkPtr, ushort minPtr, ushort optWarnNo, ushort ptr1, ushort ptr2, ushort ptr3, F23DGeometryShell* shell, double minThk, double allowance)
+    {
+        if (CompareReal(shell->T, RelOps.LT, minThk + allowance) != 0)
+        {
+            WarnAndBlink(warnNo, thkPtr, minPtr, ptr1, ptr2, ptr3, -1);
+            WarnAndBlinkOpt(optWarnNo, -1);
+        }
+    }
 }

@@ -65,7 +65,7 @@ unsafe partial class Module1
         return Module1.E2kValidEngRealPtr(ptr);
     }
 
-    internal static ushort F2kMathOpFailMsg(F2kMathsData* m)
+    internal static ushort F2kMathOpFail(F2kMathsData* m)
     {
         ushort k = 0;
         return k;
