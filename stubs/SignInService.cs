@@ -1,0 +1,104 @@
+// Stand-in for the sign-in service client (Auth0Client, Auth0ClientOptions and WebBrowserBrowser
+// of the package behind namespace Auth0.OidcClient), which is outside code that can't be had here.
+// LoginAsync signs in the local user described by the JSON file that the environment variable
+// SELROVAN_SIGNIN_FILE names, e.g. {"roles":["Admin","Viewer"],"session_timeout":30,"sid":"s1"}
+// (session_timeout and sid may be left out); with no such file it answers with an error result.
+// LogoutAsync completes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Security.Claims;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using IdentityModel.OidcClient;
+using IdentityModel.OidcClient.Browser;
+using Newtonsoft.Json.Linq;
+
+namespace Auth0.OidcClient
+{
+    public class Auth0ClientOptions
+    {
+        public string Domain { get; set; }
+        public string ClientId { get; set; }
+        public IBrowser Browser { get; set; }
+        public string RedirectUri { get; set; }
+        public string PostLogoutRedirectUri { get; set; }
+    }
+
+    public class Auth0Client
+    {
+        public const string SignInFileVariable = "SELROVAN_SIGNIN_FILE";
+
+        private readonly Auth0ClientOptions options;
+
+        public Auth0Client(Auth0ClientOptions options)
+        {
+            this.options = options;
+            options.RedirectUri ??= "https://" + options.Domain + "/callback";
+        }
+
+        public Task<LoginResult> LoginAsync(object extraParameters = null)
+        {
+            string path = Environment.GetEnvironmentVariable(SignInFileVariable);
+            if (string.IsNullOrEmpty(path) || !File.Exists(path))
+                return Task.FromResult(new LoginResult("login_required", "No local user: set " + SignInFileVariable + " to a user settings file."));
+
+            JObject settings = JObject.Parse(File.ReadAllText(path));
+            var claims = new List<Claim>();
+            foreach (JToken role in (JArray)settings["roles"] ?? new JArray())
+                claims.Add(new Claim("https://tormerio.com/roles", (string)role));
+            if (settings["session_timeout"] != null)
+                claims.Add(new Claim("https://tormerio.com/session_timeout", (string)settings["session_timeout"]));
+            if (settings["sid"] != null)
+                claims.Add(new Claim("sid", (string)settings["sid"]));
+
+            var result = new LoginResult();
+            // LoginResult.User has an internal setter; the sign-in service sets it from its own assembly.
+            typeof(LoginResult).GetProperty(nameof(LoginResult.User)).SetValue(result, new ClaimsPrincipal(new ClaimsIdentity(claims, "local")));
+            return Task.FromResult(result);
+        }
+
+        public Task LogoutAsync() => Task.CompletedTask;
+    }
+
+    /// <summary>
+    /// Shows the sign-in pages in a WebBrowser inside the window that the factory returns, until the
+    /// browser is sent to the end URL; closes that window afterwards only when asked to.
+    /// </summary>
+    public class WebBrowserBrowser : IBrowser
+    {
+        private readonly Func<Window> windowFactory;
+        private readonly bool shouldCloseWindow;
+
+        public WebBrowserBrowser(Func<Window> windowFactory, bool shouldCloseWindow = true)
+        {
+            this.windowFactory = windowFactory;
+            this.shouldCloseWindow = shouldCloseWindow;
+        }
+
+        public Task<BrowserResult> InvokeAsync(BrowserOptions options, CancellationToken cancellationToken = default)
+        {
+            var done = new TaskCompletionSource<BrowserResult>();
+            Window window = windowFactory();
+            var browser = new WebBrowser();
+            browser.Navigating += (sender, e) =>
+            {
+                if (e.Uri == null || !e.Uri.AbsoluteUri.StartsWith(options.EndUrl, StringComparison.OrdinalIgnoreCase))
+                    return;
+                e.Cancel = true;
+                done.TrySetResult(new BrowserResult { ResultType = BrowserResultType.Success, Response = e.Uri.AbsoluteUri });
+                if (shouldCloseWindow)
+                    window.Close();
+            };
+            window.Closing += (sender, e) => done.TrySetResult(new BrowserResult { ResultType = BrowserResultType.UserCancel });
+            cancellationToken.Register(() => done.TrySetCanceled());
+            window.Content = browser;
+            if (!window.IsVisible)
+                window.Show();
+            browser.Navigate(options.StartUrl);
+            return done.Task;
+        }
+    }
+}
