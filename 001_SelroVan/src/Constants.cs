@@ -38,10 +38,11 @@ namespace SelroVan
         /// </summary>
         public static readonly string SessionInfoFile = Path.Combine(Path.GetTempPath(), "TORVIDEX\\user_session_info.json");
         /// <summary>
-        /// Mutable on purpose: each UserControl1 constructor appends the client's subkey name, so a
-        /// second window in the same process appends again and the path keeps growing.
+        /// Each UserControl1 constructor sets it to RegistryRoot plus the client's subkey name, so
+        /// every client keeps one subkey however many windows a process opens.
         /// </summary>
         public static string ApplicationKey = @"SOFTWARE\Computer Engineering, Inc.\";
+        public static readonly string RegistryRoot = ApplicationKey;
         /// <summary>
         /// Registry value holding the SHA-256 of the session file text.
         /// </summary>

@@ -70,6 +70,7 @@ namespace SelroVan
                 }
 
                 string clientId = string.Empty;
+                Constants.ApplicationKey = Constants.RegistryRoot;
 
                 switch (requestedClient)
                 {
