@@ -673,6 +673,7 @@ namespace MiriVia.Business_Logic_Layer
                                 FacF = -FacX * BETA / (R5 * R4);
                                 FacV = FacW * R5 / R4;
                                 Facf = Math.Abs(D1) / (1.0 + R);
+                                Facf = Math.Max(Facf, 1.0);   // f is never below 1, as in Div 2
                             }
                             if (FacF == System.Double.PositiveInfinity ||
                                 FacF == System.Double.NegativeInfinity ||

@@ -8,8 +8,8 @@ namespace MiriVia.Business_Logic_Layer
 {
     /// <summary>
     /// Runs one line-element analysis through the LineAx COM solver. The licence is checked at
-    /// construction and again on every run. calc must be assigned before RunCalculation, because
-    /// every step reads calc.InputSet and writes into calc.Result.
+    /// construction and again on every run. calc is given to the constructor (or assigned before
+    /// RunCalculation), because every step reads calc.InputSet and writes into calc.Result.
     /// </summary>
     public class LineElementCalc : ICalculationInterface
     {
@@ -33,9 +33,10 @@ namespace MiriVia.Business_Logic_Layer
 
         #region Constructor and Destructor
 
-        public LineElementCalc(LineElementOptions opt)
+        public LineElementCalc(LineElementOptions opt, Calculation_Root calc = null)
         {
             this.RunOption = opt;
+            this.calc = calc ?? new Calculation_Root();
             // The licence check comes before the COM object is created, so an unlicensed caller
             // never starts the solver.
             this.ValidateLicensing();
@@ -44,6 +45,8 @@ namespace MiriVia.Business_Logic_Layer
             {
                 //Create the Simple - FSE-capable line-as-method
                 Type tMyType = Marshal.GetTypeFromCLSID(new Guid("E7A8CDAF-9A5B-4385-A207-6C9A31FF5D9A"));
+                // Without COM (no class comes back), the class of this assembly carrying that CLSID.
+                tMyType = tMyType ?? Array.Find(typeof(LineElementCalc).Assembly.GetTypes(), t => t.IsClass && t.GUID == new Guid("E7A8CDAF-9A5B-4385-A207-6C9A31FF5D9A"));
 
                 // This resolves the solver class registered under that CLSID. CreateInstance
                 // throws if the class is not registered or cannot be created.
@@ -251,8 +254,7 @@ namespace MiriVia.Business_Logic_Layer
             // A zero return means no errors. Warnings are still gathered in GetErrorMessages.
             if (this.FSE.CalculateBatch() == 0) //no errors
             {
-                GetErrorMessages();
-                return true; 
+                return GetErrorMessages();
             }
             else if (this.FSE.GetErrorsCount() != 0)
             {
@@ -266,7 +268,7 @@ namespace MiriVia.Business_Logic_Layer
         /// <summary>
         /// Get the error messages from the FSE dll after the run
         /// </summary>
-        private void GetErrorMessages()
+        private bool GetErrorMessages()
         {
             // Error indices run from 1 to ErrorCount inclusive.
             int ErrorCount = this.FSE.GetErrorsCount();
@@ -291,7 +293,9 @@ namespace MiriVia.Business_Logic_Layer
                     }
                 }
                 this.calc.Result.IsSuccess = false;
+                return false;
             }
+            return true;
         }
 
         /// <summary>
@@ -304,7 +308,6 @@ namespace MiriVia.Business_Logic_Layer
             int SCLQty;
             int CurrentSCL = 0;
             int CurrentLoadCase = 0;
-            calc.Result.IsSuccess = true;
 
             // Every component is one SCL within one load case.
             ScidLoadCaseCount = this.FSE.GetComponentCount();
@@ -353,7 +356,7 @@ namespace MiriVia.Business_Logic_Layer
             }
             // Stiffness is written for every run option, including StiffnessOnly.
             calc.Result.Resultset.Add("Stiffness", this.FSE.m_Stiffness);
-            
+            calc.Result.IsSuccess = true;
             return true;
         }
 
