@@ -32,16 +32,12 @@ unsafe partial class Module1
     internal static readonly HashSet<ushort> blinks = new();
 
     /// <summary>
-    /// Mode 0 reads any value; mode 1 reads a value that must have been given (non-zero).
+    /// Mode 0 is the zero-ok read, mode 1 the plain one; both return the stored value, zero
+    /// included, since callers of the plain read (E2kSetErrMsg, OutputMinJointEff) take 0 as unset.
     /// </summary>
     internal static double E2kGetEngRealValue(ushort mode, ushort ptr)
     {
-        double value = engReal[E2kValidEngRealPtr(ptr)];
-        if (mode != 0 && value == 0.0)
-        {
-            fatal_error(27, ptr, -1);
-        }
-        return value;
+        return engReal[E2kValidEngRealPtr(ptr)];
     }
 
     internal static void E2kSetEngReal(ushort ptr, double value)
