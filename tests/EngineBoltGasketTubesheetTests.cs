@@ -248,8 +248,8 @@ namespace Finglow.Tests
             Assert.Equal((4.0 * 0.2 - 3.0 * 0.25) / 2.0, Module1.calc_ps_d(0.5, 1.0, 1.0, 2.0, 1800.0, 900.0), 12);
             Assert.Equal(4.0 * 2.0E5 * 20.0 * 4.0E-4 / (980.0 * 2.0), Module1.calc_pe(4.0E-4, 1000.0, 20.0, 2.0E5, 1.0, 2.0), 9);
 
-            // Expansions from the room temperature of units 1 (70).
-            double exp = (120.0 - 70.0) * 1.2E-5 - (90.0 - 70.0) * 1.6E-5;
+            // Expansions from room temperature, 20.
+            double exp = (120.0 - 20.0) * 1.2E-5 - (90.0 - 20.0) * 1.6E-5;
             Assert.Equal(exp, Module1.calc_exp(2, 1.2E-5, 120.0, 1.6E-5, 90.0, 5000.0), 12);
             Assert.Equal(exp * 5000.0, Module1.engReal[757], 9);
         }

@@ -149,9 +149,10 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Room temperature: 20 °C in SI units (0), 70 °F otherwise.
+    /// Room temperature on a temperature scale: 1 is Celsius (20, as calc_exp's example has it),
+    /// any other Fahrenheit (70).
     /// </summary>
-    internal static double GetRoomTemp(ushort unitsAre) => unitsAre == 0 ? 20.0 : 70.0;
+    internal static double GetRoomTemp(ushort scale) => scale == 1 ? 20.0 : 70.0;
 
     /// <summary>
     /// Writes sVal in decimal, zero-padded to mZeroPad digits, into at most mLim - 1 characters;
