@@ -8,16 +8,6 @@ unsafe partial class Module1
     internal static int acn;
 
     internal static ushort F23DGeometryDisk(F23DGeometryData* v, F23DGeometryAnnulus* ann) => throw new NotSupportedException();
-    internal static ushort F23DGeometryCylWtVol(F23DGeometryData* v, F23DGeometryShell* cyl) => throw new NotSupportedException();
-    internal static ushort F23DGeometryHemiWtVol(F23DGeometryData* v, F23DGeometryHead* hd) => throw new NotSupportedException();
-    internal static ushort F23DGeometryEllipsWtVol(F23DGeometryData* v, F23DGeometryHead* hd) => throw new NotSupportedException();
-    internal static ushort F23DGeometryToriWtVol(F23DGeometryData* v, F23DGeometryHead* hd) => throw new NotSupportedException();
-    internal static ushort F23DGeometryCylVol2(F23DGeometryData* v, double dia, double length, double* vol) => throw new NotSupportedException();
-    internal static ushort F23DConvertVolToWt(F23DGeometryData* v, double vol, double sg, double* wt) => throw new NotSupportedException();
-    internal static ushort F23DConvertVolToVol(F23DGeometryData* v, double vol, double* outVol) => throw new NotSupportedException();
-    internal static double CylImod(F23DGeometryShell* cyl) => throw new NotSupportedException();
-    internal static ushort GetPipeSchedule(ushort units, ushort nominalSize, ushort schedule, double* dia, double* thk) => throw new NotSupportedException();
-    internal static double Corner_area(double radius, double limY, double limX) => throw new NotSupportedException();
     internal static void off_dist1(ushort getRadial, ushort s, double dia, double h, double offset, F23DGeometryNoz* nozl, NozlDat* NozD, double* xx, double* yy) => throw new NotSupportedException();
     internal static ushort NozlPlaneQty(F23DGeometryNoz* nozl) => throw new NotSupportedException();
     internal static ushort E2kPressIntExt(ushort mode, double* press) => throw new NotSupportedException();
