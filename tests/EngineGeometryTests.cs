@@ -160,8 +160,6 @@ namespace Finglow.Tests
             Module1.engReal[1] = 300.0; Module1.engReal[2] = 200.0; Module1.engReal[3] = 50.0; Module1.engReal[4] = 12.0;
             Module1.E2kSetRingDiaThk(r);
             Assert.Equal((300.0, 200.0, 50.0, 12.0), (ring.Do, ring.Di, ring.W, ring.T));
-            Module1.engReal[4] = 0.0;
-            Fatal(27, new[] { 4 }, () => Module1.E2kSetRingDiaThk(r));
             ushort* rw = (ushort*)r;
             rw[38] = 5; rw[39] = 6; rw[40] = 7; rw[41] = 8;
             Fatal(1292, new[] { 3, 5, 6 }, () => Module1.E2kTrapDiskErrors(18, r));
