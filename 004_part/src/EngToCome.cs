@@ -5,9 +5,6 @@ using System;
 /// </summary>
 unsafe partial class Module1
 {
-    internal static int acn;
-
-    internal static ushort F23DGeometryDisk(F23DGeometryData* v, F23DGeometryAnnulus* ann) => throw new NotSupportedException();
     internal static ushort F23DGeometryCylWtVol(F23DGeometryData* v, F23DGeometryShell* cyl) => throw new NotSupportedException();
     internal static ushort F23DGeometryHemiWtVol(F23DGeometryData* v, F23DGeometryHead* hd) => throw new NotSupportedException();
     internal static ushort F23DGeometryEllipsWtVol(F23DGeometryData* v, F23DGeometryHead* hd) => throw new NotSupportedException();
@@ -18,10 +15,6 @@ unsafe partial class Module1
     internal static double CylImod(F23DGeometryShell* cyl) => throw new NotSupportedException();
     internal static ushort GetPipeSchedule(ushort units, ushort nominalSize, ushort schedule, double* dia, double* thk) => throw new NotSupportedException();
     internal static double Corner_area(double radius, double limY, double limX) => throw new NotSupportedException();
-    internal static void off_dist1(ushort getRadial, ushort s, double dia, double h, double offset, F23DGeometryNoz* nozl, NozlDat* NozD, double* xx, double* yy) => throw new NotSupportedException();
-    internal static ushort NozlPlaneQty(F23DGeometryNoz* nozl) => throw new NotSupportedException();
-    internal static ushort E2kPressIntExt(ushort mode, double* press) => throw new NotSupportedException();
-    internal static void StartUpTestP(CombinedDat* CombData, ushort mode) => throw new NotSupportedException();
     internal static ushort GetMatlSpecData(matl_data* mDat) => throw new NotSupportedException();
     internal static ushort GetMatlGroupData(matl_data* mDat) => throw new NotSupportedException();
     internal static ushort GetMatlDbUnits(matl_data* mDat, ushort TabType) => throw new NotSupportedException();
