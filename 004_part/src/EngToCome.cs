@@ -5,13 +5,6 @@ using System;
 /// </summary>
 unsafe partial class Module1
 {
-    internal static int acn;
-
-    internal static ushort F23DGeometryDisk(F23DGeometryData* v, F23DGeometryAnnulus* ann) => throw new NotSupportedException();
-    internal static void off_dist1(ushort getRadial, ushort s, double dia, double h, double offset, F23DGeometryNoz* nozl, NozlDat* NozD, double* xx, double* yy) => throw new NotSupportedException();
-    internal static ushort NozlPlaneQty(F23DGeometryNoz* nozl) => throw new NotSupportedException();
-    internal static ushort E2kPressIntExt(ushort mode, double* press) => throw new NotSupportedException();
-    internal static void StartUpTestP(CombinedDat* CombData, ushort mode) => throw new NotSupportedException();
     internal static ushort GetMatlSpecData(matl_data* mDat) => throw new NotSupportedException();
     internal static ushort GetMatlGroupData(matl_data* mDat) => throw new NotSupportedException();
     internal static ushort GetMatlDbUnits(matl_data* mDat, ushort TabType) => throw new NotSupportedException();
