@@ -202,6 +202,17 @@ namespace Finglow.Tests
             Assert.Equal(5, Module1.SetChkFaceLap(0, &v, ps));
             U(ps, 1104) = 4;                                               // shell input mode unknown
             Assert.Equal(23, Module1.SetChkFlng2(0, &v, null, ps));
+            // With the ring shell set up (outside 100, inside 90, length 10) the lap check runs: 150 > 140.
+            Module1.F23DSetVesselData(0, 0, 0, 0, &v);
+            F23DGeometryShell* ring = (F23DGeometryShell*)((byte*)ps + 1104);
+            U(ring, 0) = 3; D(ring, 64) = 10;
+            Assert.Equal(5, Module1.SetChkFlng2(0, &v, null, ps));
+            Assert.Equal(Math.PI / 4 * (100 * 100 - 90 * 90) * 10 * 7.85e-6, D(ring, 72), 9);
+            // The facing's total less the bore's volume.
+            var face = new F23Dfacing();
+            D(&face, 136) = 1.0;
+            Assert.Equal(0, Module1.GetFacingWt2(&v, &face, ring));
+            Assert.Equal(1.0 - Math.PI / 4 * 90 * 90 * 10 * 1e-9, D(&face, 136), 12);
             var g = new F23Dgasket { Type = 3 }; var lap = new F23Dgasket { Type = 5 };
             Assert.True(&g == Module1.SetLapGask(fl, &g, &lap));
             U(fl, 0) = 3;
