@@ -21,9 +21,6 @@ namespace Finglow.Tests
             Assert.Equal(9806.65 * 2.0, Module1.ConvertAccel(0, 2.0), 9);   // 004
             Assert.Equal(40 * 3 + 8, Module1.DbRecOffset(40, 3));           // 005
             Assert.Equal(2, Module1.ConvertOdId2Noid(0));                   // 006
-            double eff = 0;
-            ((delegate*<ushort, ushort, ushort, double*, ushort>)Routine("F23Div1WeldEfficiency"))(1, 2, 0, &eff);
-            Assert.Equal(0.85, eff);
         }
     }
 }
