@@ -1,4 +1,3 @@
-
 unsafe partial class Module1
 {
     /// <summary>
@@ -10,33 +9,36 @@ unsafe partial class Module1
     /// </summary>
     internal static ushort F23DGeometryDisk(F23DGeometryData* v, F23DGeometryAnnulus* ann)
     {
-        if(CompareReal((*ann).W, 5, 0.0) != 0)
+        if (CompareReal((*ann).W, 5, 0.0) != 0)
         {
             return 24;
         }
-        if(CompareReal((*ann).T, 5, 0.0) != 0)
+        if (CompareReal((*ann).T, 5, 0.0) != 0)
         {
             return 25;
         }
         ushort hasDo = CompareReal((*ann).Do, 2, 0.0);
         ushort hasDi = CompareReal((*ann).Di, 2, 0.0);
-        if(hasDo != 0 && hasDi != 0)
+        if (hasDo != 0 && hasDi != 0)
         {
-            if(CompareReal(((*ann).Do - (*ann).Di) * 0.5, 1, (*ann).W) == 0)
+            if (CompareReal(((*ann).Do - (*ann).Di) * 0.5, 1, (*ann).W) == 0)
             {
                 return 18;
             }
-        } else if(hasDo != 0)
+        }
+        else if (hasDo != 0)
         {
             (*ann).Di = (*ann).Do - (*ann).W * 2.0;
-        } else if(hasDi != 0)
+        }
+        else if (hasDi != 0)
         {
             (*ann).Do = (*ann).Di + (*ann).W * 2.0;
-        } else
+        }
+        else
         {
             return 25;
         }
-        if(CompareReal((*ann).Do, 2, (*ann).Di) == 0 || CompareReal((*ann).Di, 4, 0.0) != 0)
+        if (CompareReal((*ann).Do, 2, (*ann).Di) == 0 || CompareReal((*ann).Di, 4, 0.0) != 0)
         {
             return 25;
         }
