@@ -47,7 +47,4 @@ unsafe partial class Module1
     internal static void IntP_EN_ToriPmax(StdIntPressureEN* ip) => throw new NotSupportedException();
     internal static void IntP_EN_ToriChk(StdIntPressureEN* ip) => throw new NotSupportedException();
     internal static void IntP_EN_ThkChk(F23DGeometryShell* shell, StdIntPressureEN* ip) => throw new NotSupportedException();
-    internal static void FSEStressCheck(F23FSEData* p, int nRods) => throw new NotSupportedException();
-    internal static void getBoltStress(ushort amTestCond, ushort dCase, ushort pTS) => throw new NotSupportedException();
-    internal static void calcBoltingAndEdgeBend(ushort dCase, ushort pTS, double* mom_op, double* mom_20) => throw new NotSupportedException();
 }

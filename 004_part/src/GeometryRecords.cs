@@ -202,6 +202,11 @@ internal unsafe struct F23DtubeBundle
 [StructLayout(LayoutKind.Explicit, Size = 2240)]
 internal unsafe struct F23FSEData
 {
+	// Allowables of the folded rows: row 8 (load cases 0-3) then row 9 (cases 4-7), each for the
+	// membrane value and the membrane plus bending value of a rod.
+	[FieldOffset(1920)] public fixed double Allow[4];
+	[FieldOffset(1952)] public ushort wStress;
+	[FieldOffset(1954)] public ushort pStress;
 }
 
 /// <summary>
