@@ -197,7 +197,8 @@ internal unsafe struct F23DtubeBundle
 }
 
 /// <summary>
-/// Line-element solver results: 10 rows of 12 rods of 2 doubles, rod count at +2236.
+/// Line-element solver results: 10 rows of 12 rods of 2 doubles (membrane, membrane plus bending),
+/// the allowables, warning and output handle of the check at +1920, rod count at +2236.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 2240)]
 internal unsafe struct F23FSEData
