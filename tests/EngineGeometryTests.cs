@@ -111,6 +111,12 @@ namespace Finglow.Tests
             F23DGeometryHead hd = Head(4, 2.0, 0, 0);
             Assert.Equal(0, Module1.F23DGeometryHeads(pv, &hd));
             Assert.Equal(Math.PI * 1e9 / 24 * 1e-9, ((double*)&hd)[4], 12);   // 2:1 ellipsoid, pi D³/24
+            // Inside diameter 1200, wall 10 along the normal, flange 40: a = 600, b = 300, e = 0.866025,
+            // S = 3121877.77, M = 6443.5306, dish 15933659.8 + flange 1520530.8 mm³ of steel.
+            hd = Head(4, 2.0, 0, 40.0);
+            ((double*)&hd)[9] = 1200.0;
+            Assert.Equal(0, Module1.F23DGeometryHeads(pv, &hd));
+            Assert.Equal(137.0154, ((double*)&hd)[3], 0.0005);
             hd = Head(6, 1000.0, 100.0, 0);
             Assert.Equal(0, Module1.F23DGeometryHeads(pv, &hd));
             Assert.Equal(98965995.118 * 1e-9, ((double*)&hd)[4], 9);   // numerical integration of the profile
