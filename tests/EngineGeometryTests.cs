@@ -180,10 +180,10 @@ namespace Finglow.Tests
         public void AreaUnderCurveAndCornerArea()
         {
             var auc = (delegate*<ushort, double*, double*, double>)EngineTests.Routine("Auc_1");
-            // Limits y 2, x 3 (index 0) on the curve (0,0) (2,4) (4,4): the area under
+            // Limits y 2, x 3 (index 0) on the curve (0,0) (2,4) (4,4) (6,4): the area under
             // min(2x, 2) up to x 3 is 1 + 4.
-            double* y = stackalloc[] { 2.0, 0.0, 4.0, 4.0 };
-            double* x = stackalloc[] { 3.0, 0.0, 2.0, 4.0 };
+            double* y = stackalloc[] { 2.0, 0.0, 4.0, 4.0, 4.0 };
+            double* x = stackalloc[] { 3.0, 0.0, 2.0, 4.0, 6.0 };
             Assert.Equal(5.0, auc(4, y, x), 12);
 
             var corner = (delegate*<ushort, double, double, double, double>)EngineTests.Routine("CornerArea");
