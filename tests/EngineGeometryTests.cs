@@ -32,6 +32,15 @@ namespace Finglow.Tests
             Assert.Equal(Math.PI / 4 * (dO * dO - dI * dI) * 1000 * Steel, d[9], 9);
             Assert.Equal(Math.PI / 4 * dI * dI * 1000 * 1e-9, d[10], 12);
             Assert.Equal(Math.PI / 64 * (Math.Pow(dO, 4) - Math.Pow(dI, 4)) / (dO / 2), Module1.CylZmod(&cyl), 6);
+
+            // Sizes and schedules of ASME B36.10M: DN 125 schedule 40 (5.563 in, 0.258 in) and
+            // DN 300 schedule 30 (12.75 in, 0.33 in).
+            w[0] = 0; w[1] = 125;   // the shell is type 1 once its schedule is read
+            Assert.Equal(0, Module1.F23DGeometryCylinder(&v, &cyl));
+            Assert.Equal((5.563 - 2 * 0.258) * 25.4, cyl.Di, 9);
+            w[0] = 0; w[1] = 300; w[2] = 30;
+            Assert.Equal(0, Module1.F23DGeometryCylinder(&v, &cyl));
+            Assert.Equal((12.75 - 2 * 0.33) * 25.4, cyl.Di, 9);
         }
 
         [Fact]
@@ -46,7 +55,7 @@ namespace Finglow.Tests
             double* d = (double*)p;
             w[4] = 11; w[5] = 12; w[6] = 21; w[7] = 22; w[8] = 23;
             w[50] = 31; w[51] = 32; w[52] = 33; w[53] = 34;
-            w[1] = 100; w[2] = 30;   // no schedule 30 in the table
+            w[1] = 150; w[2] = 30;   // the standard gives DN 150 no schedule 30
             Fatal(2038, new int[0], () => Module1.E2kTrapShellErrors(Module1.F23DGeometryCylinder(pv, p), p));
             w[0] = 1; d[3] = 100.0;  // thickness not given
             Fatal(1292, new[] { 23 }, () => Module1.E2kTrapShellErrors(Module1.F23DGeometryCylinder(pv, p), p));
