@@ -54,7 +54,7 @@ namespace MiriVia.Business_Logic_Layer
             }
             catch (Exception e)
             {
-                calc.Result.Exceptions.Add(e);
+                this.calc.Result.Exceptions.Add(e);
             }
 
         }
