@@ -73,6 +73,11 @@ namespace Finglow.Tests
             Assert.Equal(0.0, Module1.engReal[203]);
             Module1.E2kOutputRatio(0, 203, 0.8312);
             Assert.Equal(83.0, Module1.engReal[203]);
+            // 165/150 and 85.5/150 are 110 % and 57 % less or more a rounding error of the product.
+            Module1.E2kOutputRatio(1, 203, 165.0 / 150.0);
+            Assert.Equal(110.0, Module1.engReal[203]);
+            Module1.E2kOutputRatio(0, 203, 85.5 / 150.0);
+            Assert.Equal(57.0, Module1.engReal[203]);
         }
 
         [Fact]

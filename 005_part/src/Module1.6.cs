@@ -1010,7 +1010,8 @@ internal partial class Module1
 
     /// <summary>
     /// Stores the ratio as a percentage, rounded up when amStressRatio is set and down otherwise.
-    /// For example, 0.8312 becomes 84 rounded up or 83 rounded down.
+    /// For example, 0.8312 becomes 84 rounded up or 83 rounded down. A percentage within the
+    /// tolerance of CompareReal (1e-07) of a whole number is that number.
     /// </summary>
     internal static void E2kOutputRatio(ushort amStressRatio, ushort ePtr, double mRatio)
     {
@@ -1018,11 +1019,11 @@ internal partial class Module1
         double rounded;
         if (amStressRatio != 0)
         {
-            rounded = ceil(mRatio);
+            rounded = ceil(mRatio - 1e-07);
         }
         else
         {
-            rounded = floor(mRatio);
+            rounded = floor(mRatio + 1e-07);
         }
         E2kSetEngReal(ePtr, rounded);
     }
