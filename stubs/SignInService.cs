@@ -1,9 +1,11 @@
 // Stand-in for the sign-in service client (Auth0Client, Auth0ClientOptions and WebBrowserBrowser
 // of the package behind namespace Auth0.OidcClient), which is outside code that can't be had here.
 // LoginAsync signs in the local user described by the JSON file that the environment variable
-// SELROVAN_SIGNIN_FILE names, e.g. {"roles":["Admin","Viewer"],"session_timeout":30,"sid":"s1"}
-// (session_timeout and sid may be left out); with no such file it answers with an error result.
-// LogoutAsync completes.
+// SELROVAN_SIGNIN_FILE names, e.g. {"roles":["Admin","Viewer"],"session_timeout":30}
+// (session_timeout may be left out); with no such file it answers with an error result. As the real
+// service does, it always issues a session id ("sid"): the first sign-in starts a session with a new
+// id, later ones answer with the same id until LogoutAsync ends the session. The session is kept in
+// the file of the user file's name and ".session", so it outlasts the client and the program.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,8 +53,9 @@ namespace Auth0.OidcClient
                 claims.Add(new Claim("https://tormerio.com/roles", (string)role));
             if (settings["session_timeout"] != null)
                 claims.Add(new Claim("https://tormerio.com/session_timeout", (string)settings["session_timeout"]));
-            if (settings["sid"] != null)
-                claims.Add(new Claim("sid", (string)settings["sid"]));
+            if (!File.Exists(path + ".session"))
+                File.WriteAllText(path + ".session", Guid.NewGuid().ToString("N"));
+            claims.Add(new Claim("sid", File.ReadAllText(path + ".session")));
 
             var result = new LoginResult();
             // LoginResult.User has an internal setter; the sign-in service sets it from its own assembly.
@@ -60,7 +63,13 @@ namespace Auth0.OidcClient
             return Task.FromResult(result);
         }
 
-        public Task LogoutAsync() => Task.CompletedTask;
+        public Task LogoutAsync()
+        {
+            string path = Environment.GetEnvironmentVariable(SignInFileVariable);
+            if (!string.IsNullOrEmpty(path) && File.Exists(path + ".session"))
+                File.Delete(path + ".session");
+            return Task.CompletedTask;
+        }
     }
 
     /// <summary>
