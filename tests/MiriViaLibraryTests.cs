@@ -113,6 +113,13 @@ namespace Finglow.Tests
             Assert.True(calc.Result.IsSuccess);
             Assert.Equal(69, calc.Result.Resultset.Count);
             Assert.Equal(10, calc.Result.Resultset["LoadCaseQty"]);
+            // By hand: R = (1000 - 400)/2 - 10 = 290, hD = R + g1/2 = 295, hT = (R + g1 + 0)/2 = 150, so
+            // Mo = pi/4 p ((1000² - 400²) 150 + 400² 295). The nozzle hub, g1 = g0 = 10 with h = 0:
+            // F = 0.90892, V = 0.550103, f = 1, ho = sqrt(400 * 10); K = 1200/400 = 3 gives
+            // U = 2.053330 and T = 1.205503, d = U ho g0²/V = 23607.22, e = F/ho = 0.0143713,
+            // L = (t e + 1)/T + t³/d = 10.694558 and SH = f Mo/(L g1² Bn) = 317.991.
+            Assert.Equal(Math.PI / 4 * (840000.0 * 150 + 160000.0 * 295), (double)calc.Result.Resultset["MomentMo"], 1e-3);
+            Assert.Equal(317.991, (double)calc.Result.Resultset["StressSH"], 1e-3);
         }
 
         [Fact]
@@ -154,7 +161,13 @@ namespace Finglow.Tests
             Assert.Equal(8, rs["LoadCaseQty"]);
             Assert.Equal(4, rs["SCLQty"]);
             Assert.Equal("Shell", rs["SCLName0"]);
-            Assert.True((double)rs["Stiffness"] > 0);
+            // By hand, less corrosion 1: ts 9, te = to = 7; a = 500 + 10 = 510, b = 650 + 1 = 651, flat span
+            // w = b - a - 40 = 101; D = E te³/(12 (1 - nu²)) = 6282051.3 and the two plates in series
+            // (2 pi (a + b)/2 12 D/w³ = 266870.58 each) with the straight flanges, Li at 505.5 and Lo at
+            // 654.5 give 132551.52. Design case 0, shell: sm = F/(2 pi 505.5 9) + 501²/(2 505.5 9) with
+            // F = 2 K, sh = 501/9, M_SE = sqrt(sm² - sm sh + sh²) = 49.0465.
+            Assert.Equal(132551.52, (double)rs["Stiffness"], 0.01);
+            Assert.Equal(49.0465, (double)rs["LoadCase0-SCL0-M_SE"], 1e-4);
             Assert.True((double)rs["LoadCase7-SCL3-MB"] >= (double)rs["LoadCase7-SCL3-M"]);
         }
 
@@ -234,8 +247,11 @@ namespace Finglow.Tests
         {
             IMiriVia_Interface lib = new LicensedLibrary();
             double tau = 0;
-            Assert.True(lib.CalcTau(TSType.Fixed, 0.5, 2, 10, ref tau, null, 40, 100));
-            Assert.Equal(25, tau, 9);
+            // Ap Pe/(Mu h Cp) = 100 * 10/(0.4 * 3 * 40), and with RadAo alone RadAo Pe/(2 Mu h) = 50 * 10/2.4.
+            Assert.True(lib.CalcTau(TSType.Fixed, 0.4, 3, 10, ref tau, null, 40, 100));
+            Assert.Equal(1000.0 / 48, tau, 1e-9);
+            Assert.True(lib.CalcTau(TSType.Fixed, 0.4, 3, 10, ref tau, 50, null, null));
+            Assert.Equal(500.0 / 2.4, tau, 1e-9);
             Assert.False(lib.CalcTau(TSType.Fixed, 0.5, 2, 10, ref tau, 50, 40, 100));  // RadAo with Ap and Cp
         }
     }
