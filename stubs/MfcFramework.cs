@@ -539,10 +539,10 @@ internal unsafe partial class Module1
         bool first = t.Document == null;
         if (first)
         {
-            t.Document = (CDocument*)AfxCreateObject(t.DocClass, 216);
-            t.Frame = (CFrameWnd*)AfxCreateObject(t.FrameClass, 192);
+            t.Document = (CDocument*)AfxCreateObject(t.DocClass, (uint)sizeof(CDocument));
+            t.Frame = (CFrameWnd*)AfxCreateObject(t.FrameClass, (uint)sizeof(CFrameWnd));
             AfxCreateWindow((CWnd*)t.Frame, "AfxFrameOrView", afxAppName, null, 0, false, new tagRECT { right = 1024, bottom = 768 });
-            t.View = (CWnd*)AfxCreateObject(t.ViewClass, 208);
+            t.View = (CWnd*)AfxCreateObject(t.ViewClass, (uint)sizeof(CFormView));
             AfxClass v = afxClasses[t.ViewClass->m_index];
             tagRECT client = new tagRECT { right = 1024, bottom = 768 };
             if (v.TemplateId != 0)
