@@ -6,8 +6,8 @@ namespace Finglow.Tests
 {
     public unsafe class UiStartTests
     {
-        /// <summary>The program started once, as `dotnet run` starts it: its exit code and what it wrote.</summary>
-        private static readonly Lazy<(int Code, string Output)> started = new Lazy<(int, string)>(() =>
+        /// <summary>The program started once (for every test that needs it running), as `dotnet run` starts it: its exit code and what it wrote.</summary>
+        internal static readonly Lazy<(int Code, string Output)> Started = new Lazy<(int, string)>(() =>
         {
             TextWriter console = Console.Out;
             var output = new StringWriter();
@@ -25,8 +25,8 @@ namespace Finglow.Tests
         [Fact]
         public void StartBringsUpTheAppDocumentFrameViewAndWarningsPage()
         {
-            Assert.Equal(0, started.Value.Code);
-            Assert.Equal("CFrameWnd \"Untitled - Finglow2000\"\nCEngModView \"\"\nCWarnPage \"Warnings\"\n", started.Value.Output.Replace("\r", ""));
+            Assert.Equal(0, Started.Value.Code);
+            Assert.Equal("CFrameWnd \"Untitled - Finglow2000\"\nCEngModView \"\"\nCWarnPage \"Warnings\"\n", Started.Value.Output.Replace("\r", ""));
             Assert.Equal((nint)Module1.theApp, (nint)Module1.AfxGetApp());
             AfxDocTemplate t = Module1.afxDocTemplates[0];
             Assert.Equal("CFinglow2000Doc", Module1.AfxClassOf(t.Document).Name);
@@ -39,7 +39,7 @@ namespace Finglow.Tests
         [Fact]
         public void WarningsCommandReachesTheViewThroughItsMessageMap()
         {
-            Assert.Equal(0, started.Value.Code);
+            Assert.Equal(0, Started.Value.Code);
             HWND__* frame = Module1.AfxHandle(Module1.afxMainWnd);
             HWND__* page = Module1.AfxHandle((CWnd*)Module1.nWarnPage);
             Module1.SendMessageA(frame, 273, Module1.ID_VIEW_WARNINGS, 0);
