@@ -37,7 +37,6 @@ internal sealed class AfxTemplate
 /// <summary>A single-document template and what it made: document, frame, view.</summary>
 internal sealed unsafe class AfxDocTemplate
 {
-    internal uint ResourceId;
     internal CRuntimeClass* DocClass;
     internal CRuntimeClass* FrameClass;
     internal CRuntimeClass* ViewClass;
@@ -248,19 +247,16 @@ internal unsafe partial class Module1
         else if (message != 273)
         {
             AFX_MSGMAP_ENTRY* e = AfxFindEntry(self, message, 0, 0);
-            if (e != null && e->nSig == AfxSig.lwl)
+            switch (e == null ? 0 : e->nSig)
             {
-                return ((delegate*<void*, uint, int, int>)e->pfn)(self, wParam, lParam);
-            }
-            if (e != null && e->nSig == AfxSig.vw)
-            {
-                ((delegate*<void*, uint, void>)e->pfn)(self, wParam);
-                return 0;
-            }
-            if (e != null)
-            {
-                ((delegate*<void*, void>)e->pfn)(self);
-                return 0;
+                case AfxSig.lwl:
+                    return ((delegate*<void*, uint, int, int>)e->pfn)(self, wParam, lParam);
+                case AfxSig.vw:
+                    ((delegate*<void*, uint, void>)e->pfn)(self, wParam);
+                    return 0;
+                case AfxSig.vv:
+                    ((delegate*<void*, void>)e->pfn)(self);
+                    return 0;
             }
         }
         return AfxDefWindowProc(AfxHandle(self), message, wParam, lParam);

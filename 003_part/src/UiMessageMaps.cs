@@ -5,8 +5,7 @@
 /// </summary>
 unsafe partial class Module1
 {
-    // Resources of the program: the main frame, menu commands and user messages.
-    internal const uint IDR_MAINFRAME = 128;
+    // Resources of the program: menu commands and user messages.
     internal const uint ID_FILE_NEW = 0xE100;
     internal const uint ID_VIEW_WARNINGS = 32771;
     internal const uint ID_ENG_DEFAULTS = 32772;

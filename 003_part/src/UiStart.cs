@@ -25,7 +25,7 @@ unsafe partial class Module1
     {
         AfxAddDocTemplate(new AfxDocTemplate
         {
-            ResourceId = IDR_MAINFRAME, DocClass = DocGetThisClass(), FrameClass = AfxFrameClass(), ViewClass = EngModViewGetThisClass(),
+            DocClass = DocGetThisClass(), FrameClass = AfxFrameClass(), ViewClass = EngModViewGetThisClass(),
         });
         AfxRouteCommand((CWnd*)self, ID_FILE_NEW, 0);
         if (afxMainWnd == null)
