@@ -15,8 +15,13 @@ internal unsafe struct F23DGeometryData
 [StructLayout(LayoutKind.Explicit, Size = 144)]
 internal unsafe struct F23DGeometryShell
 {
+	[FieldOffset(12)] public ushort DoId;
+	[FieldOffset(14)] public ushort DiId;
+	[FieldOffset(16)] public ushort TId;
+	[FieldOffset(24)] public double Do;
 	[FieldOffset(32)] public double Di;
 	[FieldOffset(40)] public double T;
+	[FieldOffset(64)] public double Length;
 	[FieldOffset(112)] public double DeltaRTS;
 	[FieldOffset(120)] public double tubeSheetOD;
 	[FieldOffset(128)] public double pribundleOTL;
@@ -28,6 +33,13 @@ internal unsafe struct F23DGeometryShell
 [StructLayout(LayoutKind.Explicit, Size = 188)]
 internal unsafe struct F23DGeometryHead
 {
+	[FieldOffset(0)] public ushort type;
+	[FieldOffset(4)] public ushort ratioId;
+	[FieldOffset(6)] public ushort knuckleId;
+	// Crown radius of a torispherical head, or Di / (2 h) of an ellipsoidal one; knuckle radius.
+	[FieldOffset(8)] public double crown;
+	[FieldOffset(16)] public double knuckle;
+	[FieldOffset(40)] public F23DGeometryShell shell;
 }
 
 /// <summary>
@@ -36,6 +48,12 @@ internal unsafe struct F23DGeometryHead
 [StructLayout(LayoutKind.Explicit, Size = 964)]
 internal unsafe struct F23DGeometryCone
 {
+	[FieldOffset(0)] public ushort conf;
+	// Half apex angle (degrees) and the inside diameter at the small end; the cone's own shell
+	// at +296 holds the inside diameter at the large end and the thickness.
+	[FieldOffset(8)] public double alpha;
+	[FieldOffset(16)] public double DiSmall;
+	[FieldOffset(296)] public F23DGeometryShell body;
 }
 
 /// <summary>

@@ -343,7 +343,7 @@ internal unsafe partial class Module1
 
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double acos(double p0);
 
@@ -374,7 +374,7 @@ internal unsafe partial class Module1
 
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double cos(double p0);
 
@@ -392,7 +392,7 @@ internal unsafe partial class Module1
 
     /// Return Type: double
     ///p0: double
-    [System.Runtime.InteropServices.DllImportAttribute("msvcrt.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+    [System.Runtime.InteropServices.DllImportAttribute("libm.so.6", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern double sin(double p0);
 
