@@ -35,11 +35,15 @@ namespace Finglow.Tests
             p->thinMsg = 700; p->limitMsg = 701; p->coneLenMsg = 702; p->extMsg = 703;
             p->tReqId = 10; p->mawpId = 11; p->pId = 12; p->coneLenId = 13; p->stressId = 14;
             p->tExtId = 15; p->paExtId = 16;
-            p->matl.Y_mod = 100; p->matl.bolt_temp = 138; p->matl.Su_temp = 250; p->matl.Z_fac = 200000;
-            p->matl.matl_no = 1;
-            p->matl.ptr.bolt_temp_id = 40;
+            Matl(p, 192) = 100; Matl(p, 200) = 138; Matl(p, 176) = 250; Matl(p, 208) = 200000;
+            *(ushort*)((byte*)&p->matl + 252) = 40;    // handle of the hot allowable
             return p;
         }
+
+        /// <summary>
+        /// Material values: allowable cold +192, hot +200; yield hot +176; modulus +208.
+        /// </summary>
+        private static ref double Matl(StandardPressureAsme2* p, int off) => ref *(double*)((byte*)&p->matl + off);
 
         private static F23DGeometryShell* Shell(double Di, double T)
         {
@@ -154,14 +158,14 @@ namespace Finglow.Tests
             p->cylAddr = Addr(Shell(1000, 8));
             Assert.Equal(966, Fatal(() => Module1.IntP_ASME2_Data(1, 8, p)));
             Assert.Equal(966, Fatal(() => Module1.IntP_ASME2_Data(1, 3, p)));   // no head linked
-            p->matl.bolt_temp = 0;
+            Matl(p, 200) = 0;
             Assert.Equal(27, Fatal(() => Module1.IntP_ASME2_Data(1, 0, p)));
             Assert.Contains((ushort)40, Module1.blinks);
             Module1.IntP_ASME2_Data(0, 0, p);   // cold: S = 100
             Assert.Equal(100, p->S);
             p->headAddr = Addr(Head(6, 1000, 60, 10));
-            p->matl.bolt_temp = 138;
-            p->matl.Su_temp = 0;
+            Matl(p, 200) = 138;
+            Matl(p, 176) = 0;
             Assert.Equal(27, Fatal(() => Module1.IntP_ASME2_Data(1, 6, p)));
         }
 

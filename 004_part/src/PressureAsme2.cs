@@ -28,8 +28,9 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// The allowable stress S (hot or cold), the yield Sy and the modulus Ey of the record's
-    /// material. An allowable not above zero is a missing input (27) on its field.
+    /// The allowable stress S (+200 hot, +192 cold), the yield Sy (+176 hot, +160 cold) and the
+    /// modulus Ey (+208) of the record's material. An allowable not above zero is a missing input
+    /// (27) on its field, whose handle is at +252 hot, +250 cold.
     /// </summary>
     internal static void IntP_ASME2_Matl(ushort amHot, StandardPressureAsme2* p)
     {
@@ -91,7 +92,7 @@ unsafe partial class Module1
         D2Corroded(&cone->body, p, &D, &t);
         if (RealInRange(0, 0.0, cone->alpha, 90.0) == 0)
         {
-            fatal_error(27, p->pId, -1);
+            fatal_error(27, -1);
         }
         if (CompareReal(cone->alpha, 2, 60.0) != 0)
         {
@@ -217,8 +218,8 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// 4.3.6: C3 is Sy for carbon and low alloy steels and 1.1 Sy for the others; the required
-    /// thickness is the least whose allowable pressure reaches P.
+    /// 4.3.6: C3 is the yield Sy (an allowable governed by time-independent properties); the
+    /// required thickness is the least whose allowable pressure reaches P.
     /// </summary>
     internal static void Tori_ASME2(StandardPressureAsme2* p)
     {
@@ -228,7 +229,7 @@ unsafe partial class Module1
         D2Corroded(&hd->shell, p, &D, &t);
         D2ToriRadii(p, hd, &L, &r);
         D2CheckMatl(1, p);
-        double C3 = D2LowAlloySteel(&p->matl) != 0 ? p->Sy : 1.1 * p->Sy;
+        double C3 = p->Sy;
         double S = p->S, Ey = p->Ey, e = E, d = D, l = L, k = r;
         p->tReq = D2SolveThk(x => D2ToriPa(x, d, l, k, S, e, C3, Ey), P, 0.5 * D);
         p->mawp = t > 0.0 ? D2ToriPa(t, D, L, r, S, E, C3, Ey) : 0.0;
@@ -282,17 +283,19 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Yield (and, with needE, modulus) of the record's material must be above zero (27).
+    /// Yield (and, with needE, modulus) of the record's material must be above zero (27); the
+    /// handles of the cold and hot yield are at +242 and +246 of the material, the modulus's at +254.
     /// </summary>
     static void D2CheckMatl(ushort needE, StandardPressureAsme2* p)
     {
+        byte* m = (byte*)&p->matl;
         if (CompareReal(p->Sy, 5, 0.0) != 0)
         {
-            fatal_error(27, p->matl.ptr.A_temp_id, p->matl.ptr.Su_temp_id, -1);
+            fatal_error(27, *(ushort*)(m + 242), *(ushort*)(m + 246), -1);
         }
         if (needE != 0 && CompareReal(p->Ey, 5, 0.0) != 0)
         {
-            fatal_error(27, p->matl.ptr.Z_fac_id, -1);
+            fatal_error(27, *(ushort*)(m + 254), -1);
         }
     }
 

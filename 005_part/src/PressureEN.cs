@@ -92,7 +92,7 @@ unsafe partial class Module1
         double Di = EnInputs(&cone->body, ip, &ea);
         if (RealInRange(0, 0.0, cone->alpha, 90.0) == 0)
         {
-            fatal_error(27, ip->pId, -1);
+            fatal_error(27, -1);
         }
         double ca = cos(cone->alpha * Math.PI / 180.0);
         double fz = ip->f * ip->z;
