@@ -23,7 +23,7 @@ namespace Finglow.Tests
         private static int Addr(void* p) => (int)(nint)p;
 
         /// <summary>
-        /// A Div 2 record at 2 MPa, E = 1, with its messages and output handles, and a material of
+        /// A Div 2 record at pressure P, E = 1, with its messages and output handles, and a material of
         /// S = 138 hot (100 cold), Sy = 250 hot, Ey = 200000.
         /// </summary>
         private static StandardPressureAsme2* Div2(double P)
