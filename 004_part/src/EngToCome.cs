@@ -5,19 +5,6 @@ using System;
 /// </summary>
 unsafe partial class Module1
 {
-    internal static ushort GetMatlSpecData(matl_data* mDat) => throw new NotSupportedException();
-    internal static ushort GetMatlGroupData(matl_data* mDat) => throw new NotSupportedException();
-    internal static ushort GetMatlDbUnits(matl_data* mDat, ushort TabType) => throw new NotSupportedException();
-    internal static ushort GetMatlDbTable(matl_data* mDat, ushort TabType) => throw new NotSupportedException();
-    internal static void GetMatlRulesPD(matl_data* mDat) => throw new NotSupportedException();
-    internal static void GetMatlBs(matl_data* mDat) => throw new NotSupportedException();
-    internal static void GetReD1D2(matl_data* mDat) => throw new NotSupportedException();
-    internal static void GetMatlActionEnSgNu(matl_data* mDat) => throw new NotSupportedException();
-    internal static uint GetMatlActionEnEmod(uint action, matl_data* mDat) => throw new NotSupportedException();
-    internal static uint GetMatlActionEnExp(uint action, matl_data* mDat) => throw new NotSupportedException();
-    internal static void SetRmDtMenu(matl_data* m) => throw new NotSupportedException();
-    internal static void SetReP1Menu(matl_data* m) => throw new NotSupportedException();
-    internal static void myMatlData(ushort dCase, matl_data* m, ushort mPtr, uint action, double temp, double nomDia1, double nomDia2) => throw new NotSupportedException();
     internal static void IntP_ASME1_Init(StandardPressureAsme1* ip) => throw new NotSupportedException();
     internal static void IntP_ASME2_Matl(ushort amHot, StandardPressureAsme2* p) => throw new NotSupportedException();
     internal static void Cyl_ASME2(StandardPressureAsme2* p) => throw new NotSupportedException();

@@ -12,6 +12,11 @@ internal unsafe struct matl_data
     [FieldOffset(8)] internal ushort Group;
     [FieldOffset(12)] internal ushort Class;
     [FieldOffset(14)] internal ushort iRule;
+    [FieldOffset(16)] internal ushort units;
+    [FieldOffset(18)] internal ushort matlRec;
+    [FieldOffset(20)] internal ushort tblDp;
+    [FieldOffset(22)] internal ushort tblRec;
+    [FieldOffset(24)] internal ushort tblUnits;
     [FieldOffset(44)] internal ushort Grp2;
     [FieldOffset(56)] internal ushort matl_no;
     [FieldOffset(56)] internal ushort GrpEN;
@@ -22,6 +27,8 @@ internal unsafe struct matl_data
     [FieldOffset(72)] internal double Tcrit;
     [FieldOffset(80)] internal double Tref;
     [FieldOffset(88)] internal double Tmin;
+    [FieldOffset(104)] internal double Sg;
+    [FieldOffset(112)] internal double Nu;
     [FieldOffset(128)] internal double Allow;
     [FieldOffset(144)] internal double Smt;
     [FieldOffset(152)] internal double Sy;
