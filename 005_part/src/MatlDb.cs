@@ -399,8 +399,8 @@ unsafe partial class Module1
     /// <summary>
     /// One material for one design case: mPtr is its database reference (menu tab in the top
     /// bits, record in the low 13), temp the design temperature in the units already set in m.
-    /// The properties of action are loaded, shown in their fields, and those still missing that
-    /// the code does not hold optional are reported (warnings 900 to 907). A reference that is not
+    /// The properties of action are loaded, those found shown in their fields, and those still
+    /// missing that the code neither drops nor holds optional are reported (warnings 900 to 907). A reference that is not
     /// a material of the code set is fatal.
     /// </summary>
     internal static void myMatlData(ushort dCase, matl_data* m, ushort mPtr, uint action, double temp, double nomDia1, double nomDia2)
@@ -434,7 +434,7 @@ unsafe partial class Module1
                 continue;
             }
             ushort id = myMatlGetSetData(bit, &slot, m);
-            if (id != 0)
+            if (id != 0 && *slot != 0.0)
                 E2kSetEngReal(id, bit == 1024u ? *slot * 1000000.0 : *slot);
         }
         m->avail = (int)missing;
