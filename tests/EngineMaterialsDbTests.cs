@@ -220,5 +220,61 @@ namespace Finglow.Tests
             Assert.Equal(0.9 * 260, Module1.DS_ASME1(1, 103, 108), 9);
             Assert.Equal(14688 * Psi, Module1.DS_ASME1(0, 103, 108), 9);
         }
+
+        // Rules and error paths: a material not in the database or not under the code set, a
+        // code set the code rejects, a temperature beyond the table, optional properties.
+        [Fact]
+        public void MissingMaterialsCodesAndTemperatures()
+        {
+            Reset();
+            matl_data m = Matl(2, 0, 0, 9, 1, 20);
+            Assert.Equal(0, Module1.GetMatlData2(&m));            // record 9 is not in the database
+            m = Matl(5, 0, 0, 1, 1, 20);
+            Assert.Equal(0, Module1.GetMatlData2(&m));            // no ASME VIII-2 spec for the austenitic plate
+            m = Matl(3, 0, 0, 0, 1, 20);
+            Assert.Equal(0, Module1.GetMatlData2(&m));            // code set 3 has no spec line
+            matl_data* p = stackalloc matl_data[1];
+            *p = m;
+            Assert.Equal(966, Fatal(() => Module1.GetMatlRules(p)));
+            Fields(p, 3, 0);
+            Assert.Equal(966, Fatal(() => Module1.myMatlData(0, p, 0, 1, 20, 0, 0)));
+            Fields(p, 2, 0);
+            Assert.Equal(966, Fatal(() => Module1.myMatlData(0, p, 0x8000 | 9, 1, 20, 0, 0)));
+
+            // SA-516 70 at 1000 °F: the table ends at 900 °F, so S hot is missing (warning 900 + 1).
+            Reset();
+            Fields(&m, 1, 1);
+            Module1.myMatlData(0, &m, 0, 64 | 128, 1000, 0, 0);
+            Assert.Equal((128, 20000.0, 0.0), (m.avail, Module1.engReal[107], Module1.engReal[108]));
+            Assert.Equal(new ushort[] { 901 }, Module1.warnings[0]);
+            // EN 13445 at 650 °C: beyond Annex O (600 °C) and no table of E (warning 900 + 5).
+            Reset();
+            Fields(&m, 2, 0);
+            Module1.myMatlData(0, &m, 0, 256 | 512, 650, 0, 0);
+            Assert.Equal(512, m.avail);
+            Assert.Equal(new ushort[] { 905 }, Module1.warnings[0]);
+            // Rp1.0 (8, 32) is optional under PD 5500: P265GH has none and no warning follows.
+            Reset();
+            Fields(&m, 0, 0);
+            Module1.myMatlData(0, &m, 0, 4 | 8 | 32, 100, 0, 0);
+            Assert.Equal((0, 265.0), (m.avail, m.A_temp));
+            Assert.Empty(Module1.warnings[0]);
+        }
+
+        // Rule bit 1: a hot yield below the table's first temperature is interpolated from the
+        // room value, which bit 16 pulls in (bit 4) and which is read first.
+        [Fact]
+        public void HotYieldInterpolatesFromTheRoomValueUnderRuleBit1()
+        {
+            Reset();
+            matl_data m = Load(2, 0, 0, 0, 16, 35);               // P265GH: 265 at 20, 256 at 50 °C
+            Assert.Equal((265.0, 265 - 9 * 15 / 30.0, 50.0), (m.A_temp, m.Su_temp, m.Tmin));
+            m = Load(2, 0, 0, 2, 16, 50);                         // 42CrMo4 under EN: 730 at 20, 705 at 100 °C
+            Assert.Equal(730 - 25 * 30 / 80.0, m.Su_temp, 9);
+            m = Load(2, 0, 0, 2, 16, 15);
+            Assert.Equal(730.0, m.Su_temp);
+            m = Load(0, 0, 0, 2, 16, 50);                         // under PD 5500 its rule is 0: the first value
+            Assert.Equal(705.0, m.Su_temp);
+        }
     }
 }

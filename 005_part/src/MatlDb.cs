@@ -118,9 +118,15 @@ unsafe partial class Module1
     private static fDBdef* MatlDbRecord(ushort dp, ushort rec)
     {
         fDBdef* db = MatlDb(dp);
-        if (db == null || DbGetRecNo(rec, db) == 0 || DbRecIsLive(db) == 0)
+        if (db == null)
             return null;
-        return db;
+        // A failed read leaves the file open (DbGetRec closes only after a good one).
+        if (DbGetRecNo(rec, db) == 0)
+        {
+            DbCloseFile(db);
+            return null;
+        }
+        return DbRecIsLive(db) != 0 ? db : null;
     }
 
     private static ushort MatlDbHasText(ushort fPtr, fDBdef* db)
