@@ -41,7 +41,7 @@ unsafe partial class Module1
     private static readonly double[][] MatlEnExp = { null, new[] { 11.1e-6, 7.2e-9, -3.9e-12 }, null, new[] { 15.13e-6, 7.93e-9, -3.33e-12 } };
 
     /// <summary>
-    /// Specific gravity and Poisson's ratio of the same groups (EN 13445-3 Annex O).
+    /// Specific gravity of the same groups (EN 13445-3 Annex O); Poisson's ratio is 0.3 for both.
     /// </summary>
     private static readonly double[] MatlEnSg = { 0.0, 7.85, 0.0, 7.93 };
 
@@ -90,6 +90,7 @@ unsafe partial class Module1
             f->foffset = DbGetFieldValS(2, set);
             f->flength = DbGetFieldValS(3, set);
             f->special_shift = DbGetFieldValS(4, set);
+            // Text takes its length, a number the width its type names (2, 4 or 8 bytes).
             int size = (f->type & 0xf) == 1 ? f->flength : f->type & 0xe;
             db->recSize = (ushort)Math.Max(db->recSize, f->foffset + size + 4);
         }
@@ -101,7 +102,8 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Database dp of the material set, opened from the data folder beside the program on first use.
+    /// Database dp of the material set, opened from the data folder beside the program on first
+    /// use.
     /// </summary>
     internal static fDBdef* MatlDb(ushort dp)
     {
@@ -232,8 +234,8 @@ unsafe partial class Module1
     /// <summary>
     /// The property of bit flag from the table GetMatlDbUnits found, into specReal: the table
     /// holds n temperatures and a row of n values for each bit of its mask. Cold bits are read at
-    /// room temperature, the others at Tcrit; below the first temperature (kept in Tmin) the first value
-    /// stands, between two the value is interpolated, beyond the last there is none (0).
+    /// room temperature, the others at Tcrit; below the first temperature (kept in Tmin) the
+    /// first value stands, between two the value is interpolated, beyond the last there is none.
     /// </summary>
     internal static ushort GetMatlDbTable(matl_data* mDat, ushort TabType)
     {
@@ -406,8 +408,9 @@ unsafe partial class Module1
     /// One material for one design case: mPtr is its database reference (menu tab in the top
     /// bits, record in the low 13), temp the design temperature in the units already set in m.
     /// The properties of action are loaded, those found shown in their fields, and those still
-    /// missing that the code neither drops nor holds optional are reported (warnings 900 to 907). A reference that is not
-    /// a material of the code set is fatal.
+    /// missing that the code neither drops nor holds optional are reported (warnings 900 to 907).
+    /// A reference that is not a material of the code set is fatal. dCase and the nominal
+    /// diameters select nothing in the plain database, whose values do not vary with them.
     /// </summary>
     internal static void myMatlData(ushort dCase, matl_data* m, ushort mPtr, uint action, double temp, double nomDia1, double nomDia2)
     {
