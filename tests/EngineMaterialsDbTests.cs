@@ -60,12 +60,14 @@ namespace Finglow.Tests
             Assert.Equal(173 / 1.5 / Psi, m.bolt_temp, 6);
 
             // ASME VIII-1 in SI at 400 °C (752 °F): the US table of SA-516 70 between 750 °F (14800)
-            // and 800 °F (12000) gives 14688 psi; the room yield is the line's Re.
-            m = Load(1, 0, 0, 0, 1 | 4 | 64 | 128, 400);
+            // and 800 °F (12000) gives 14688 psi; the room yield is the line's Re; expansion from
+            // 7.6 at 700 and 7.8 at 800 °F.
+            m = Load(1, 0, 0, 0, 1 | 4 | 64 | 128 | 1024, 400);
             Assert.Equal(70000 * Psi, m.Smt, 9);
             Assert.Equal(260.0, m.A_temp);
             Assert.Equal(20000 * Psi, m.Y_mod, 9);
             Assert.Equal(14688 * Psi, m.bolt_temp, 6);
+            Assert.Equal((7.6 + 0.2 * 52 / 100) * 1e-6 * 1.8, m.K_fac, 15);   // per °F to per °C
 
             // ASME VIII-2 in US units at 450 °F: S and E halfway between their 400 and 500 °F values.
             m = Load(5, 1, 0, 0, 64 | 128 | 256 | 512, 450);
@@ -111,11 +113,16 @@ namespace Finglow.Tests
         {
             Reset();
             matl_data m = Matl(2, 0, 0, 0, 0, 700);
-            m.GrpEN = 1;                    // ferritic: no Rm/T (2) nor Rp1.0 (8, 32); E at 20 °C from
-            Assert.Equal(0x7FFu & ~(2u | 8 | 32 | 256), Module1.GetMatlActionCode(&m, 0x7FF));   // Annex O, 700 °C beyond its 600
-            m.GrpEN = 8; m.SubGrpEN = 81; m.Grp2 = 30;   // austenitic, A below 35: no Rm/T; Annex O to 800 °C
+            // Ferritic: no Rm/T (2) nor Rp1.0 (8, 32); E at 20 °C from Annex O (256), while E and
+            // expansion at 700 °C, beyond its 600 °C, are left to the tables.
+            m.GrpEN = 1;
+            Assert.Equal(0x7FFu & ~(2u | 8 | 32 | 256), Module1.GetMatlActionCode(&m, 0x7FF));
+            Assert.Equal(213160 - 69.1 * 20 - 0.01824 * 400, m.Z_fac, 6);
+            // Austenitic with A below 35 %: no Rm/T; Annex O reaches 800 °C.
+            m.GrpEN = 8; m.SubGrpEN = 81; m.Grp2 = 30;
             Assert.Equal(0x7FFu & ~(2u | 256 | 512 | 1024), Module1.GetMatlActionEN(&m, 0x7FF));
-            m.Group = 8;                    // bolting keeps Rm/T; a group of class 2 takes E and expansion from tables
+            // Bolting keeps Rm/T; a group of class 2 takes E and expansion from tables.
+            m.Group = 8;
             m.Class = 2;
             Assert.Equal(0x7FFu, Module1.GetMatlActionEN(&m, 0x7FF));
             Assert.Equal(7.93, m.Sg);

@@ -119,6 +119,9 @@ A516_S2 = table(6, 1, 'SA-516 70 S Div.2', [100, 200, 300, 400, 500, 600],
 # ASME II-D Table TM-1, carbon steels C <= 0.30 %: E in psi against deg F.
 E_CS = [29.4e6, 28.8e6, 28.3e6, 27.7e6, 27.3e6, 26.7e6, 25.5e6, 24.2e6]
 A_CS_E = table(7, 1, 'TM-1 carbon steel E', [70, 200, 300, 400, 500, 600, 700, 800], {256: E_CS, 512: E_CS})
+# ASME II-D Table TE-1, carbon steels (group 1): mean expansion from 70 deg F, 1/deg F.
+A_CS_A = table(7, 1, 'TE-1 carbon steel alpha', [70, 200, 300, 400, 500, 600, 700, 800],
+               {1024: [6.4e-6, 6.7e-6, 6.9e-6, 7.1e-6, 7.3e-6, 7.4e-6, 7.6e-6, 7.8e-6]})
 
 # EN 10028-7:2016, X5CrNi18-10 (1.4301) plate: Rm 520, Rp0.2 210, Rp1.0 250 at room temperature;
 # Rp0.2, Rp1.0 and Rm at elevated temperature.
@@ -160,10 +163,10 @@ def material(name, grp, grp_en, sub_en, elong, lines):
 material('Carbon steel plate', 1, 1, 11, 22, {
     0: (1, 'EN 10028-2 P265GH', '', 265.0, {1: P265_RT, 2: P265_RP}),
     2: (1, 'EN 10028-2 P265GH', '', 265.0, {1: P265_RT, 2: P265_RP}),
-    1: (0, 'SA-516 70', '', 38000.0, {1: A516_S, 5: A_CS_E}),
-    6: (0, 'SA-516 70', '', 260.0, {1: A516_S, 5: A_CS_E}),
-    5: (0, 'SA-516 70', 'SA-516 70', 38000.0, {1: A516_S2, 5: A_CS_E}),
-    7: (0, 'SA-516 70', 'SA-516 70', 260.0, {1: A516_S2, 5: A_CS_E})})
+    1: (0, 'SA-516 70', '', 38000.0, {1: A516_S, 5: A_CS_E, 6: A_CS_A}),
+    6: (0, 'SA-516 70', '', 260.0, {1: A516_S, 5: A_CS_E, 6: A_CS_A}),
+    5: (0, 'SA-516 70', 'SA-516 70', 38000.0, {1: A516_S2, 5: A_CS_E, 6: A_CS_A}),
+    7: (0, 'SA-516 70', 'SA-516 70', 260.0, {1: A516_S2, 5: A_CS_E, 6: A_CS_A})})
 material('Austenitic stainless plate', 2, 8, 81, 45, {
     0: (1, 'EN 10028-7 X5CrNi18-10', '', 210.0, {1: X5_RT, 2: X5_RP, 3: X5_R1}),
     2: (1, 'EN 10028-7 X5CrNi18-10', '', 210.0, {1: X5_RT, 2: X5_RP, 3: X5_R1, 4: X5_RM}),
