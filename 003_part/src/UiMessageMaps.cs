@@ -58,6 +58,7 @@ unsafe partial class Module1
         GetMessageMap = (delegate*<void*, AFX_MSGMAP*>)(delegate*<CAdminFiles*, AFX_MSGMAP*>)&AdminFilesGetMessageMap,
         WindowProc = (delegate*<void*, uint, uint, int, int>)(delegate*<CAdminFiles*, uint, uint, int, int>)&AdminFilesWindowProc,
         DoDataExchange = (delegate*<void*, CDataExchange*, void>)(delegate*<CAdminFiles*, CDataExchange*, void>)&AdminFilesDoDataExchange,
+        OnInitDialog = (delegate*<void*, int>)(delegate*<CAdminFiles*, int>)&AdminFilesOnInitDialog,
     });
 
     internal static CRuntimeClass* UserDataGetThisClass() => userDataClass != null ? userDataClass : userDataClass = AfxDeclareClass(new AfxClass
@@ -65,6 +66,7 @@ unsafe partial class Module1
         Name = "CDlgUserData", BaseClass = AfxDialogClass(),
         GetMessageMap = (delegate*<void*, AFX_MSGMAP*>)(delegate*<CDlgUserData*, AFX_MSGMAP*>)&UserDataGetMessageMap,
         DoDataExchange = (delegate*<void*, CDataExchange*, void>)(delegate*<CDlgUserData*, CDataExchange*, void>)&UserDataDoDataExchange,
+        OnInitDialog = (delegate*<void*, int>)(delegate*<CDlgUserData*, int>)&UserDataOnInitDialog,
     });
 
     internal static CRuntimeClass* EditEnvGetThisClass() => editEnvClass != null ? editEnvClass : editEnvClass = AfxDeclareClass(new AfxClass
@@ -72,6 +74,7 @@ unsafe partial class Module1
         Name = "CEditEnvDlg", BaseClass = AfxDialogClass(),
         GetMessageMap = (delegate*<void*, AFX_MSGMAP*>)(delegate*<CEditEnvDlg*, AFX_MSGMAP*>)&EditEnvGetMessageMap,
         DoDataExchange = (delegate*<void*, CDataExchange*, void>)(delegate*<CEditEnvDlg*, CDataExchange*, void>)&EditEnvDoDataExchange,
+        OnInitDialog = (delegate*<void*, int>)(delegate*<CEditEnvDlg*, int>)&EditEnvOnInitDialog,
     });
 
     internal static CRuntimeClass* EditPropsGetThisClass() => editPropsClass != null ? editPropsClass : editPropsClass = AfxDeclareClass(new AfxClass
@@ -79,6 +82,7 @@ unsafe partial class Module1
         Name = "CEditProps", BaseClass = AfxDialogClass(),
         GetMessageMap = (delegate*<void*, AFX_MSGMAP*>)(delegate*<CEditProps*, AFX_MSGMAP*>)&EditPropsGetMessageMap,
         DoDataExchange = (delegate*<void*, CDataExchange*, void>)(delegate*<CEditProps*, CDataExchange*, void>)&EditPropsDoDataExchange,
+        OnInitDialog = (delegate*<void*, int>)(delegate*<CEditProps*, int>)&EditPropsOnInitDialog,
     });
 
     internal static CRuntimeClass* AboutGetThisClass() => aboutClass != null ? aboutClass : aboutClass = AfxDeclareClass(new AfxClass
@@ -86,6 +90,7 @@ unsafe partial class Module1
         Name = "CAboutDlg", BaseClass = AfxDialogClass(),
         GetMessageMap = (delegate*<void*, AFX_MSGMAP*>)(delegate*<CAboutDlg*, AFX_MSGMAP*>)&AboutGetMessageMap,
         DoDataExchange = (delegate*<void*, CDataExchange*, void>)(delegate*<CAboutDlg*, CDataExchange*, void>)&AboutDoDataExchange,
+        OnInitDialog = (delegate*<void*, int>)(delegate*<CAboutDlg*, int>)&AboutOnInitDialog,
     });
 
     /// <summary>

@@ -6,13 +6,13 @@ using System.Runtime.InteropServices;
 /// <summary>The file administration dialog: the controls from +168, myFileAdmin at +1384.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 2564)] internal struct CAdminFiles { }
 /// <summary>The file administration state: +8 double-click confirms, +1164 rename argument.</summary>
-[StructLayout(LayoutKind.Sequential, Size = 1180)] internal struct myFileAdmin { }
+[StructLayout(LayoutKind.Explicit, Size = 1180)] internal partial struct myFileAdmin { }
 /// <summary>The user data dialog: image list at +168, list 1720 at +4616, header wrapper +6024, HeaderData +6152.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 6152 + 64)] internal struct CDlgUserData { }
-[StructLayout(LayoutKind.Sequential, Size = 64)] internal struct HeaderData { }
+[StructLayout(LayoutKind.Explicit, Size = 64)] internal partial struct HeaderData { }
 /// <summary>The environment settings dialog: StdEnvData at +168, the controls from +728.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 2008)] internal struct CEditEnvDlg { }
-[StructLayout(LayoutKind.Sequential, Size = 560)] internal struct StdEnvData { }
+[StructLayout(LayoutKind.Explicit, Size = 560)] internal partial struct StdEnvData { }
 [StructLayout(LayoutKind.Sequential, Size = 680)] internal struct CEditProps { }
 [StructLayout(LayoutKind.Sequential, Size = 680)] internal struct CAboutDlg { }
 /// <summary>The tree of the file administration dialog (at CAdminFiles+808).</summary>

@@ -7,24 +7,6 @@ using System;
 /// </summary>
 unsafe partial class Module1
 {
-    internal static void ExpandMyTree(myFileAdmin* fa, int lParam) => throw new NotSupportedException();
-    internal static void ClickList(myFileAdmin* fa) => throw new NotSupportedException();
-    internal static void SetControls(myFileAdmin* fa) => throw new NotSupportedException();
-    internal static int SetActionBtn(myFileAdmin* fa) => throw new NotSupportedException();
-    internal static int FileAdminOK(myFileAdmin* fa) => throw new NotSupportedException();
-    internal static void fAdminTreeChanged(myFileAdmin* fa, int hItem) => throw new NotSupportedException();
-    internal static void fAdminListRightClick(myFileAdmin* fa) => throw new NotSupportedException();
-    internal static void fAIndexDelete(myFileAdmin* fa) => throw new NotSupportedException();
-    internal static int fAdminListEditBegin(myFileAdmin* fa, tagNMHDR* pNMHDR) => throw new NotSupportedException();
-    internal static void fAdminListEditEnd(myFileAdmin* fa, tagNMHDR* pNMHDR) => throw new NotSupportedException();
-    internal static int fAdminTreeEditBegin(myFileAdmin* fa) => throw new NotSupportedException();
-    internal static void fAdminTreeEditEnd(myFileAdmin* fa, tagNMHDR* pNMHDR) => throw new NotSupportedException();
-    internal static void ActionRename(int action) => throw new NotSupportedException();
-    internal static void ActionHelp(myFileAdmin* fa) => throw new NotSupportedException();
-    internal static void SetHeaderInit(HeaderData* hd, CListCtrl* list, int a, int b, int c) => throw new NotSupportedException();
-    internal static void SetHeaderOwnerDraw(HeaderData* hd) => throw new NotSupportedException();
-    internal static void ListCtrlImageListDel(int imageList) => throw new NotSupportedException();
-    internal static int clickEnvOkBtn(StdEnvData* env) => throw new NotSupportedException();
     internal static void StartNozPro(MyNozPro* np) => throw new NotSupportedException();
     internal static void FinishNozPro(MyNozPro* np, uint wParam) => throw new NotSupportedException();
     internal static void StatusFylNFG(int code, int flags) => throw new NotSupportedException();
@@ -32,7 +14,6 @@ unsafe partial class Module1
     internal static void SetDefaults() => throw new NotSupportedException();
     internal static int ConvertEngReals() => throw new NotSupportedException();
     internal static void cpb(CEngModView* view, int redisplay) => throw new NotSupportedException();
-    internal static void cpj(CEngModView* view, uint id) => throw new NotSupportedException();
     internal static void cpm(CEngModView* view) => throw new NotSupportedException();
     internal static void cpn(CEngModView* view) => throw new NotSupportedException();
     internal static int cps(CEngModView* view) => throw new NotSupportedException();
