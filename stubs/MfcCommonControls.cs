@@ -155,12 +155,6 @@ internal unsafe partial class Module1
                 return col;
             case 4127: // LVM_GETHEADER
                 return (int)GetDlgItem(h, 0);
-            case 4139: // LVM_SETITEMSTATE of LVIS_SELECTED: a click on the item selects it
-                if ((item->stateMask & 2) != 0)
-                {
-                    w.CurSel = (item->state & 2) != 0 ? (int)wParam : w.CurSel == (int)wParam ? -1 : w.CurSel;
-                }
-                return 1;
             case 4141: // LVM_GETITEMTEXTA
                 return wParam < (uint)w.Items.Count ? AfxCopyText(w.Items[(int)wParam], item->pszText, item->cchTextMax) : 0;
             case 4142: // LVM_SETITEMTEXTA
@@ -172,6 +166,16 @@ internal unsafe partial class Module1
                 return 1;
         }
         return eug((CWnd*)self, msg, wParam, lParam);
+    }
+
+    /// <summary>
+    /// A click on item i of a list (NM_CLICK -2, NM_DBLCLK -3, NM_RCLICK -5): the list selects the item, then
+    /// tells its parent.
+    /// </summary>
+    internal static int AfxClickItem(HWND__* list, int i, int code)
+    {
+        AfxWindowOf(list).CurSel = i;
+        return AfxNotify(list, code);
     }
 
     /// <summary>An edit box over the item, child of the control, holding the label.</summary>
@@ -224,7 +228,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    private static List<AfxTreeItem> AfxTreeItems(HWND__* tree)
+    internal static List<AfxTreeItem> AfxTreeItems(HWND__* tree)
     {
         if (!afxTrees.TryGetValue((int)tree, out List<AfxTreeItem> items))
         {
@@ -235,19 +239,6 @@ internal unsafe partial class Module1
 
     private static AfxTreeItem AfxTreeItemOf(List<AfxTreeItem> items, int hItem) =>
         hItem > 0 && hItem <= items.Count && !items[hItem - 1].Deleted ? items[hItem - 1] : null;
-
-    /// <summary>The tree item after hItem among its parent's children (TVGN_NEXT), or its first child (from 0).</summary>
-    private static int AfxTreeNext(List<AfxTreeItem> items, int parent, int after)
-    {
-        for (int i = after; i < items.Count; i++)
-        {
-            if (!items[i].Deleted && items[i].Parent == parent)
-            {
-                return i + 1;
-            }
-        }
-        return 0;
-    }
 
     /// <summary>
     /// The tree view: items with a parent, a text, a children flag and a value; expanding asks the parent
@@ -267,18 +258,6 @@ internal unsafe partial class Module1
                 items.Add(new AfxTreeItem { Text = AfxText(ins->item.pszText) ?? "", Parent = ins->hParent == unchecked((int)0xFFFF0000) ? 0 : ins->hParent,
                     Children = ins->item.cChildren, Param = ins->item.lParam });
                 return items.Count;
-            case 4353: // TVM_DELETEITEM: the item and what is below it
-                if ((it = AfxTreeItemOf(items, lParam)) == null)
-                {
-                    return 0;
-                }
-                it.Deleted = true;
-                for (int c = AfxTreeNext(items, lParam, 0); c != 0; c = AfxTreeNext(items, lParam, c))
-                {
-                    SendMessageA(h, 4353, 0, c);
-                }
-                w.Caret = w.Caret == lParam ? 0 : w.Caret;
-                return 1;
             case 4354: // TVM_EXPAND: the parent hears TVN_ITEMEXPANDING first
                 if ((it = AfxTreeItemOf(items, lParam)) == null)
                 {
@@ -292,19 +271,8 @@ internal unsafe partial class Module1
                 int refused = AfxNotify(h, &nm->hdr);
                 delete(nm);
                 return refused != 0 ? 0 : 1;
-            case 4362: // TVM_GETNEXTITEM: root (0), next (1), parent (3), child (4), selected (9)
-                switch (wParam)
-                {
-                    case 0:
-                        return AfxTreeNext(items, 0, 0);
-                    case 1:
-                        return (it = AfxTreeItemOf(items, lParam)) == null ? 0 : AfxTreeNext(items, it.Parent, lParam);
-                    case 3:
-                        return AfxTreeItemOf(items, lParam)?.Parent ?? 0;
-                    case 4:
-                        return AfxTreeItemOf(items, lParam) == null ? 0 : AfxTreeNext(items, lParam, 0);
-                }
-                return AfxDefWindowProc(h, msg, wParam, lParam);
+            case 4362: // TVM_GETNEXTITEM: the parent (3); the selected item (9) is the stand-in's own
+                return wParam == 3 ? AfxTreeItemOf(items, lParam)?.Parent ?? 0 : AfxDefWindowProc(h, msg, wParam, lParam);
             case 4364: // TVM_GETITEMA: text (TVIF_TEXT 1), value (TVIF_PARAM 4), children (TVIF_CHILDREN 0x40)
                 if ((it = AfxTreeItemOf(items, tv->hItem)) == null)
                 {
@@ -389,8 +357,6 @@ internal unsafe partial class Module1
         return w == null ? 0 : AfxCopyText(w.Text ?? "", (int)lpString, nMaxCount);
     }
 
-    internal static int SetWindowTextA(HWND__* hWnd, sbyte* lpString) => SendMessageA(hWnd, 12, 0, (int)lpString);
-
     /// <summary>SetFocus: the window that takes the keyboard; returns the one that had it.</summary>
     internal static HWND__* SetFocus(HWND__* hWnd)
     {
@@ -398,8 +364,6 @@ internal unsafe partial class Module1
         afxFocus = (int)hWnd;
         return (HWND__*)previous;
     }
-
-    internal static HWND__* GetFocus() => (HWND__*)afxFocus;
 
     /// <summary>WinHelpA: the help system is outside the program; the request is kept and written as a line.</summary>
     internal static int WinHelpA(HWND__* hWndMain, sbyte* lpszHelp, uint uCommand, uint dwData)

@@ -46,32 +46,16 @@ namespace Finglow.Tests
 
         private static void Click(HWND__* dlg, uint id) => Module1.AfxClick(Item(dlg, id));
 
-        /// <summary>A click (NM_CLICK -2, NM_DBLCLK -3, NM_RCLICK -5) on item i of the list selects it first.</summary>
-        private static void ClickFile(HWND__* dlg, int i, int code = -2)
-        {
-            var state = new tagLVITEMA { state = 2, stateMask = 2 };
-            Module1.UiSendRecord(Item(dlg, 1652), 4139, (uint)i, ref state);
-            Module1.AfxNotify(Item(dlg, 1652), code);
-        }
+        /// <summary>A click (NM_CLICK -2, NM_DBLCLK -3, NM_RCLICK -5) on file i of the list.</summary>
+        private static void ClickFile(HWND__* dlg, int i, int code = -2) => Module1.AfxClickItem(Item(dlg, 1652), i, code);
 
-        /// <summary>A click on the tree's folder of that name (opened first, as its button does).</summary>
+        /// <summary>A click on the tree's folder of that name, opened first with its button (the data folder for null).</summary>
         private static void ClickFolder(HWND__* dlg, string name)
         {
             HWND__* tree = Item(dlg, 1651);
-            int root = Module1.SendMessageA(tree, 4362, 0, 0);
-            for (int c = Module1.SendMessageA(tree, 4362, 4, root); c != 0; c = Module1.SendMessageA(tree, 4362, 1, c))
-            {
-                sbyte* text = (sbyte*)Module1.@new(64);
-                var item = new tagTVITEMA { mask = 1, hItem = c, pszText = (int)text, cchTextMax = 64 };
-                Module1.UiSendRecord(tree, 4364, 0, ref item);
-                if (new string(text) == name)
-                {
-                    Module1.SendMessageA(tree, 4354, 2, c);
-                    Module1.SendMessageA(tree, 4363, 9, c);
-                    return;
-                }
-            }
-            Module1.SendMessageA(tree, 4363, 9, root);
+            int item = name == null ? Admin(dlg)->rootItem : Module1.AfxTreeItems(tree).FindIndex(t => t.Text == name) + 1;
+            Module1.SendMessageA(tree, 4354, 2, item);
+            Module1.SendMessageA(tree, 4363, 9, item);
         }
 
         private static myFileAdmin* Admin(HWND__* dlg) => (myFileAdmin*)(Win(dlg).Object + 1384);
@@ -135,7 +119,7 @@ namespace Finglow.Tests
             HWND__* dlg = Open(Module1.ID_FILE_ADMIN, "CAdminFiles");
             HWND__* tree = Item(dlg, 1651);
             Assert.False(Win(Item(dlg, 1671)).Enabled);
-            Assert.Equal(0, Module1.SendMessageA(tree, 4366, 0, Module1.SendMessageA(tree, 4362, 0, 0)));
+            Assert.Equal(0, Module1.SendMessageA(tree, 4366, 0, Admin(dlg)->rootItem));
             ClickFolder(dlg, "jobs");
             Click(dlg, 1671);
             Module1.AfxEndLabelEdit(tree, "work");
@@ -199,7 +183,7 @@ namespace Finglow.Tests
                 Win(Item(dlg, id)).Text = bad;
                 Click(dlg, 1);
                 Assert.Equal(-1, Win(dlg).ModalResult);
-                Assert.Equal((nint)Item(dlg, id), (nint)Module1.GetFocus());
+                Assert.Equal((nint)Item(dlg, id), (nint)Module1.afxFocus);
                 Assert.Equal(id - 1825, ((StdEnvData*)(Win(dlg).Object + 168))->bad);
                 Assert.Equal("0", Module1.UiEnvText(Module1.UiEnv(), 1));
                 Win(Item(dlg, id)).Text = good;

@@ -120,7 +120,8 @@ unsafe partial class Module1
             return;
         }
         int hItem = *(int*)(lParam + 60);
-        string[] folders = Directory.Exists(FaItemPath(fa, hItem)) ? Directory.GetDirectories(FaItemPath(fa, hItem)) : Array.Empty<string>();
+        string path = FaItemPath(fa, hItem);
+        string[] folders = Directory.Exists(path) ? Directory.GetDirectories(path) : Array.Empty<string>();
         Array.Sort(folders, StringComparer.Ordinal);
         foreach (string folder in folders)
         {
