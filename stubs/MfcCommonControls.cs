@@ -32,9 +32,7 @@ internal sealed class AfxTreeItem
 {
     internal string Text;
     internal int Parent;
-    internal int Children;
     internal int Param;
-    internal bool Deleted;
 }
 
 internal unsafe partial class Module1
@@ -238,16 +236,15 @@ internal unsafe partial class Module1
     }
 
     private static AfxTreeItem AfxTreeItemOf(List<AfxTreeItem> items, int hItem) =>
-        hItem > 0 && hItem <= items.Count && !items[hItem - 1].Deleted ? items[hItem - 1] : null;
+        hItem > 0 && hItem <= items.Count ? items[hItem - 1] : null;
 
     /// <summary>
-    /// The tree view: items with a parent, a text, a children flag and a value; expanding asks the parent
+    /// The tree view: items with a parent, a text and a value; expanding asks the parent
     /// (TVN_ITEMEXPANDING); selection is the stand-in's own (TVGN_CARET); label editing as the list's.
     /// </summary>
     private static int AfxTreeViewProc(void* self, uint msg, uint wParam, int lParam)
     {
         HWND__* h = AfxHandle((CWnd*)self);
-        AfxWindow w = AfxWindowOf(h);
         List<AfxTreeItem> items = AfxTreeItems(h);
         tagTVITEMA* tv = (tagTVITEMA*)lParam;
         AfxTreeItem it;
@@ -256,7 +253,7 @@ internal unsafe partial class Module1
             case 4352: // TVM_INSERTITEMA: at the end of the parent's children (TVI_ROOT is 0xFFFF0000)
                 tagTVINSERTSTRUCTA* ins = (tagTVINSERTSTRUCTA*)lParam;
                 items.Add(new AfxTreeItem { Text = AfxText(ins->item.pszText) ?? "", Parent = ins->hParent == unchecked((int)0xFFFF0000) ? 0 : ins->hParent,
-                    Children = ins->item.cChildren, Param = ins->item.lParam });
+                    Param = ins->item.lParam });
                 return items.Count;
             case 4354: // TVM_EXPAND: the parent hears TVN_ITEMEXPANDING first
                 if ((it = AfxTreeItemOf(items, lParam)) == null)
@@ -273,26 +270,20 @@ internal unsafe partial class Module1
                 return refused != 0 ? 0 : 1;
             case 4362: // TVM_GETNEXTITEM: the parent (3); the selected item (9) is the stand-in's own
                 return wParam == 3 ? AfxTreeItemOf(items, lParam)?.Parent ?? 0 : AfxDefWindowProc(h, msg, wParam, lParam);
-            case 4364: // TVM_GETITEMA: text (TVIF_TEXT 1), value (TVIF_PARAM 4), children (TVIF_CHILDREN 0x40)
+            case 4364: // TVM_GETITEMA: the text (TVIF_TEXT 1)
                 if ((it = AfxTreeItemOf(items, tv->hItem)) == null)
                 {
                     return 0;
                 }
-                if ((tv->mask & 1) != 0)
-                {
-                    AfxCopyText(it.Text, tv->pszText, tv->cchTextMax);
-                }
-                tv->lParam = (tv->mask & 4) != 0 ? it.Param : tv->lParam;
-                tv->cChildren = (tv->mask & 0x40) != 0 ? it.Children : tv->cChildren;
+                AfxCopyText((tv->mask & 1) != 0 ? it.Text : "", tv->pszText, tv->cchTextMax);
                 return 1;
-            case 4365: // TVM_SETITEMA
+            case 4365: // TVM_SETITEMA: the text (TVIF_TEXT 1), the value (TVIF_PARAM 4)
                 if ((it = AfxTreeItemOf(items, tv->hItem)) == null)
                 {
                     return 0;
                 }
                 it.Text = (tv->mask & 1) != 0 ? AfxText(tv->pszText) ?? "" : it.Text;
                 it.Param = (tv->mask & 4) != 0 ? tv->lParam : it.Param;
-                it.Children = (tv->mask & 0x40) != 0 ? tv->cChildren : it.Children;
                 return 1;
             case 4366: // TVM_EDITLABELA
                 if ((it = AfxTreeItemOf(items, lParam)) == null)
