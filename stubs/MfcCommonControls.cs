@@ -94,7 +94,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The list view: items (Items, their values ItemData), one selected item (CurSel), columns in its
+    /// The list view: items (Items, their columns tab-separated; their values ItemData), one selected item (CurSel), columns in its
     /// header, label editing that asks the parent first (LVN_BEGINLABELEDIT).
     /// </summary>
     private static int AfxListViewProc(void* self, uint msg, uint wParam, int lParam)
@@ -153,14 +153,25 @@ internal unsafe partial class Module1
                 return col;
             case 4127: // LVM_GETHEADER
                 return (int)GetDlgItem(h, 0);
-            case 4141: // LVM_GETITEMTEXTA
-                return wParam < (uint)w.Items.Count ? AfxCopyText(w.Items[(int)wParam], item->pszText, item->cchTextMax) : 0;
+            case 4141: // LVM_GETITEMTEXTA: an item's text in column iSubItem (an item keeps its columns tab-separated)
+                if (wParam >= (uint)w.Items.Count)
+                {
+                    return 0;
+                }
+                string[] got = w.Items[(int)wParam].Split('\t');
+                return AfxCopyText(item->iSubItem < got.Length ? got[item->iSubItem] : "", item->pszText, item->cchTextMax);
             case 4142: // LVM_SETITEMTEXTA
                 if (wParam >= (uint)w.Items.Count)
                 {
                     return 0;
                 }
-                w.Items[(int)wParam] = AfxText(item->pszText) ?? "";
+                var set = new List<string>(w.Items[(int)wParam].Split('\t'));
+                while (set.Count <= item->iSubItem)
+                {
+                    set.Add("");
+                }
+                set[item->iSubItem] = AfxText(item->pszText) ?? "";
+                w.Items[(int)wParam] = string.Join("\t", set);
                 return 1;
         }
         return eug((CWnd*)self, msg, wParam, lParam);

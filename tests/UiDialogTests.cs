@@ -156,9 +156,13 @@ namespace Finglow.Tests
         [Fact]
         public void UserDataListHasAnOwnerDrawnHeader_ItsImageListIsFreedOnClose()
         {
+            Module1.UiEnvSet(5, "Ann");
+            Module1.UiEnvSet(6, "Acme");
+            Module1.UiEnvSet(7, "V-101");
             HWND__* dlg = Open(Module1.ID_USER_DATA, "CDlgUserData");
             HWND__* header = Item(Item(dlg, 1720), 0);
             Assert.Equal(new[] { "Entry", "Value" }, Win(header).Items);
+            Assert.Equal(new[] { "User\tAnn", "Company\tAcme", "Project\tV-101" }, Win(Item(dlg, 1720)).Items);
             Assert.All(Win(header).ItemData, fmt => Assert.Equal(0x8000u, fmt & 0x8000));
             int images = *(int*)(Win(dlg).Object + 168);
             Assert.Contains(images, Module1.afxImageLists);

@@ -165,7 +165,10 @@ unsafe partial class Module1
         for (int i = 5; i < 8; i++)
         {
             tagLVITEMA item = new tagLVITEMA { mask = 1, iItem = i - 5, pszText = (int)UiLowString(envNames[i]) };
-            UiSendRecord(list, 4103, 0, ref item);
+            int row = UiSendRecord(list, 4103, 0, ref item);
+            delete((void*)item.pszText);
+            item = new tagLVITEMA { iSubItem = 1, pszText = (int)UiLowString(UiEnvText(UiEnv(), i)) };
+            UiSendRecord(list, 4142, (uint)row, ref item);
             delete((void*)item.pszText);
         }
         UserDataInitHeader(self);
