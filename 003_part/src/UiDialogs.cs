@@ -142,12 +142,6 @@ unsafe partial class Module1
         return CreateDialog(dlg, idd, (CWnd*)view);
     }
 
-    /// <summary>The view's commands: those that open a dialog.</summary>
-    internal static void cpj(CEngModView* view, uint id)
-    {
-        UiOpenDialog(view, id);
-    }
-
     /// <summary>The user data: the list of the user's entries (name and value) under an owner-drawn header, with its image list.</summary>
     internal static int UserDataOnInitDialog(CDlgUserData* self)
     {

@@ -79,18 +79,21 @@ unsafe partial class Module1
         fa->action = (int)fa;
         string root = UiEnvText(UiEnv(), 0);
         FsStringToChar(root, fa->root, 260);
-        tagTVINSERTSTRUCTA ins = default;
-        ins.hParent = unchecked((int)0xFFFF0000);
-        ins.hInsertAfter = unchecked((int)0xFFFF0002);
-        ins.item.mask = 0x41;
-        ins.item.pszText = (int)UiLowString(Path.GetFileName(Path.TrimEndingDirectorySeparator(root)));
-        ins.item.cChildren = 1;
-        fa->rootItem = UiSendRecord((HWND__*)fa->hTree, 4352, 0, ref ins);
-        delete((void*)ins.item.pszText);
+        fa->rootItem = FaInsertFolder(fa, unchecked((int)0xFFFF0000), Path.GetFileName(Path.TrimEndingDirectorySeparator(root)), 1);
         SendMessageA((HWND__*)fa->hTree, 4354, 2, fa->rootItem);
         SendMessageA((HWND__*)fa->hTree, 4363, 9, fa->rootItem);
         SetControls(fa);
         return 1;
+    }
+
+    /// <summary>A folder's item at the end of the parent's (TVI_ROOT 0xFFFF0000 for the first); children 1 gives it an open button.</summary>
+    private static int FaInsertFolder(myFileAdmin* fa, int parent, string name, int children)
+    {
+        tagTVINSERTSTRUCTA ins = new tagTVINSERTSTRUCTA { hParent = parent, hInsertAfter = unchecked((int)0xFFFF0002) };
+        ins.item = new tagTVITEMA { mask = 0x41, pszText = (int)UiLowString(name), cChildren = children };
+        int hItem = UiSendRecord((HWND__*)fa->hTree, 4352, 0, ref ins);
+        delete((void*)ins.item.pszText);
+        return hItem;
     }
 
     /// <summary>The folder of a tree item: the data folder for the root, else its parent's folder and its label.</summary>
@@ -125,14 +128,7 @@ unsafe partial class Module1
         Array.Sort(folders, StringComparer.Ordinal);
         foreach (string folder in folders)
         {
-            tagTVINSERTSTRUCTA ins = default;
-            ins.hParent = hItem;
-            ins.hInsertAfter = unchecked((int)0xFFFF0002);
-            ins.item.mask = 0x41;
-            ins.item.pszText = (int)UiLowString(Path.GetFileName(folder));
-            ins.item.cChildren = Directory.GetDirectories(folder).Length > 0 ? 1 : 0;
-            UiSendRecord((HWND__*)fa->hTree, 4352, 0, ref ins);
-            delete((void*)ins.item.pszText);
+            FaInsertFolder(fa, hItem, Path.GetFileName(folder), Directory.GetDirectories(folder).Length > 0 ? 1 : 0);
         }
         tagTVITEMA loaded = new tagTVITEMA { mask = 4, hItem = hItem, lParam = 1 };
         UiSendRecord((HWND__*)fa->hTree, 4365, 0, ref loaded);
