@@ -48,6 +48,7 @@ unsafe partial class Module1
     {
         AfxSetClass(self, EngModViewGetThisClass());
         InitNozzlePtr((eo*)InitNozPro((MyNozPro*)((nint)self + 39992)));
+        NozProInit((MyNozPro*)((nint)self + 39992), self);
         return self;
     }
 
@@ -61,5 +62,6 @@ unsafe partial class Module1
             AfxCreateWindow((CWnd*)nWarnPage, "#32770", "Warnings", (HWND__*)AfxWindowOf(AfxHandle((CWnd*)self)).Parent, 0, true,
                 new tagRECT { top = 600, right = 1024, bottom = 768 });
         }
+        EngModViewRefresh(self);
     }
 }
