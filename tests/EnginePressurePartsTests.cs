@@ -224,6 +224,14 @@ namespace Finglow.Tests
             // Short: Fhe/Sy past 2.439 gives Fic = Sy and FS 1.667.
             Fhe(50);
             Assert.Equal(250 / 1.667, p->Fha, 9);
+            // (c) below Do/t 100 by g = Sy Do/(Ey t): Do/t 52 (g 0.065) gives (1.4 - 2.9 g) Sy,
+            // Do/t 1022/11 (g 0.116) 1.081 Sy, each over FS 1.667.
+            cyl->T = 20; cyl->Do = 1040;
+            Fhe(50);
+            Assert.Equal((1.4 - 2.9 * 250 * 52 / 200000.0) * 250 / 1.667, p->Fba, 9);
+            cyl->T = 11; cyl->Do = 1022;
+            Fhe(50);
+            Assert.Equal(1.081 * 250 / 1.667, p->Fba, 9);
             cyl->Length = 0;
             Assert.Equal(27, Fatal(() => Module1.D2CompStrSetUp(p)));
         }

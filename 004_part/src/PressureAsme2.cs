@@ -451,7 +451,7 @@ unsafe partial class Module1
 
     /// <summary>
     /// 4.4.12.2 (c), bending: Fxa for Do/t above 135, 466 Sy/(331 + Do/t)/FS from 100, and below
-    /// 100 by g = Sy Do/(Ey t): 1.081 Sy/FS up to g = 0.11, (0.606 + 0.053/g) Sy/FS beyond.
+    /// 100 by g = Sy Do/(Ey t): (1.4 - 2.9 g) Sy/FS below g = 0.11, 1.081 Sy/FS from it.
     /// </summary>
     internal static void AllowCmpS_4_4_12_2_c(StandardPressureAsme2* p)
     {
@@ -465,7 +465,7 @@ unsafe partial class Module1
             return;
         }
         double g = Sy * dt / p->Ey;
-        p->FicB = dt >= 100.0 ? 466.0 * Sy / (331.0 + dt) : g <= 0.11 ? 1.081 * Sy : (0.606 + 0.053 / g) * Sy;
+        p->FicB = dt >= 100.0 ? 466.0 * Sy / (331.0 + dt) : g < 0.11 ? (1.4 - 2.9 * g) * Sy : 1.081 * Sy;
         p->Fba = p->FicB / D2DesignFactor(EngMinReal(p->FicB, Sy), Sy);
     }
 
