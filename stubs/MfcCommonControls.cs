@@ -82,7 +82,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The list's header (child 0), made when first needed.</summary>
-    private static AfxWindow AfxListHeader(HWND__* list)
+    private static HWND__* AfxListHeader(HWND__* list)
     {
         HWND__* header = GetDlgItem(list, 0);
         if (header == null)
@@ -90,7 +90,7 @@ internal unsafe partial class Module1
             AfxWindow l = AfxWindowOf(list);
             header = AfxCreateWindow(null, "SysHeader32", "", list, 0, true, new tagRECT { right = l.Rect.right - l.Rect.left, bottom = 20 });
         }
-        return AfxWindowOf(header);
+        return header;
     }
 
     /// <summary>
@@ -146,7 +146,7 @@ internal unsafe partial class Module1
                 return refused != 0 ? 0 : AfxBeginLabelEdit(h, (int)wParam, w.Items[(int)wParam]);
             case 4123: // LVM_INSERTCOLUMNA
                 tagLVCOLUMNA* column = (tagLVCOLUMNA*)lParam;
-                AfxWindow header = AfxListHeader(h);
+                AfxWindow header = AfxWindowOf(AfxListHeader(h));
                 int col = Math.Clamp((int)wParam, 0, header.Items.Count);
                 header.Items.Insert(col, AfxText(column->pszText) ?? "");
                 header.ItemData.Insert(col, (uint)column->fmt);

@@ -15,8 +15,6 @@ internal sealed unsafe class AfxClass
     internal string Name;
     internal CRuntimeClass* BaseClass;
     internal CRuntimeClass* Runtime;
-    /// <summary>The dialog or form template that the window is made from.</summary>
-    internal uint TemplateId;
     internal delegate*<CObject*> CreateObject;
     internal delegate*<void*, AFX_MSGMAP*> GetMessageMap;
     internal delegate*<void*, uint, uint, int, int> WindowProc;
@@ -90,7 +88,6 @@ internal unsafe partial class Module1
             c.OnNewDocument = c.OnNewDocument == null ? b.OnNewDocument : c.OnNewDocument;
             c.OnInitialUpdate = c.OnInitialUpdate == null ? b.OnInitialUpdate : c.OnInitialUpdate;
             c.InitInstance = c.InitInstance == null ? b.InitInstance : c.InitInstance;
-            c.TemplateId = c.TemplateId == 0 ? b.TemplateId : c.TemplateId;
         }
         c.Runtime = (CRuntimeClass*)@new((uint)sizeof(CRuntimeClass));
         c.Runtime->m_index = afxClasses.Count;
@@ -319,17 +316,7 @@ internal unsafe partial class Module1
     internal static CHeaderCtrl* ety(CListCtrl* self)
     {
         HWND__* list = AfxHandle((CWnd*)self);
-        if (AfxWindowOf(list) == null)
-        {
-            return null;
-        }
-        HWND__* header = GetDlgItem(list, 0);
-        if (header == null)
-        {
-            AfxWindow l = AfxWindowOf(list);
-            header = AfxCreateWindow(null, "SysHeader32", "", list, 0, true, new tagRECT { right = l.Rect.right - l.Rect.left, bottom = 20 });
-        }
-        return (CHeaderCtrl*)evf(header);
+        return AfxWindowOf(list) == null ? null : (CHeaderCtrl*)evf(AfxListHeader(list));
     }
 
     /// <summary>CCmdTarget::BeginWaitCursor / EndWaitCursor: only counted, nothing is drawn.</summary>
@@ -539,16 +526,7 @@ internal unsafe partial class Module1
             t.Frame = (CFrameWnd*)AfxCreateObject(t.FrameClass, (uint)sizeof(CFrameWnd));
             AfxCreateWindow((CWnd*)t.Frame, "AfxFrameOrView", afxAppName, null, 0, false, new tagRECT { right = 1024, bottom = 768 });
             t.View = (CWnd*)AfxCreateObject(t.ViewClass, (uint)sizeof(CFormView));
-            AfxClass v = afxClasses[t.ViewClass->m_index];
-            tagRECT client = new tagRECT { right = 1024, bottom = 768 };
-            if (v.TemplateId != 0)
-            {
-                AfxCreateFromTemplate(t.View, v.TemplateId, "AfxFrameOrView", AfxHandle((CWnd*)t.Frame), 0xE900, client);
-            }
-            else
-            {
-                AfxCreateWindow(t.View, "AfxFrameOrView", "", AfxHandle((CWnd*)t.Frame), 0xE900, false, client);
-            }
+            AfxCreateWindow(t.View, "AfxFrameOrView", "", AfxHandle((CWnd*)t.Frame), 0xE900, false, new tagRECT { right = 1024, bottom = 768 });
             ShowWindow(AfxHandle(t.View), 5);
         }
         if (AfxClassOf(t.Document).OnNewDocument(t.Document) == 0)
@@ -572,13 +550,10 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>WM_QUIT with the exit code.</summary>
-    internal static void PostQuitMessage(int nExitCode) => PostMessageA(null, 18, (uint)nExitCode, 0);
-
-    /// <summary>Dispatches the next posted message; false when none is left or it was WM_QUIT (which stays).</summary>
+    /// <summary>Dispatches the next posted message; false when none is left.</summary>
     internal static bool AfxPumpMessage()
     {
-        if (afxQueue.Count == 0 || afxQueue.Peek().message == 18)
+        if (afxQueue.Count == 0)
         {
             return false;
         }
@@ -588,8 +563,8 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// AfxWinMain: InitInstance, then the message loop until WM_QUIT or until nothing is left to do
-    /// (there is no display to wait on); returns the exit code.
+    /// AfxWinMain: InitInstance, then the message loop until nothing is left to do (there is no
+    /// display to wait on); returns the exit code.
     /// </summary>
     internal static int AfxWinMain(CWinApp* app)
     {
@@ -601,6 +576,6 @@ internal unsafe partial class Module1
         while (AfxPumpMessage())
         {
         }
-        return afxQueue.Count > 0 ? (int)afxQueue.Dequeue().wParam : 0;
+        return 0;
     }
 }

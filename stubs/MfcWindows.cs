@@ -1,5 +1,5 @@
 // Stand-in for the Win32 window manager (user32) that the user interface calls: windows are small integer
-// handles into a table (class, text, parent, id, visibility, rectangle, items of a combo box or tree, the
+// handles into a table (class, text, parent, id, visibility, rectangle, items of a list, the
 // C++ object behind it). Nothing is drawn; a window with a C++ class that is shown writes one line.
 using System;
 using System.Collections.Generic;
@@ -24,13 +24,9 @@ internal sealed class AfxWindow
     internal int CurSel = -1;
     /// <summary>A tree's selected item (TVGN_CARET).</summary>
     internal int Caret;
-    internal int Icon;
     internal int Redraws;
-    internal uint LimitText;
     internal bool Modify;
     internal bool ReadOnly;
-    internal int Range;
-    internal bool Active;
     /// <summary>A dialog's result once EndDialog ran; -1 while open.</summary>
     internal int ModalResult = -1;
 }
@@ -38,7 +34,6 @@ internal sealed class AfxWindow
 internal unsafe partial class Module1
 {
     internal static readonly List<AfxWindow> afxWindows = new List<AfxWindow>();
-    private static int afxCapture;
 
     /// <summary>The window behind a handle, or null for an unknown or destroyed handle.</summary>
     internal static AfxWindow AfxWindowOf(HWND__* hWnd)
@@ -185,8 +180,6 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static int InvalidateRect(HWND__* hWnd, tagRECT* lpRect, int bErase) => RedrawWindow(hWnd, lpRect, null, 1);
-
     internal static int UpdateWindow(HWND__* hWnd) => AfxWindowOf(hWnd) == null ? 0 : 1;
 
     /// <summary>The window's rectangle on the screen: its own moved by the origins of its parents.</summary>
@@ -220,37 +213,18 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static int PtInRect(tagRECT* lprc, tagPOINT pt) =>
-        pt.x >= lprc->left && pt.x < lprc->right && pt.y >= lprc->top && pt.y < lprc->bottom ? 1 : 0;
+    // Called only by the first commit's wrappers, which nothing calls.
+    internal static int InvalidateRect(HWND__* hWnd, tagRECT* lpRect, int bErase) => 0;
 
-    /// <summary>Nothing is drawn.</summary>
+    internal static int PtInRect(tagRECT* lprc, tagPOINT pt) => 0;
+
     internal static int DrawFrameControl(HDC__* hdc, tagRECT* lprc, uint uType, uint uState) => 1;
 
     internal static int ReleaseDC(HWND__* hWnd, HDC__* hDC) => 1;
 
-    internal static HWND__* SetCapture(HWND__* hWnd)
-    {
-        int previous = afxCapture;
-        afxCapture = (int)hWnd;
-        return (HWND__*)previous;
-    }
+    internal static HWND__* SetCapture(HWND__* hWnd) => null;
 
-    /// <summary>Copies the class name, cut to nMaxCount - 1 characters; returns the characters copied.</summary>
-    internal static int GetClassNameA(HWND__* hWnd, sbyte* lpClassName, int nMaxCount)
-    {
-        AfxWindow w = AfxWindowOf(hWnd);
-        if (w == null || nMaxCount <= 0)
-        {
-            return 0;
-        }
-        int n = Math.Min(w.ClassName.Length, nMaxCount - 1);
-        for (int i = 0; i < n; i++)
-        {
-            lpClassName[i] = (sbyte)w.ClassName[i];
-        }
-        lpClassName[n] = 0;
-        return n;
-    }
+    internal static int GetClassNameA(HWND__* hWnd, sbyte* lpClassName, int nMaxCount) => 0;
 
     /// <summary>
     /// Sends a message to a window: a window with a C++ object goes through its class's window procedure
@@ -293,46 +267,14 @@ internal unsafe partial class Module1
             case 12: // WM_SETTEXT
                 w.Text = Marshal.PtrToStringAnsi((nint)lParam) ?? "";
                 return 1;
-            case 128: // WM_SETICON
-                int icon = w.Icon;
-                w.Icon = lParam;
-                return icon;
             case 184: // EM_GETMODIFY
                 return w.Modify ? 1 : 0;
             case 185: // EM_SETMODIFY
                 w.Modify = wParam != 0;
                 return 0;
-            case 197: // EM_LIMITTEXT
-                w.LimitText = wParam;
-                return 0;
             case 207: // EM_SETREADONLY
                 w.ReadOnly = wParam != 0;
                 return 1;
-            case 323: // CB_ADDSTRING
-                w.Items.Add(Marshal.PtrToStringAnsi((nint)lParam) ?? "");
-                w.ItemData.Add(0);
-                return w.Items.Count - 1;
-            case 327: // CB_GETCURSEL
-                return w.CurSel;
-            case 334: // CB_SETCURSEL: -1 (CB_ERR) when the index is out of range, which clears the selection
-                w.CurSel = wParam < (uint)w.Items.Count ? (int)wParam : -1;
-                return w.CurSel;
-            case 336: // CB_GETITEMDATA
-                return wParam < (uint)w.Items.Count ? (int)w.ItemData[(int)wParam] : -1;
-            case 338: // CB_GETDROPPEDCONTROLRECT
-                return GetWindowRect(hWnd, (tagRECT*)lParam);
-            case 1025: // TTM_ACTIVATE of a tooltip, PBM_SETRANGE of a progress bar (returns the old range)
-                if (w.ClassName == "msctls_progress32")
-                {
-                    int range = w.Range;
-                    w.Range = lParam;
-                    return range;
-                }
-                w.Active = wParam != 0;
-                return 0;
-            case 1031: // TTM_RELAYEVENT: no tip is shown
-            case 1050: // TTM_SETMARGIN
-                return 0;
             case 4362: // TVM_GETNEXTITEM: only TVGN_CARET (9), the selected item
                 return wParam == 9 ? w.Caret : 0;
             case 4363: // TVM_SELECTITEM with TVGN_CARET: selects and tells the parent (TVN_SELCHANGED)

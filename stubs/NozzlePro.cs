@@ -1,9 +1,8 @@
 // Stand-in for Nozzle PRO (FEMANAGERLib.INozzlePRO), the outside finite-element program that analyses a
 // nozzle: it takes the run the engineering view hands it, keeps it, and raises its finished event on the
 // sinks advised on it. No analysis is made. Also the COM and ATL calls that reach it: CoCreateInstance,
-// QueryInterface for its connection-point container, FindConnectionPoint and Unadvise (ATL's AtlUnadvise
-// and DispEventUnadvise), and IDispatch::Invoke of an ATL event sink through the sink's map. The ids are
-// this stand-in's own, not those of the program's type library.
+// ATL's AtlUnadvise and DispEventUnadvise, and IDispatch::Invoke of an ATL event sink through the sink's
+// map. The ids are this stand-in's own, not those of the program's type library.
 using System;
 using System.Collections.Generic;
 
@@ -20,8 +19,6 @@ namespace FEMANAGERLib
 
         internal readonly List<double[]> Runs = new List<double[]>();
         internal readonly Dictionary<uint, int> Sinks = new Dictionary<uint, int>();
-        /// <summary>The address of its connection point (IConnectionPoint*).</summary>
-        internal int ConnectionPoint;
         private uint nextCookie = 1;
 
         public int Advise(Guid iid, IUnknown* sink, out uint cookie)
@@ -36,7 +33,7 @@ namespace FEMANAGERLib
             return 0;
         }
 
-        internal int Unadvise(uint cookie) => Sinks.Remove(cookie) ? 0 : CONNECT_E_NOCONNECTION;
+        public int Unadvise(Guid iid, uint cookie) => iid == EventsIid && Sinks.Remove(cookie) ? 0 : CONNECT_E_NOCONNECTION;
 
         /// <summary>Takes the run, then tells every advised sink that it has finished (result 0).</summary>
         internal int Run(double[] values)
@@ -60,8 +57,6 @@ internal unsafe struct AtlSinkEntry
 
 internal unsafe partial class Module1
 {
-    private static readonly Guid IID_IConnectionPointContainer = new Guid("B196B284-BAB4-101A-B69C-00AA00341D07");
-
     /// <summary>The sink maps of the ATL event sinks, by the sink's address.</summary>
     internal static readonly Dictionary<int, AtlSinkEntry> atlSinkMaps = new Dictionary<int, AtlSinkEntry>();
 
@@ -77,41 +72,11 @@ internal unsafe partial class Module1
         {
             return -2147467262;
         }
-        var server = new FEMANAGERLib.NozzlePro { ConnectionPoint = (int)@new(16) };
         int unknown = (int)@new(16);
-        afxComObjects[unknown] = server;
-        afxComObjects[server.ConnectionPoint] = server;
+        afxComObjects[unknown] = new FEMANAGERLib.NozzlePro();
         *(int*)ppv = unknown;
         return 0;
     }
-
-    /// <summary>IUnknown::QueryInterface of a server for its connection-point container (itself); E_NOINTERFACE else.</summary>
-    internal static int QueryInterface(IUnknown* self, _GUID* riid, void** ppv)
-    {
-        *(int*)ppv = 0;
-        if (!afxComObjects.TryGetValue((int)self, out object o) || o is not FEMANAGERLib.NozzlePro || *(Guid*)riid != IID_IConnectionPointContainer)
-        {
-            return -2147467262;
-        }
-        *(int*)ppv = (int)self;
-        return 0;
-    }
-
-    /// <summary>IConnectionPointContainer::FindConnectionPoint: the server's event connection point.</summary>
-    internal static int FindConnectionPoint(ATL.hu* self, _GUID* riid, IConnectionPoint** ppCP)
-    {
-        *(int*)ppCP = 0;
-        var server = (FEMANAGERLib.NozzlePro)afxComObjects[(int)self];
-        if (*(Guid*)riid != FEMANAGERLib.NozzlePro.EventsIid)
-        {
-            return FEMANAGERLib.NozzlePro.CONNECT_E_NOCONNECTION;
-        }
-        *(int*)ppCP = server.ConnectionPoint;
-        return 0;
-    }
-
-    /// <summary>IConnectionPoint::Unadvise.</summary>
-    internal static int Unadvise(ATL.hv* self, uint dwCookie) => ((FEMANAGERLib.NozzlePro)afxComObjects[(int)self]).Unadvise(dwCookie);
 
     /// <summary>INozzlePRO::Run: hands the server a run of count values.</summary>
     internal static int NozzleProRun(FEMANAGERLib.INozzlePRO* self, double* values, int count)
@@ -123,28 +88,18 @@ internal unsafe partial class Module1
         return server.Run(new ReadOnlySpan<double>(values, count).ToArray());
     }
 
-    /// <summary>AtlUnadvise: through the object's connection-point container, its point for iid drops the cookie.</summary>
+    /// <summary>AtlUnadvise: the object's connection point for iid drops the cookie, reached as AtlAdvise (cue) reaches it.</summary>
     internal static int AtlUnadvise(IUnknown* pUnkCP, _GUID* iid, uint dw)
     {
         if (pUnkCP == null)
         {
             return -2147024809;
         }
-        ATL.hp container;
-        ATL.hs point;
-        InitComPtr(&container);
-        InitComPtr(&point);
-        Guid containerIid = IID_IConnectionPointContainer;
-        int hr = QueryInterface(pUnkCP, (_GUID*)&containerIid, (void**)ContainerPtrAddress(&container));
-        if (hr >= 0)
+        if (!afxComObjects.TryGetValue((int)pUnkCP, out object o) || o is not IAfxEventSource source)
         {
-            hr = FindConnectionPoint(ContainerPtrGet(&container), iid, ConnectionPointPtrAddress(&point));
+            return -2147467262;
         }
-        if (hr >= 0)
-        {
-            hr = Unadvise(ConnectionPointPtrGet(&point), dw);
-        }
-        return hr;
+        return source.Unadvise(*(Guid*)iid, dw);
     }
 
     /// <summary>IDispEventSimpleImpl::DispEventUnadvise: the sink leaves the object; its cookie is unadvised again.</summary>

@@ -13,7 +13,6 @@ using System.Security.Claims;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
-using System.Windows.Controls;
 using IdentityModel.OidcClient;
 using IdentityModel.OidcClient.Browser;
 using Newtonsoft.Json.Linq;
@@ -72,42 +71,13 @@ namespace Auth0.OidcClient
         }
     }
 
-    /// <summary>
-    /// Shows the sign-in pages in a WebBrowser inside the window that the factory returns, until the
-    /// browser is sent to the end URL; closes that window afterwards only when asked to.
-    /// </summary>
+    /// <summary>The browser that SelroVan hands the client; the stand-in signs in without one, so it is never asked to show a page.</summary>
     public class WebBrowserBrowser : IBrowser
     {
-        private readonly Func<Window> windowFactory;
-        private readonly bool shouldCloseWindow;
-
         public WebBrowserBrowser(Func<Window> windowFactory, bool shouldCloseWindow = true)
         {
-            this.windowFactory = windowFactory;
-            this.shouldCloseWindow = shouldCloseWindow;
         }
 
-        public Task<BrowserResult> InvokeAsync(BrowserOptions options, CancellationToken cancellationToken = default)
-        {
-            var done = new TaskCompletionSource<BrowserResult>();
-            Window window = windowFactory();
-            var browser = new WebBrowser();
-            browser.Navigating += (sender, e) =>
-            {
-                if (e.Uri == null || !e.Uri.AbsoluteUri.StartsWith(options.EndUrl, StringComparison.OrdinalIgnoreCase))
-                    return;
-                e.Cancel = true;
-                done.TrySetResult(new BrowserResult { ResultType = BrowserResultType.Success, Response = e.Uri.AbsoluteUri });
-                if (shouldCloseWindow)
-                    window.Close();
-            };
-            window.Closing += (sender, e) => done.TrySetResult(new BrowserResult { ResultType = BrowserResultType.UserCancel });
-            cancellationToken.Register(() => done.TrySetCanceled());
-            window.Content = browser;
-            if (!window.IsVisible)
-                window.Show();
-            browser.Navigate(options.StartUrl);
-            return done.Task;
-        }
+        public Task<BrowserResult> InvokeAsync(BrowserOptions options, CancellationToken cancellationToken = default) => throw new NotSupportedException();
     }
 }
