@@ -1,16 +1,10 @@
-// Stand-in for the user32 and MFC calls of the engineering view that the MFC stand-in lacks: a window's
-// text (SetWindowTextA; GetWindowTextA is in MfcCommonControls.cs) and the main frame's status bar (CStatusBar::SetPaneText with the
-// SB_SETTEXT drawing style). Nothing is drawn: the status bar keeps each pane's text and style.
+// Stand-in for the MFC call of the engineering view that the MFC stand-in lacks: the main frame's status
+// bar (CStatusBar::SetPaneText with the SB_SETTEXT drawing style). Nothing is drawn: the status bar keeps
+// each pane's text and style.
 using System;
 
 internal unsafe partial class Module1
 {
-    /// <summary>WM_SETTEXT to the window.</summary>
-    internal static int SetWindowTextA(HWND__* hWnd, sbyte* lpString)
-    {
-        return SendMessageA(hWnd, 12, 0, (int)lpString);
-    }
-
     /// <summary>
     /// The main frame's status bar (made with the first pane set): pane nIndex shows text with the
     /// drawing style (SBT_*) in the pane's item data. Returns 0 while there is no main frame.

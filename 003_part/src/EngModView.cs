@@ -51,14 +51,6 @@ unsafe partial class Module1
         }
     }
 
-    private static void EngModViewSetText(CWnd* control, string text)
-    {
-        sbyte* buffer = (sbyte*)@new((uint)text.Length + 1);
-        FsStringToChar(text, buffer, (ushort)(text.Length + 1));
-        SetWindowTextA(AfxHandle(control), buffer);
-        delete(buffer);
-    }
-
     private static string EngModViewGetText(CWnd* control)
     {
         sbyte* buffer = (sbyte*)@new(64);
@@ -118,12 +110,12 @@ unsafe partial class Module1
         for (ushort line = 0; line < *EngModViewLineQty(view); line++)
         {
             EngInputLine input = engInputLines[line];
-            EngModViewSetText(EngModViewText(view, line), input.Text);
-            EngModViewSetText(EngModViewUnit(view, line), input.Quantity == 36 ? (engUnits == 0 ? "N/mm2" : "psi") : input.Quantity == 0 ? (engUnits == 0 ? "mm" : "in") : "");
+            UiSetText((int)AfxHandle(EngModViewText(view, line)), input.Text);
+            UiSetText((int)AfxHandle(EngModViewUnit(view, line)), input.Quantity == 36 ? (engUnits == 0 ? "N/mm2" : "psi") : input.Quantity == 0 ? (engUnits == 0 ? "mm" : "in") : "");
             for (ushort col = 0; col < *EngModViewColQty(view); col++)
             {
                 double value = E2kGetEngRealZeroOK(EngInputPtr(line, col));
-                EngModViewSetText(EngModViewCell(view, line, col), value == 0.0 ? "" : value.ToString("G10", CultureInfo.InvariantCulture));
+                UiSetText((int)AfxHandle(EngModViewCell(view, line, col)), value == 0.0 ? "" : value.ToString("G10", CultureInfo.InvariantCulture));
                 if (redisplay != 0)
                 {
                     EngModViewRedrawCell(view, line, col, 2);
@@ -135,9 +127,9 @@ unsafe partial class Module1
     /// <summary>
     /// Stores what the shown cells hold in the engine's value table (a blank cell is unset). At a cell
     /// that holds no number it stops, makes that line the current one, reports it (StatusFylNFG) and
-    /// returns 0.
+    /// returns 0 (a unit conversion is then refused).
     /// </summary>
-    internal static int EngModViewStoreCells(CEngModView* view)
+    internal static int cps(CEngModView* view)
     {
         for (ushort line = 0; line < *EngModViewLineQty(view); line++)
         {
@@ -176,7 +168,7 @@ unsafe partial class Module1
         }
         ushort line = *EngModViewLine(view);
         ushort colQty = EngPageGetInpColQty(0, engPages);
-        if (EngModViewStoreCells(view) == 0)
+        if (cps(view) == 0)
         {
             return;
         }
@@ -212,12 +204,6 @@ unsafe partial class Module1
         }
     }
 
-    /// <summary>Before a unit conversion the cells are stored; a cell that holds no number refuses it (0).</summary>
-    internal static int cps(CEngModView* view)
-    {
-        return EngModViewStoreCells(view);
-    }
-
     /// <summary>Reloads the view from the engine: the lines' open editors are closed, the grid laid out and filled.</summary>
     internal static void cpm(CEngModView* view)
     {
@@ -232,7 +218,7 @@ unsafe partial class Module1
     /// <summary>The view's action: with its cells stored, the module's run goes to Nozzle PRO.</summary>
     internal static void cpw(CEngModView* view)
     {
-        if (EngModViewStoreCells(view) != 0)
+        if (cps(view) != 0)
         {
             PostMessageA(AfxHandle((CWnd*)view), WM_NOZPRO_START, 0, 0);
         }
