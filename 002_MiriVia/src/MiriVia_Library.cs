@@ -53,74 +53,95 @@ namespace MiriVia
         }
 
         // App. 2 flange formula steps: a new calculator per call, whose Result is handed back.
+        // ret is the step's answer, so f.Result is read once the step has run.
+        private static bool WithResult(ASMEFlangeCalc f, bool ret, ref CalculationResult Result)
+        {
+            Result = f.Result;
+            return ret;
+        }
+
         public bool CalcUTYZ(bool AmReverseFlange, double DiaA, double FacK, ref double FacU, ref double FacT, ref double FacY, ref double FacZ, ref double Fac_ar, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcUTYZ(AmReverseFlange, DiaA, FacK, ref FacU, ref FacT, ref FacY, ref FacZ, ref Fac_ar, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcUTYZ(AmReverseFlange, DiaA, FacK, ref FacU, ref FacT, ref FacY, ref FacZ, ref Fac_ar, CodeYear), ref Result);
         }
 
         public bool CalcMomentArmsTab2_6(double DistR, double diaC, double diaG, double diaB, double g1, FlangeTypeTab2_6 FType, ref double ArmhD, ref double ArmhT, ref double ArmhG, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcMomentArmsTab2_6(DistR, diaC, diaG, diaB, g1, FType, ref ArmhD, ref ArmhT, ref ArmhG, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcMomentArmsTab2_6(DistR, diaC, diaG, diaB, g1, FType, ref ArmhD, ref ArmhT, ref ArmhG, CodeYear), ref Result);
         }
 
         public bool CalcDimensionR(double diaC, double diaB, double g1, ref double DimR, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcDimensionR(diaC, diaB, g1, ref DimR, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcDimensionR(diaC, diaB, g1, ref DimR, CodeYear), ref Result);
         }
 
         public bool CalcFactor_e(double FacF, double ho, ref double Fac_e, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcFactor_e(FacF, ho, ref Fac_e, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcFactor_e(FacF, ho, ref Fac_e, CodeYear), ref Result);
         }
 
         public bool CalcFactor_d(double FacU, double FacV, double ho, double g0, ref double Fac_d, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcFactor_d(FacU, FacV, ho, g0, ref Fac_d, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcFactor_d(FacU, FacV, ho, g0, ref Fac_d, CodeYear), ref Result);
         }
 
         public bool CalcFactor_L(double Fac_e, double Fac_T, double HeadThk, double Fac_d, ref double Fac_L, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcFactor_L(Fac_e, Fac_T, HeadThk, Fac_d, ref Fac_L, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcFactor_L(Fac_e, Fac_T, HeadThk, Fac_d, ref Fac_L, CodeYear), ref Result);
         }
 
         public bool CalcLength_ho(double diaB, double g0, ref double ho, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcLength_ho(diaB, g0, ref ho, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcLength_ho(diaB, g0, ref ho, CodeYear), ref Result);
         }
 
         public bool CalcLoadHD(double diaB, double IntP, ref double LoadHD, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcLoadHD(diaB, IntP, ref LoadHD, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcLoadHD(diaB, IntP, ref LoadHD, CodeYear), ref Result);
         }
 
         public bool CalcTangentialStress_ST(bool AmIntergal, double HeadThk, double FacY, double Mo, double diaB, double FacZ, double Stress_SR, ref double Stress_ST, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcTangentialStress_ST(AmIntergal, HeadThk, FacY, Mo, diaB, FacZ, Stress_SR, ref Stress_ST, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcTangentialStress_ST(AmIntergal, HeadThk, FacY, Mo, diaB, FacZ, Stress_SR, ref Stress_ST, CodeYear), ref Result);
         }
 
         public bool CalcRadialStress_SR(bool AmIntergal, double HeadThk, double Fac_e, double Mo, double FacL, double diaB, ref double Stress_SR, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcRadialStress_SR(AmIntergal, HeadThk, Fac_e, Mo, FacL, diaB, ref Stress_SR, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcRadialStress_SR(AmIntergal, HeadThk, Fac_e, Mo, FacL, diaB, ref Stress_SR, CodeYear), ref Result);
         }
 
         public bool CalcLongHubStress_SH(bool AmIntergal, double Fac_f, double Mo, double FacL, double g1, double diaB, ref double SH, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcLongHubStress_SH(AmIntergal, Fac_f, Mo, FacL, g1, diaB, ref SH, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcLongHubStress_SH(AmIntergal, Fac_f, Mo, FacL, g1, diaB, ref SH, CodeYear), ref Result);
         }
 
         public bool CalcLoadH(double diaG, double IntP, ref double H, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcLoadH(diaG, IntP, ref H, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcLoadH(diaG, IntP, ref H, CodeYear), ref Result);
         }
 
         public bool CalcFVf_Div1(bool AmIntegral, bool AmLooseHub, bool AmReverse, double h, double ho, double g0, double g1, ref double FacF, ref double FacV, ref double Fac_f, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcFVf_Div1(AmIntegral, AmLooseHub, AmReverse, h, ho, g0, g1, ref FacF, ref FacV, ref Fac_f, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcFVf_Div1(AmIntegral, AmLooseHub, AmReverse, h, ho, g0, g1, ref FacF, ref FacV, ref Fac_f, CodeYear), ref Result);
         }
 
         public bool CalcFVf_Div2(bool AmIntegral, bool AmLooseHub, bool AmReverse, double h, double ho, double g0, double g1, ref double FacF, ref double FacV, ref double Fac_f, ref CalculationResult Result)
         {
-            ASMEFlangeCalc f = NewFlangeCalc(); bool ret = f.CalcFVf_Div2(AmIntegral, AmLooseHub, AmReverse, h, ho, g0, g1, ref FacF, ref FacV, ref Fac_f, CodeYear); Result = f.Result; return ret;
+            ASMEFlangeCalc f = NewFlangeCalc();
+            return WithResult(f, f.CalcFVf_Div2(AmIntegral, AmLooseHub, AmReverse, h, ho, g0, g1, ref FacF, ref FacV, ref Fac_f, CodeYear), ref Result);
         }
 
         // UHX tubesheet formula steps
