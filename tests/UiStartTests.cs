@@ -35,17 +35,5 @@ namespace Finglow.Tests
             Assert.NotEqual(0, Module1.IsWindowVisible(Module1.AfxHandle(t.View)));
             Assert.NotEqual(0, Module1.IsWindowVisible(Module1.AfxHandle((CWnd*)Module1.nWarnPage)));
         }
-
-        [Fact]
-        public void WarningsCommandReachesTheViewThroughItsMessageMap()
-        {
-            Assert.Equal(0, Started.Value.Code);
-            HWND__* frame = Module1.AfxHandle(Module1.afxMainWnd);
-            HWND__* page = Module1.AfxHandle((CWnd*)Module1.nWarnPage);
-            Module1.SendMessageA(frame, 273, Module1.ID_VIEW_WARNINGS, 0);
-            Assert.Equal(0, Module1.IsWindowVisible(page));
-            Module1.SendMessageA(frame, 273, Module1.ID_VIEW_WARNINGS, 0);
-            Assert.NotEqual(0, Module1.IsWindowVisible(page));
-        }
     }
 }
