@@ -24,7 +24,7 @@ namespace Finglow.Tests
 
         /// <summary>
         /// A Div 2 record at pressure P, E = 1, with its messages and output handles, and a material of
-        /// S = 138 hot (100 cold), Sy = 250 hot, Ey = 200000.
+        /// S = 138 hot (100 cold), Sy = 250 hot, Ey = 200000 hot.
         /// </summary>
         private static StandardPressureAsme2* Div2(double P)
         {
@@ -35,13 +35,13 @@ namespace Finglow.Tests
             p->thinMsg = 700; p->limitMsg = 701; p->coneLenMsg = 702; p->extMsg = 703;
             p->tReqId = 10; p->mawpId = 11; p->pId = 12; p->coneLenId = 13; p->stressId = 14;
             p->tExtId = 15; p->paExtId = 16;
-            Matl(p, 192) = 100; Matl(p, 200) = 138; Matl(p, 176) = 250; Matl(p, 208) = 200000;
+            Matl(p, 192) = 100; Matl(p, 200) = 138; Matl(p, 176) = 250; Matl(p, 216) = 200000;
             *(ushort*)((byte*)&p->matl + 252) = 40;    // handle of the hot allowable
             return p;
         }
 
         /// <summary>
-        /// Material values: allowable cold +192, hot +200; yield hot +176; modulus +208.
+        /// Material values: allowable cold +192, hot +200; yield hot +176; modulus cold +208, hot +216.
         /// </summary>
         private static ref double Matl(StandardPressureAsme2* p, int off) => ref *(double*)((byte*)&p->matl + off);
 
@@ -165,6 +165,10 @@ namespace Finglow.Tests
             Assert.Equal(100, p->S);
             p->headAddr = Addr(Head(6, 1000, 60, 10));
             Matl(p, 200) = 138;
+            Matl(p, 216) = 0;
+            *(ushort*)((byte*)&p->matl + 256) = 41;    // handle of the hot modulus
+            Assert.Equal(27, Fatal(() => Module1.IntP_ASME2_Data(1, 6, p)));
+            Assert.Contains((ushort)41, Module1.blinks);
             Matl(p, 176) = 0;
             Assert.Equal(27, Fatal(() => Module1.IntP_ASME2_Data(1, 6, p)));
         }
@@ -201,6 +205,14 @@ namespace Finglow.Tests
             Assert.Equal(466 * 250 / 458.0 / 1.667, Module1.engReal[50], 9);
             // (d) Cv = 1.492/sqrt(Mx), Fve = 0.8 Cv Ey t/Do = 274.0 past 1.7 Fvy: nv = 0.6 Fvy/Fve.
             Assert.Equal(0.6 * 0.577 * 250 / 2, Module1.engReal[54], 9);
+
+            // SA-516 70 at 250 °C: Sy 215.6, Ey 188723 hot (202706 cold): Fhe 45.26, Pa 0.3564 < 0.37.
+            Reset();
+            p->Pd = -0.37; Matl(p, 176) = 215.6; Matl(p, 208) = 202706; Matl(p, 216) = 188723;
+            Module1.IntP_ASME2_Matl(1, p);
+            Module1.D2ExtMinTmaxPCyl2(p);
+            Assert.Equal(0.3564, Module1.engReal[16], 4);
+            Assert.Equal(new ushort[] { 703 }, Module1.warnings[0]);
         }
 
         [Fact]

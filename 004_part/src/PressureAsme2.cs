@@ -29,8 +29,8 @@ unsafe partial class Module1
 
     /// <summary>
     /// The allowable stress S (+200 hot, +192 cold), the yield Sy (+176 hot, +160 cold) and the
-    /// modulus Ey (+208) of the record's material. An allowable not above zero is a missing input
-    /// (27) on its field, whose handle is at +252 hot, +250 cold.
+    /// modulus Ey (+216 hot, +208 cold) of the record's material. An allowable not above zero is a
+    /// missing input (27) on its field, whose handle is at +252 hot, +250 cold.
     /// </summary>
     internal static void IntP_ASME2_Matl(ushort amHot, StandardPressureAsme2* p)
     {
@@ -38,7 +38,7 @@ unsafe partial class Module1
         int sOff = amHot != 0 ? 200 : 192;
         p->S = *(double*)(m + sOff);
         p->Sy = *(double*)(m + (amHot != 0 ? 176 : 160));
-        p->Ey = *(double*)(m + 208);
+        p->Ey = *(double*)(m + (amHot != 0 ? 216 : 208));
         if (CompareReal(p->S, 5, 0.0) != 0)
         {
             fatal_error(27, *(ushort*)(m + (amHot != 0 ? 252 : 250)), -1);
@@ -284,7 +284,8 @@ unsafe partial class Module1
 
     /// <summary>
     /// Yield (and, with needE, modulus) of the record's material must be above zero (27); the
-    /// handles of the cold and hot yield are at +242 and +246 of the material, the modulus's at +254.
+    /// handles of the cold and hot yield are at +242 and +246 of the material, of the cold and hot
+    /// modulus at +254 and +256.
     /// </summary>
     static void D2CheckMatl(ushort needE, StandardPressureAsme2* p)
     {
@@ -295,7 +296,7 @@ unsafe partial class Module1
         }
         if (needE != 0 && CompareReal(p->Ey, 5, 0.0) != 0)
         {
-            fatal_error(27, *(ushort*)(m + 254), -1);
+            fatal_error(27, *(ushort*)(m + 254), *(ushort*)(m + 256), -1);
         }
     }
 
