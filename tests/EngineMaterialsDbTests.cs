@@ -69,10 +69,12 @@ namespace Finglow.Tests
             Assert.Equal(14688 * Psi, m.bolt_temp, 6);
             Assert.Equal((7.6 + 0.2 * 52 / 100) * 1e-6 * 1.8, m.K_fac, 15);   // per °F to per °C
 
-            // ASME VIII-2 in US units at 450 °F: S and E halfway between their 400 and 500 °F values.
-            m = Load(5, 1, 0, 0, 64 | 128 | 256 | 512, 450);
-            Assert.Equal((25300.0, 21200.0), (m.Y_mod, m.bolt_temp));
+            // ASME VIII-2 in US units at 450 °F: S, Sy and E halfway between their 400 and 500 °F values.
+            m = Load(5, 1, 0, 0, 16 | 64 | 128 | 256 | 512, 450);
+            Assert.Equal((25300.0, 21200.0, 31750.0), (m.Y_mod, m.bolt_temp, m.Su_temp));
             Assert.Equal((29.4e6, 27.5e6), (m.Z_fac, m.E_mod));
+            m = Load(5, 0, 0, 0, 16, 250);                        // SI at 482 °F: Sy 32500 - 0.82 1500 psi
+            Assert.Equal(31270 * Psi, m.Su_temp, 9);
 
             // A group material (class 1), ASME VIII-1 US at 800 °F: its table and its Re (p3).
             m = Load(1, 1, 1, 0, 4 | 128, 800);
