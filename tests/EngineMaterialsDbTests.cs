@@ -169,7 +169,6 @@ namespace Finglow.Tests
             Fields(m, 2, 0);
             Module1.myMatlData(0, m, rec, 1 | 2 | 4 | 8 | 16 | 32 | 256 | 512, t, 0, 0);
             Module1.EnSetGrpCaseFlags(cond, (mTestGroup*)g);
-            *(ushort*)(g + 110) = 1;   // the material's own rules
             return g;
         }
 
@@ -179,7 +178,7 @@ namespace Finglow.Tests
         {
             Reset();
             byte* g = stackalloc byte[324];
-            mTestGroup* tG = (mTestGroup*)Group(g, 0, 0, 200);   // P265GH: min(Rp0.2/200 / 1.5, Rm / 2.4)
+            mTestGroup* tG = (mTestGroup*)Group(g, 0, 0, 200);   // P265GH, not cast: min(Rp0.2/200 / 1.5, Rm / 2.4)
             Assert.Equal(205 / 1.5, Module1.DS_EN13445(tG), 9);
             Module1.DS_EN_8_4(tG);                              // 8.4: Rp0.2/T and E at T
             Assert.Equal((205.0, 213160 - 69.1 * 200 - 0.01824 * 40000), (*(double*)(g + 24), *(double*)(g + 16)));

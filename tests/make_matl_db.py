@@ -162,7 +162,8 @@ def material(name, grp, grp_en, sub_en, elong, lines):
 
 # Code lines (DbMatlSpecLine): 0 PD 5500, 2 EN 13445, 1 and 6 ASME VIII-1 US and SI, 5 and 7
 # ASME VIII-2 US and SI. Rule bit 1: hot values below the first table temperature are interpolated
-# from the room-temperature value. Re: yield at room temperature in the line's units.
+# from the room-temperature value; bit 2: a cast steel. Re: yield at room temperature in the line's
+# units.
 material('Carbon steel plate', 1, 1, 11, 22, {
     0: (1, 'EN 10028-2 P265GH', '', 265.0, {1: P265_RT, 2: P265_RP}),
     2: (1, 'EN 10028-2 P265GH', '', 265.0, {1: P265_RT, 2: P265_RP}),

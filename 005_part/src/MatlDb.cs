@@ -409,8 +409,9 @@ unsafe partial class Module1
     /// bits, record in the low 13), temp the design temperature in the units already set in m.
     /// The properties of action are loaded, those found shown in their fields, and those still
     /// missing that the code neither drops nor holds optional are reported (warnings 900 to 907).
-    /// A reference that is not a material of the code set is fatal. dCase and the nominal
-    /// diameters select nothing in the plain database, whose values do not vary with them.
+    /// It is wrought unless its code line's rule bit 2 marks a cast steel. A reference that is not
+    /// a material of the code set is fatal. dCase and the nominal diameters select nothing in the
+    /// plain database, whose values do not vary with them.
     /// </summary>
     internal static void myMatlData(ushort dCase, matl_data* m, ushort mPtr, uint action, double temp, double nomDia1, double nomDia2)
     {
@@ -431,6 +432,7 @@ unsafe partial class Module1
         }
         if (GetMatlData2(m) == 0)
             fatal_error(966, -1);
+        m->wrought = (ushort)((m->iRule & 2) == 0 ? 1 : 0);
         uint missing = 0;
         for (uint bit = 1; bit <= 1024u; bit <<= 1)
         {

@@ -18,6 +18,8 @@ internal unsafe struct matl_data
     [FieldOffset(22)] internal ushort tblRec;
     [FieldOffset(24)] internal ushort tblUnits;
     [FieldOffset(44)] internal ushort Grp2;
+    // Not cast (rule bit 2 clear): EN 13445 takes the rules of rolled and forged steels.
+    [FieldOffset(46)] internal ushort wrought;
     [FieldOffset(56)] internal ushort matl_no;
     [FieldOffset(56)] internal ushort GrpEN;
     [FieldOffset(56)] internal ushort matlStrId;
