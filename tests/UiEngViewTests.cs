@@ -196,7 +196,7 @@ namespace Finglow.Tests
         }
 
         [Fact]
-        public void BadCellTagOrTextIsReportedAndStoresNothing()
+        public void BadCellTagOrTextIsReportedAndStoresNothing_TheMendedCellIsStoredAndTheReportGoes()
         {
             Fresh(9);
             int redraws = Module1.AfxWindowOf(Cell(0, 0)).Redraws;
@@ -209,6 +209,9 @@ namespace Finglow.Tests
             Command(Module1.ID_ENG_ENTER);
             Assert.Equal((7.0, 0.0, 3, "1,5"), (Value(0, 0), Value(3, 0), At(340), Text(Cell(3, 0))));
             Assert.Equal("The cell does not hold a number", StatusBar.Items[0]);
+            Type(3, 0, "1.5");
+            Command(Module1.ID_ENG_ENTER);
+            Assert.Equal((1.5, ""), (Value(3, 0), StatusBar.Items[0]));
         }
 
         [Fact]

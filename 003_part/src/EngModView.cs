@@ -135,7 +135,7 @@ unsafe partial class Module1
     /// <summary>
     /// Stores what the shown cells hold in the engine's value table (a blank cell is unset). At a cell
     /// that holds no number it stops, makes that line the current one, reports it (StatusFylNFG) and
-    /// returns 0.
+    /// returns 0; a store that succeeds clears the report.
     /// </summary>
     internal static int EngModViewStoreCells(CEngModView* view)
     {
@@ -159,6 +159,7 @@ unsafe partial class Module1
                 E2kSetEngReal(EngInputPtr(line, col), value);
             }
         }
+        StatusFylNFG(0, 0);
         return 1;
     }
 
