@@ -401,30 +401,14 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>
-    /// CDialog::DoModal: creates the dialog, then runs the posted messages until EndDialog ends it or
-    /// nothing is left to do (with no user, that cancels it: IDCANCEL); destroys it and returns the result.
-    /// </summary>
-    internal static int AfxDoModal(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
-    {
-        ckh(self, nIDTemplate, pParentWnd);
-        AfxWindow w = AfxWindowOf(AfxHandle((CWnd*)self));
-        while (w.ModalResult == -1 && AfxPumpMessage())
-        {
-        }
-        int result = w.ModalResult == -1 ? 2 : w.ModalResult;
-        DestroyWindow(AfxHandle((CWnd*)self));
-        return result;
-    }
-
-    /// <summary>CDialog::EndDialog: keeps the result and hides the dialog.</summary>
+    /// <summary>CDialog::EndDialog: keeps the result and destroys the dialog, as the return of DoModal destroys it.</summary>
     internal static void AfxEndDialog(CDialog* self, int nResult)
     {
         AfxWindow w = AfxWindowOf(AfxHandle((CWnd*)self));
         if (w != null)
         {
             w.ModalResult = nResult;
-            ShowWindow(AfxHandle((CWnd*)self), 0);
+            DestroyWindow(AfxHandle((CWnd*)self));
         }
     }
 

@@ -28,7 +28,7 @@ namespace Finglow.Tests
         /// <summary>The view command opens its dialog; returns the dialog's window.</summary>
         private static HWND__* Open(uint command, string cls)
         {
-            Module1.SendMessageA(Module1.AfxHandle(Module1.afxMainWnd), 273, command, 0);
+            Command(command);
             for (int h = Module1.afxWindows.Count; h > 0; h--)
             {
                 AfxWindow w = Module1.afxWindows[h - 1];
@@ -39,6 +39,9 @@ namespace Finglow.Tests
             }
             throw new InvalidOperationException(cls + " did not open");
         }
+
+        /// <summary>A menu command, sent to the frame as the user's click sends it.</summary>
+        private static void Command(uint id) => Module1.SendMessageA(Module1.AfxHandle(Module1.afxMainWnd), 273, id, 0);
 
         private static HWND__* Item(HWND__* dlg, uint id) => Module1.GetDlgItem(dlg, id);
 
@@ -71,9 +74,10 @@ namespace Finglow.Tests
             ClickFile(dlg, 0);
             Assert.Equal(Path.Combine(data, "jobs", "v1.job"), Win(Item(dlg, 1670)).Text);
             Assert.True(Win(Item(dlg, 1679)).Enabled && Win(Item(dlg, 1671)).Enabled && Win(Item(dlg, 1752)).Enabled);
+            myFileAdmin* fa = Admin(dlg);
             Click(dlg, 1752);
-            Assert.Equal(1, Win(dlg).ModalResult);
-            Assert.Equal(Path.Combine(data, "jobs", "v1.job"), new string(Admin(dlg)->chosen));
+            Assert.Null(Win(dlg));
+            Assert.Equal(Path.Combine(data, "jobs", "v1.job"), new string(fa->chosen));
         }
 
         [Fact]
@@ -82,12 +86,12 @@ namespace Finglow.Tests
             HWND__* dlg = Open(Module1.ID_FILE_ADMIN, "CAdminFiles");
             Module1.SendMessageA(dlg, 273, 1, 0);
             Module1.AfxNotify(Item(dlg, 1652), -3);
-            Assert.Equal(-1, Win(dlg).ModalResult);
             ClickFile(dlg, 1, -5);
             Assert.Equal(Path.Combine(data, "db01.dat"), Win(Item(dlg, 1670)).Text);
+            myFileAdmin* fa = Admin(dlg);
             ClickFile(dlg, 1, -3);
-            Assert.Equal(1, Win(dlg).ModalResult);
-            Assert.Equal(Path.Combine(data, "db01.dat"), new string(Admin(dlg)->chosen));
+            Assert.Null(Win(dlg));
+            Assert.Equal(Path.Combine(data, "db01.dat"), new string(fa->chosen));
         }
 
         [Fact]
@@ -166,58 +170,71 @@ namespace Finglow.Tests
             Assert.All(Win(header).ItemData, fmt => Assert.Equal(0x8000u, fmt & 0x8000));
             int images = *(int*)(Win(dlg).Object + 168);
             Assert.Contains(images, Module1.afxImageLists);
-            Module1.DestroyWindow(dlg);
+            Click(dlg, 1);
+            Assert.Null(Win(dlg));
             Assert.DoesNotContain(images, Module1.afxImageLists);
         }
 
         [Fact]
-        public void EnvironmentOkKeepsGoodSettings_ABadOneIsMarkedAndTheDialogStays()
+        public void EnvironmentOkKeepsGoodSettingsAndConvertsTheViewToItsUnits_ABadOneIsMarkedAndTheDialogStays()
         {
+            Command(Module1.ID_ENG_DEFAULTS);
+            Command(Module1.ID_ENG_CONVERT);
             HWND__* dlg = Open(Module1.ID_EDIT_ENV, "CEditEnvDlg");
             Assert.Equal(data, Win(Item(dlg, 1826)).Text);
-            Assert.Equal("0", Win(Item(dlg, 1827)).Text);
-            string[] typed = { data, "1", "5", "2", "3", "Ann", "Acme", "V-101" };
+            Assert.Equal("1", Win(Item(dlg, 1827)).Text);
+            string[] typed = { data, "0", "x", "K", "10", "Ann", "Acme", "V-101" };
             for (int i = 0; i < 8; i++)
             {
                 Win(Item(dlg, (uint)(1826 + i))).Text = typed[i];
             }
-            foreach (var (id, bad) in new (uint, string)[] { (1828, "3"), (1827, "2"), (1826, Path.Combine(data, "none")), (1830, "x") })
+            foreach (var (id, bad) in new (uint, string)[] { (1827, "2"), (1826, Path.Combine(data, "none")) })
             {
                 string good = Win(Item(dlg, id)).Text;
                 Win(Item(dlg, id)).Text = bad;
                 Click(dlg, 1);
-                Assert.Equal(-1, Win(dlg).ModalResult);
                 Assert.Equal((nint)Item(dlg, id), (nint)Module1.afxFocus);
                 Assert.Equal(id - 1825, ((StdEnvData*)(Win(dlg).Object + 168))->bad);
-                Assert.Equal("0", Module1.UiEnvText(Module1.UiEnv(), 1));
+                Assert.Equal("1", Module1.UiEnvText(Module1.UiEnv(), 1));
                 Win(Item(dlg, id)).Text = good;
             }
             Click(dlg, 1);
-            Assert.Equal(1, Win(dlg).ModalResult);
+            Assert.Null(Win(dlg));
             for (int i = 0; i < 8; i++)
             {
                 Assert.Equal(typed[i], Module1.UiEnvText(Module1.UiEnv(), i));
             }
-            Module1.UiEnvSet(1, "0");
+            Assert.Equal((0, "N/mm2"), (Module1.engUnits, Win(Module1.AfxHandle((CWnd*)((nint)Module1.afxDocTemplates[0].View + 4848))).Text));
             Module1.UiEnvSet(2, "0");
         }
 
         [Fact]
-        public void PropertiesAndAboutOpenFilledAndCloseWithOkOrCancel()
+        public void PropertiesOkKeepsTitleAndAnExistingFolder_CancelDrops_AboutOpensFilled()
         {
             Module1.UiEnvSet(5, "Ann");
             Module1.UiEnvSet(7, "V-101");
             HWND__* props = Open(Module1.ID_EDIT_PROPS, "CEditProps");
             Assert.Equal("V-101", Win(Item(props, 1673)).Text);
             Assert.Equal(data, Win(Item(props, 1264)).Text);
+            Win(Item(props, 1673)).Text = "V-102";
             Click(props, 2);
-            Assert.Equal(2, Win(props).ModalResult);
+            Assert.Null(Win(props));
+            Assert.Equal("V-101", Module1.UiEnvText(Module1.UiEnv(), 7));
+            props = Open(Module1.ID_EDIT_PROPS, "CEditProps");
+            Win(Item(props, 1673)).Text = "V-102";
+            Win(Item(props, 1264)).Text = Path.Combine(data, "none");
+            Click(props, 1);
+            Assert.Equal((nint)Item(props, 1264), (nint)Module1.afxFocus);
+            Win(Item(props, 1264)).Text = Path.Combine(data, "jobs");
+            Click(props, 1);
+            Assert.Null(Win(props));
+            Assert.Equal(("V-102", Path.Combine(data, "jobs")), (Module1.UiEnvText(Module1.UiEnv(), 7), Module1.UiEnvText(Module1.UiEnv(), 0)));
             HWND__* about = Open(Module1.ID_APP_ABOUT, "CAboutDlg");
             Assert.Equal("Finglow2000", Win(Item(about, 1561)).Text);
             Assert.StartsWith("Version ", Win(Item(about, 1559)).Text);
             Assert.Equal("Ann", Win(Item(about, 1560)).Text);
             Click(about, 1);
-            Assert.Equal(1, Win(about).ModalResult);
+            Assert.Null(Win(about));
         }
     }
 }

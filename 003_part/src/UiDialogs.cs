@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 
 /// <summary>
 /// The environment settings: the dialog's window, the field refused last (1 to 8, 0 none) and the eight
-/// texts: the data folder, units (0 SI, 1 US), design code (a code set the engine handles), temperature
-/// scale (1 Celsius, 2 Fahrenheit), decimals shown, user, company, project title.
+/// texts: the data folder, units (0 SI, 1 US: the view's), design code, temperature scale, decimals
+/// shown, user, company, project title.
 /// </summary>
 internal unsafe partial struct StdEnvData
 {
@@ -55,7 +55,10 @@ unsafe partial class Module1
 
     internal static void UiEnvSet(int i, string text) => FsStringToChar(text, UiEnvSlot(UiEnv(), i), UiEnvLimit(i));
 
-    /// <summary>The settings, at first the data folder beside the program, SI units, code set 0, Celsius, 2 decimals.</summary>
+    /// <summary>
+    /// The settings, at first the data folder beside the program, code set 0, Celsius, 2 decimals; the
+    /// units are always the view's (engUnits).
+    /// </summary>
     internal static StdEnvData* UiEnv()
     {
         if (stdEnv == null)
@@ -67,6 +70,7 @@ unsafe partial class Module1
                 UiEnvSet(i, defaults[i]);
             }
         }
+        FsStringToChar(engUnits.ToString(), UiEnvSlot(stdEnv, 1), 40);
         return stdEnv;
     }
 
@@ -101,7 +105,7 @@ unsafe partial class Module1
         env[17] = ("Button", 2, "Cancel", UiRect(380, 32, 60, 20));
         AfxAddTemplate(IDD_EDIT_ENV, "Environment settings", env);
         AfxAddTemplate(IDD_EDIT_PROPS, "Properties",
-            ("Edit", 1673, "", UiRect(8, 8, 260, 16)), ("Static", 1264, "", UiRect(8, 30, 260, 14)),
+            ("Edit", 1673, "", UiRect(8, 8, 260, 16)), ("Edit", 1264, "", UiRect(8, 30, 260, 16)),
             ("Button", 1, "OK", UiRect(276, 8, 60, 20)), ("Button", 2, "Cancel", UiRect(276, 32, 60, 20)));
         AfxAddTemplate(IDD_ABOUTBOX, "About Finglow2000",
             ("Static", 1561, "", UiRect(8, 8, 260, 14)), ("Static", 1559, "", UiRect(8, 26, 260, 14)),
@@ -216,7 +220,7 @@ unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>Whether field i's text is a good setting.</summary>
+    /// <summary>Whether field i's text is a good setting (the design code, temperature scale and decimals have no rule).</summary>
     private static bool UiEnvGood(int i, string text)
     {
         switch (i)
@@ -225,12 +229,6 @@ unsafe partial class Module1
                 return text.Length > 0 && Directory.Exists(text);
             case 1:
                 return text == "0" || text == "1";
-            case 2:
-                return ushort.TryParse(text, out ushort code) && AmValidCode(code) != 0;
-            case 3:
-                return text == "1" || text == "2";
-            case 4:
-                return text.Length == 1 && char.IsAsciiDigit(text[0]);
             case 5:
                 return text.Trim().Length > 0;
         }
@@ -241,29 +239,57 @@ unsafe partial class Module1
     /// OK of the settings: reads the eight fields, and keeps them when all are good (non-zero: the dialog
     /// closes); else marks the first bad one (it takes the focus, its text selected) and returns 0.
     /// </summary>
-    internal static int clickEnvOkBtn(StdEnvData* env)
+    internal static int clickEnvOkBtn(StdEnvData* env) => UiEnvOk(env, new uint[] { 1826, 1827, 1828, 1829, 1830, 1831, 1832, 1833 });
+
+    /// <summary>
+    /// Reads the settings' fields that the dialog shows (field i in control ids[i], 0 for none) and keeps
+    /// them when all are good (non-zero); else marks the first bad one and returns 0. Units other than
+    /// the view's convert the view, as its command ID_ENG_CONVERT does.
+    /// </summary>
+    private static int UiEnvOk(StdEnvData* env, uint[] ids)
     {
         for (int i = 0; i < 8; i++)
         {
-            GetWindowTextA(GetDlgItem((HWND__*)env->hDlg, (uint)(1826 + i)), UiEnvSlot(env, i), UiEnvLimit(i));
+            if (ids[i] != 0)
+            {
+                GetWindowTextA(GetDlgItem((HWND__*)env->hDlg, ids[i]), UiEnvSlot(env, i), UiEnvLimit(i));
+            }
         }
         for (int i = 0; i < 8; i++)
         {
-            if (!UiEnvGood(i, UiEnvText(env, i)))
+            if (ids[i] != 0 && !UiEnvGood(i, UiEnvText(env, i)))
             {
                 env->bad = (ushort)(i + 1);
-                HWND__* field = GetDlgItem((HWND__*)env->hDlg, (uint)(1826 + i));
+                HWND__* field = GetDlgItem((HWND__*)env->hDlg, ids[i]);
                 SetFocus(field);
                 SendMessageA(field, 177, 0, -1);
                 return 0;
             }
         }
         env->bad = 0;
+        if (UiEnvText(env, 1) != engUnits.ToString())
+        {
+            SendMessageA((HWND__*)AfxWindowOf((HWND__*)env->hDlg).Parent, 273, ID_ENG_CONVERT, 0);
+        }
         for (int i = 0; i < 8; i++)
         {
             UiEnvSet(i, UiEnvText(env, i));
         }
         return 1;
+    }
+
+    /// <summary>OK of the properties: the project title and the data folder are kept as the settings' OK keeps them.</summary>
+    internal static void EditPropsOk(CEditProps* self)
+    {
+        StdEnvData* env = (StdEnvData*)@new((uint)sizeof(StdEnvData));
+        *env = *UiEnv();
+        env->hDlg = (int)AfxHandle((CWnd*)self);
+        int kept = UiEnvOk(env, new uint[] { 1264, 0, 0, 0, 0, 0, 0, 1673 });
+        delete(env);
+        if (kept != 0)
+        {
+            etv((CDialog*)self);
+        }
     }
 
     /// <summary>The properties: the project's title and the folder its files are in.</summary>

@@ -119,7 +119,9 @@ unsafe partial class Module1
     internal static AFX_MSGMAP* cmg() => editEnvMap != null ? editEnvMap : editEnvMap = AfxMessageMap(&AfxDialogMessageMap,
         AfxOnCommand(1, (delegate*<CEditEnvDlg*, void>)&EditEnvOk));
 
-    internal static AFX_MSGMAP* cmq() => editPropsMap != null ? editPropsMap : editPropsMap = AfxMessageMap(&AfxDialogMessageMap);
+    /// <summary>CEditProps: OK keeps the title and the folder.</summary>
+    internal static AFX_MSGMAP* cmq() => editPropsMap != null ? editPropsMap : editPropsMap = AfxMessageMap(&AfxDialogMessageMap,
+        AfxOnCommand(1, (delegate*<CEditProps*, void>)&EditPropsOk));
 
     internal static AFX_MSGMAP* cuz() => aboutMap != null ? aboutMap : aboutMap = AfxMessageMap(&AfxDialogMessageMap);
 
