@@ -116,6 +116,9 @@ A516_S = table(6, 1, 'SA-516 70 S Div.1', [100, 650, 700, 750, 800, 850, 900],
 S516_2 = [25300, 23200, 22400, 21700, 20700, 19400]
 A516_S2 = table(6, 1, 'SA-516 70 S Div.2', [100, 200, 300, 400, 500, 600],
                 {1: [70000] * 6, 64: S516_2, 128: S516_2})
+# ASME II-D Table Y-1 SA-516 70: yield strength in psi against deg F.
+A516_Y = table(6, 1, 'SA-516 70 Sy', [100, 200, 300, 400, 500, 600],
+               {16: [38000, 34800, 33600, 32500, 31000, 29100]})
 # ASME II-D Table TM-1, carbon steels C <= 0.30 %: E in psi against deg F.
 E_CS = [29.4e6, 28.8e6, 28.3e6, 27.7e6, 27.3e6, 26.7e6, 25.5e6, 24.2e6]
 A_CS_E = table(7, 1, 'TM-1 carbon steel E', [70, 200, 300, 400, 500, 600, 700, 800], {256: E_CS, 512: E_CS})
@@ -159,14 +162,15 @@ def material(name, grp, grp_en, sub_en, elong, lines):
 
 # Code lines (DbMatlSpecLine): 0 PD 5500, 2 EN 13445, 1 and 6 ASME VIII-1 US and SI, 5 and 7
 # ASME VIII-2 US and SI. Rule bit 1: hot values below the first table temperature are interpolated
-# from the room-temperature value. Re: yield at room temperature in the line's units.
+# from the room-temperature value; bit 2: a cast steel. Re: yield at room temperature in the line's
+# units.
 material('Carbon steel plate', 1, 1, 11, 22, {
     0: (1, 'EN 10028-2 P265GH', '', 265.0, {1: P265_RT, 2: P265_RP}),
     2: (1, 'EN 10028-2 P265GH', '', 265.0, {1: P265_RT, 2: P265_RP}),
     1: (0, 'SA-516 70', '', 38000.0, {1: A516_S, 5: A_CS_E, 6: A_CS_A}),
     6: (0, 'SA-516 70', '', 260.0, {1: A516_S, 5: A_CS_E, 6: A_CS_A}),
-    5: (0, 'SA-516 70', 'SA-516 70', 38000.0, {1: A516_S2, 5: A_CS_E, 6: A_CS_A}),
-    7: (0, 'SA-516 70', 'SA-516 70', 260.0, {1: A516_S2, 5: A_CS_E, 6: A_CS_A})})
+    5: (0, 'SA-516 70', 'SA-516 70', 38000.0, {1: A516_S2, 2: A516_Y, 5: A_CS_E, 6: A_CS_A}),
+    7: (0, 'SA-516 70', 'SA-516 70', 260.0, {1: A516_S2, 2: A516_Y, 5: A_CS_E, 6: A_CS_A})})
 material('Austenitic stainless plate', 2, 8, 81, 45, {
     0: (1, 'EN 10028-7 X5CrNi18-10', '', 210.0, {1: X5_RT, 2: X5_RP, 3: X5_R1}),
     2: (1, 'EN 10028-7 X5CrNi18-10', '', 210.0, {1: X5_RT, 2: X5_RP, 3: X5_R1, 4: X5_RM}),

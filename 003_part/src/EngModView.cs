@@ -127,7 +127,7 @@ unsafe partial class Module1
     /// <summary>
     /// Stores what the shown cells hold in the engine's value table (a blank cell is unset). At a cell
     /// that holds no number it stops, makes that line the current one, reports it (StatusFylNFG) and
-    /// returns 0 (a unit conversion is then refused).
+    /// returns 0 (a unit conversion is then refused); a store that succeeds clears the report.
     /// </summary>
     internal static int cps(CEngModView* view)
     {
@@ -151,6 +151,7 @@ unsafe partial class Module1
                 E2kSetEngReal(EngInputPtr(line, col), value);
             }
         }
+        StatusFylNFG(0, 0);
         return 1;
     }
 
