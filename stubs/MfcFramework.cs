@@ -388,15 +388,10 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>CDialog::EndDialog: keeps the result and destroys the dialog, as the return of DoModal destroys it.</summary>
+    /// <summary>CDialog::EndDialog: the dialog has kept its data; it is destroyed, as the return of DoModal destroys it.</summary>
     internal static void AfxEndDialog(CDialog* self, int nResult)
     {
-        AfxWindow w = AfxWindowOf(AfxHandle((CWnd*)self));
-        if (w != null)
-        {
-            w.ModalResult = nResult;
-            DestroyWindow(AfxHandle((CWnd*)self));
-        }
+        DestroyWindow(AfxHandle((CWnd*)self));
     }
 
     /// <summary>CDialog::OnOK: saves the controls' data, then ends the dialog with IDOK.</summary>

@@ -27,8 +27,6 @@ internal sealed class AfxWindow
     internal int Redraws;
     internal bool Modify;
     internal bool ReadOnly;
-    /// <summary>A dialog's result once EndDialog ran; -1 while open.</summary>
-    internal int ModalResult = -1;
 }
 
 internal unsafe partial class Module1
