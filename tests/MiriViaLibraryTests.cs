@@ -120,6 +120,14 @@ namespace Finglow.Tests
             // L = (t e + 1)/T + t³/d = 10.694558 and SH = f Mo/(L g1² Bn) = 317.991.
             Assert.Equal(Math.PI / 4 * (840000.0 * 150 + 160000.0 * 295), (double)calc.Result.Resultset["MomentMo"], 1e-3);
             Assert.Equal(317.991, (double)calc.Result.Resultset["StressSH"], 1e-3);
+
+            // A thin head on a thick shell: the shell's tangential stress is compressive, above S.
+            calc = App14Input();
+            calc.InputSet["HeadThk_t"] = 10.0;
+            calc.InputSet["ShellThk_g0"] = 30.0;
+            Assert.True(lib.ASMEApp14Calculation(ref calc, DesignCode.ASMEVIII_Div1));
+            Assert.True((double)calc.Result.Resultset["LoadCase2-Stress"] < -138);
+            Assert.False((bool)calc.Result.Resultset["LoadCase2-Pass"]);
         }
 
         [Fact]

@@ -518,9 +518,9 @@ namespace MiriVia.Business_Logic_Layer
 
                                     calc.Result.Resultset.Add("LoadCase" + i + "-Stress", Stress);
                                     calc.Result.Resultset.Add("LoadCase" + i + "-Allowable", Allow);
-                                    // A ratio of exactly 1 passes. Because pass is decided by
-                                    // Stress/Allow, a negative stress always passes.
-                                    if (Stress / Allow > 1)
+                                    // A ratio of exactly 1 passes. Pass is decided by the
+                                    // stress's magnitude, so a compressive stress is checked too.
+                                    if (Math.Abs(Stress) / Allow > 1)
                                     { calc.Result.Resultset.Add("LoadCase" + i + "-Pass", false); }
                                     else { calc.Result.Resultset.Add("LoadCase" + i + "-Pass", true); }
                                 }
