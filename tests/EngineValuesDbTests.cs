@@ -215,6 +215,9 @@ namespace Finglow.Tests
                 Assert.Equal(1, Module1.DbRecIsLive(db));
                 Assert.Equal(1, Module1.DbIsRecUsed(db));
                 Assert.Equal(0, Module1.DbAmNewRecord(db));
+                Module1.DbSetNewRecord(db);
+                Assert.Equal(1, db->isNew);
+                Assert.Equal(0, Module1.DbIsRecUsed(db));
             }
         }
 
@@ -238,11 +241,11 @@ namespace Finglow.Tests
                 WriteDb(Path.Combine(dir, "db00.dat"), 6, 3);
                 Assert.Equal(0, Module1.DbGetRecNo(0, db));
                 Assert.Equal(997, db->err);
-                Module1.DbCloseFile(db);
+                Assert.Equal(-1, db->_fhndl);                   // a bad header closes the file again
                 WriteDb(Path.Combine(dir, "db00.dat"), 7, 0x2000);
                 Assert.Equal(0, Module1.DbGetRecNo(0, db));
                 Assert.Equal(997, db->err);
-                Module1.DbCloseFile(db);
+                Assert.Equal(-1, db->_fhndl);                   // a bad header closes the file again
                 File.Delete(Path.Combine(dir, "db00.dat"));
                 Assert.Equal(0, Module1.DbGetRecNo(0, db));
                 Assert.Equal(2, db->err);

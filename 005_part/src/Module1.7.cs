@@ -1261,7 +1261,8 @@ unsafe partial class Module1
 
                 // The 8-byte header is 2 bytes file version, 2 bytes record count and 4 bytes
                 // stamp. The record count must fit in 13 bits (at most 0x1fff) and the version
-                // must match the expected one, or the error is set to 997 and no record is read.
+                // must match the expected one, or the file is closed again, the error is set to
+                // 997 and no record is read.
                 if (Module1._read(db->_fhndl, &db->fileVersion, 2) == 2
                     && Module1._read(db->_fhndl, &db->recCount, 2) == 2
                     && Module1._read(db->_fhndl, &db->fileStamp, 4) == 4
@@ -1272,6 +1273,7 @@ unsafe partial class Module1
                 }
                 else
                 {
+                    Module1.DbCloseFile(db);
                     db->err = 997;
                 }
             }

@@ -73,7 +73,7 @@ unsafe partial class Module1
     }
     internal static void DbSetNewRecord(fDBdef* db)
     {
-        db->isNew = 0;
+        db->isNew = 1;
         memset(db->pRec, 0, 4080);
     }
     internal static uint DbSetDateTimeAsNoon(uint mDate)
