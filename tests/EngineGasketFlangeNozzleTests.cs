@@ -288,6 +288,10 @@ namespace Finglow.Tests
             Assert.Equal((140d, 130d, 110d, 10d), (lim, D(&n, 24), n.Di, n.T));
             Assert.Equal(0, Module1.EffectiveNozzle(1 << 24, 0, 1, pn, pn, pd, &n, &lim));
             Assert.Equal(0, lim);
+            // Case 1 << 24, limit 140 below the OD 160 with f 0.75: pulled back to 140 - 20 * 0.25.
+            *(int*)((byte*)pn + 2576) = 1 << 24; D(pn, 7792) = 160; D(pd, 328) = 0.75;
+            Module1.EffectiveNozzle(1 << 24, 0, 1, pn, pn, pd, &n, &lim);
+            Assert.Equal((135d, 135d), (lim, D(&n, 24)));
             Assert.Equal(30, Module1.GetMaxThkTx(pn, pd));                  // min((200 - 100) / 2, 30)
             // Planes: a radial nozzle has one, the others two; the last one carries the combined side.
             U(pd, 12) = 1; U(pn, 16) = 1;

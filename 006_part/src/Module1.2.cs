@@ -171,9 +171,10 @@ internal partial class Module1
             if (CompareReal(num, 4, *(double*)((nint)nNozl + 7792)) != 0 && CompareReal(*(double*)((nint)NozD + 328), 4, 1.0) != 0)
             {
                 maxLower = *nDlim;
-                // Pulls the limit back by the excess over the value at 7792, scaled by (1-f)*2.
-                // With limit 120, value 100 and f 0.75: 120 - (100-120)*0.5*0.5 = 125. The next
-                // line then floors the result at the value at 7496.
+                // The limit lies below the value at 7792: it is pulled back by that shortfall,
+                // scaled by (1-f)*2*0.5. With limit 120, value 130 and f 0.75:
+                // 120 - (130-120)*0.5*0.5 = 117.5. The next line then floors the result at the
+                // value at 7496.
                 num = maxLower - (*(double*)((nint)nNozl + 7792) - maxLower) * 0.5 * ((1.0 - *(double*)((nint)NozD + 328)) * 2.0);
                 *nDlim = num;
                 num = EngMaxReal(num, *(double*)((nint)cNozl + 7496));
