@@ -126,7 +126,9 @@ namespace SelroVan
             {
                 Log.Error("An unexpected error occured attempting to start user authentication, error message: " + ex.Message);
                 MessageBox.Show("An unexpected error occured attempting to start user authentication. Please contact support at support@softwarevendor.example", "Authentication Error", MessageBoxButton.OK, MessageBoxImage.Hand);
-                this.DialogResult = false;
+                // A dialog result can be set only once the window is shown as a dialog, so it is
+                // set from the dispatcher, which runs it after ShowDialog has begun.
+                this.Dispatcher.BeginInvoke(new Action(() => this.DialogResult = false));
             }
         }
 
