@@ -172,7 +172,11 @@ namespace Finglow.Tests
                 g->colMulOD_EN[0] = 9.0;                          // plate 0: 9, -, -
                 g->colMulOD_EN[12 + 2] = 4.0;                     // plate 1: -, -, 4
                 g->prothruThkOD_EN[(2 * 4 + 1) * 8 + 1] = 3.0;    // tube 2, plate 1, shell 1
+                g->numBoltMat = 1;
+                g->numTotBoltQty = 3;
+                g->colMulCHBL_EN_TS[2] = 5.0;                     // bolts: -, -, 5
                 Module1.GasketModEngDataEN1591(g);
+                Assert.Equal(new[] { 5.0, 5.0, 5.0 }, new[] { g->colMulCHBL_EN_TS[0], g->colMulCHBL_EN_TS[1], g->colMulCHBL_EN_TS[2] });
                 Assert.Equal(new[] { 9.0, 4.0, 4.0, 0.0 }, new[] { g->colMulOD_EN[0], g->colMulOD_EN[1], g->colMulOD_EN[2], g->colMulOD_EN[3] });
                 Assert.Equal(new[] { 4.0, 4.0, 4.0 }, new[] { g->colMulOD_EN[12], g->colMulOD_EN[13], g->colMulOD_EN[14] });
                 for (int tub = 0; tub < 3; tub++)
