@@ -1286,7 +1286,8 @@ unsafe partial class Module1
             ret = Module1.DbGetRec2(db);
         }
 
-        // The file is closed only when no error occurred and status bit 4 is clear.
+        // Past the header, the file is closed only when no error occurred and status bit 4 is
+        // clear.
         // DbCloseFiles(0, ...) sets bit 4 to keep files open across calls.
         if (db->err == 0 && (ushort)(db->status & 4) == 0)
         {
