@@ -185,7 +185,7 @@ namespace SelroVan
                 }
                 else //We logged the user in successfully so we look at the users roles
                 {
-                    var myValue = string.Empty;
+                    var joinedRoles = string.Empty;
                     // Each role claim is joined with commas, e.g. "Admin" and "Viewer" give
                     // "Admin,Viewer"; no role claims gives an empty string.
                     var rolesValue = loginResult.User.Claims.Where(x => x.Type == "https://tormerio.com/roles");
@@ -194,13 +194,13 @@ namespace SelroVan
                     {
                         foreach (var roleValue in rolesValue)
                         {
-                            if (string.IsNullOrEmpty(myValue) || string.IsNullOrWhiteSpace(myValue))
+                            if (string.IsNullOrEmpty(joinedRoles) || string.IsNullOrWhiteSpace(joinedRoles))
                             {
-                                myValue += roleValue.Value;
+                                joinedRoles += roleValue.Value;
                             }
                             else
                             {
-                                myValue += ("," + roleValue.Value);
+                                joinedRoles += ("," + roleValue.Value);
                             }
                         }
                     }
@@ -253,7 +253,7 @@ namespace SelroVan
                         }
                     }
 
-                    userAuthenticationResults = new UserAuthenticationResults(myValue, true, loginResult);
+                    userAuthenticationResults = new UserAuthenticationResults(joinedRoles, true, loginResult);
                 }
                 this.Close();
             }
