@@ -4,29 +4,29 @@ internal partial class Module1
 {
 	internal static unsafe ushort SetDefaultHubInputR(ushort mFlng, F23DflangeS* flngS)
 	{
-		F23DflangeS* ptr;
+		F23DflangeS* flange;
 		ushort result = 0;
 		// Each flange record in flngS is 528 bytes, so flange mFlng starts at mFlng * 528; for
 		// example, flange 1 starts at byte 528.
-		ptr = (F23DflangeS*)((nint)flngS + mFlng * 528);
-		switch (*(ushort*)((nint)ptr + 48))
+		flange = (F23DflangeS*)((nint)flngS + mFlng * 528);
+		switch (*(ushort*)((nint)flange + 48))
 		{
 		case 0:
 			// Type 0 takes its diameters and thickness from the shell geometry at flngS + 1104,
 			// then sets its cylinder pointers from that shell.
-			F23DCopyDiaThk((F23DGeometryShell*)((nint)flngS + 1104), (F23DGeometryShell*)((nint)ptr + 432));
-			F23GeometryCylDiaPtrs((F23DGeometryShell*)((nint)flngS + 1104), (F23DGeometryShell*)((nint)ptr + 432));
+			F23DCopyDiaThk((F23DGeometryShell*)((nint)flngS + 1104), (F23DGeometryShell*)((nint)flange + 432));
+			F23GeometryCylDiaPtrs((F23DGeometryShell*)((nint)flngS + 1104), (F23DGeometryShell*)((nint)flange + 432));
 			break;
 		case 1:
 		case 2:
 			// Types 1 and 2 need the flag at +50 to be set, and return 23 when it is zero.
-			if (*(ushort*)((nint)ptr + 50) == 0)
+			if (*(ushort*)((nint)flange + 50) == 0)
 			{
 				return 23;
 			}
 			if (FlangeHasHub(1, mFlng, flngS) != 0)
 			{
-				F23DCopyDiaThk((F23DGeometryShell*)((nint)flngS + 1104), (F23DGeometryShell*)((nint)ptr + 432));
+				F23DCopyDiaThk((F23DGeometryShell*)((nint)flngS + 1104), (F23DGeometryShell*)((nint)flange + 432));
 			}
 			break;
 		default:
@@ -34,42 +34,42 @@ internal partial class Module1
 		}
 		// When the flag at +50 is zero, the hub is fully specified: slope, length and the two
 		// diameter checks all run. Otherwise only the length at +424 is copied from +464.
-		if (*(ushort*)((nint)ptr + 50) == 0)
+		if (*(ushort*)((nint)flange + 50) == 0)
 		{
-			result = SetMaxHubSlope((F23Dflange*)((nint)ptr + 48));
+			result = SetMaxHubSlope((F23Dflange*)((nint)flange + 48));
 			if (result != 0)
 			{
 				return result;
 			}
 			// The back of the flange is taken as position 0.0, and the hub length comes from the
 			// value at +480.
-			result = SetHubLength(*(double*)((nint)ptr + 480), 0.0, (F23DGeometryHub*)((nint)ptr + 416));
+			result = SetHubLength(*(double*)((nint)flange + 480), 0.0, (F23DGeometryHub*)((nint)flange + 416));
 			if (result != 0)
 			{
 				return result;
 			}
 			// This returns 5 when the value at +424 fails comparison mode 3 against +464. It must
 			// run after SetHubLength has written +424.
-			if (CompareReal(*(double*)((nint)ptr + 424), 3, *(double*)((nint)ptr + 464)) != 0)
+			if (CompareReal(*(double*)((nint)flange + 424), 3, *(double*)((nint)flange + 464)) != 0)
 			{
 				return 5;
 			}
 			// Passing 1 selects the second entry of the pair at +408 (byte 416) in ChkHubSlope.
-			result = ChkHubSlope(1, (F23Dflange*)((nint)ptr + 48));
+			result = ChkHubSlope(1, (F23Dflange*)((nint)flange + 48));
 			if (result != 0)
 			{
 				return result;
 			}
 			// This result is kept and returned unless the check just after it returns 6 first.
-			result = F23DGeometryNoidSet(3, (F23DGeometryShell*)((nint)ptr + 432));
-			if (CompareReal(*(double*)((nint)ptr + 464), 3, *(double*)((nint)ptr + 312)) != 0)
+			result = F23DGeometryNoidSet(3, (F23DGeometryShell*)((nint)flange + 432));
+			if (CompareReal(*(double*)((nint)flange + 464), 3, *(double*)((nint)flange + 312)) != 0)
 			{
 				return 6;
 			}
 		}
 		else
 		{
-			*(double*)((nint)ptr + 424) = *(double*)((nint)ptr + 464);
+			*(double*)((nint)flange + 424) = *(double*)((nint)flange + 464);
 		}
 		return result;
 	}
@@ -82,8 +82,8 @@ internal partial class Module1
 	internal static unsafe ushort FlangeHasHub(ushort inclWeld, ushort mFlng, F23DflangeS* flngS)
 	{
 		ushort result = 0;
-		F23DflangeS* ptr = (F23DflangeS*)((nint)flngS + mFlng * 528);
-		switch (*(ushort*)((nint)ptr + 48))
+		F23DflangeS* flange = (F23DflangeS*)((nint)flngS + mFlng * 528);
+		switch (*(ushort*)((nint)flange + 48))
 		{
 		case 0:
 			result = 1;
@@ -92,7 +92,7 @@ internal partial class Module1
 		case 2:
 			// With inclWeld == 1, any value other than 3 at flngS + 4 counts the weld as a hub,
 			// whatever the flag at +50 says.
-			if ((inclWeld == 1 && *(ushort*)((nint)flngS + 4) != 3) || *(ushort*)((nint)ptr + 50) == 0)
+			if ((inclWeld == 1 && *(ushort*)((nint)flngS + 4) != 3) || *(ushort*)((nint)flange + 50) == 0)
 			{
 				result = 1;
 				break;
@@ -100,7 +100,7 @@ internal partial class Module1
 			break;
 		case 3:
 			// Type 3 has a hub only when the flag at +50 is zero. Any type not listed returns 0.
-			result = ((*(ushort*)((nint)ptr + 50) == 0) ? ((ushort)1) : result);
+			result = ((*(ushort*)((nint)flange + 50) == 0) ? ((ushort)1) : result);
 			break;
 		}
 		return result;
@@ -110,12 +110,12 @@ internal partial class Module1
 	{
 		// Selector 0 gives a maximum slope of 1/3 and selector 1 gives 1.0. Any other value
 		// returns error 1 and leaves +24 unchanged.
-		ushort num = *(ushort*)((nint)flng + 4);
-		if (num == 0)
+		ushort slopeSel = *(ushort*)((nint)flng + 4);
+		if (slopeSel == 0)
 		{
 			*(double*)((nint)flng + 24) = 0.3333333333333333;
 		}
-		else if (num == 1)
+		else if (slopeSel == 1)
 		{
 			*(double*)((nint)flng + 24) = 1.0;
 		}
@@ -131,13 +131,13 @@ internal partial class Module1
 		// The radial rise is half the diameter difference, and dividing by the slope limit gives
 		// the shortest length allowed. For example, diameters 120 and 100 with a slope of 1/3 give
 		// 10 / (1/3) = 30.
-		double num = fabs(*(double*)((nint)flng + odid * 8 + 408) - *(double*)((nint)flng + 376)) * 0.5;
+		double minHubLen = fabs(*(double*)((nint)flng + odid * 8 + 408) - *(double*)((nint)flng + 376)) * 0.5;
 		// The slope at +24 must not be zero here; SetMaxHubSlope only ever writes 1/3 or 1.0.
-		num /= *(double*)((nint)flng + 24);
+		minHubLen /= *(double*)((nint)flng + 24);
 		ushort result;
 		// This returns 16 when the length at +448 fails comparison mode 4 against the required
 		// length.
-		if (CompareReal(*(double*)((nint)flng + 448), 4, num) == 0)
+		if (CompareReal(*(double*)((nint)flng + 448), 4, minHubLen) == 0)
 		{
 			result = 0;
 		}
@@ -178,8 +178,8 @@ internal partial class Module1
 
 	internal static unsafe ushort CheckFlangeWelds(ushort mFlng, F23DflangeS* flngS)
 	{
-		F23DflangeS* ptr = (F23DflangeS*)((nint)flngS + mFlng * 528);
-		switch (*(ushort*)((nint)ptr + 48))
+		F23DflangeS* flange = (F23DflangeS*)((nint)flngS + mFlng * 528);
+		switch (*(ushort*)((nint)flange + 48))
 		{
 		case 0:
 		case 3:
@@ -187,45 +187,45 @@ internal partial class Module1
 		case 1:
 		case 2:
 		{
-			double num;
-			double num2;
-			double num3;
+			double radialSpace1;
+			double radialSpace2;
+			double hubSpace;
 			if (*(ushort*)((nint)flngS + 2) == 0)
 			{
-				double num4 = *(double*)((nint)ptr + 320);
-				double num5 = *(double*)((nint)flngS + 1128);
-				num = (num4 - num5) * 0.5;
-				num2 = (num4 - *(double*)((nint)flngS + 1136)) * 0.5;
-				if (*(ushort*)((nint)ptr + 50) == 0)
+				double largeEnd = *(double*)((nint)flange + 320);
+				double ringSmallEnd = *(double*)((nint)flngS + 1128);
+				radialSpace1 = (largeEnd - ringSmallEnd) * 0.5;
+				radialSpace2 = (largeEnd - *(double*)((nint)flngS + 1136)) * 0.5;
+				if (*(ushort*)((nint)flange + 50) == 0)
 				{
-					num3 = (*(double*)((nint)ptr + 456) - num5) * 0.5;
+					hubSpace = (*(double*)((nint)flange + 456) - ringSmallEnd) * 0.5;
 				}
 				else
 				{
-					num3 = (*(double*)((nint)ptr + 312) - num5) * 0.5;
+					hubSpace = (*(double*)((nint)flange + 312) - ringSmallEnd) * 0.5;
 				}
 			}
 			else
 			{
-				double num6 = *(double*)((nint)flngS + 1136);
-				double num7 = *(double*)((nint)ptr + 312);
-				num = (num6 - num7) * 0.5;
-				num2 = (*(double*)((nint)flngS + 1128) - num7) * 0.5;
-				num3 = (num6 - *(double*)((nint)ptr + 320)) * 0.5;
+				double ringLargeEnd = *(double*)((nint)flngS + 1136);
+				double ufgDia = *(double*)((nint)flange + 312);
+				radialSpace1 = (ringLargeEnd - ufgDia) * 0.5;
+				radialSpace2 = (*(double*)((nint)flngS + 1128) - ufgDia) * 0.5;
+				hubSpace = (ringLargeEnd - *(double*)((nint)flange + 320)) * 0.5;
 			}
 			// Either radial space failing comparison mode 4 against zero returns 6, before any
 			// weld sizes are checked.
-			if (CompareReal(num, 4, 0.0) != 0 || CompareReal(num2, 4, 0.0) != 0)
+			if (CompareReal(radialSpace1, 4, 0.0) != 0 || CompareReal(radialSpace2, 4, 0.0) != 0)
 			{
 				return 6;
 			}
 			// Only type 1 checks the weld size at +8, against both radial spaces. Both types check
 			// the weld size at +16 just below.
-			if (*(ushort*)((nint)ptr + 48) == 1 && (CompareReal(*(double*)((nint)flngS + 8), 4, num) != 0 || CompareReal(*(double*)((nint)flngS + 8), 2, num2) != 0))
+			if (*(ushort*)((nint)flange + 48) == 1 && (CompareReal(*(double*)((nint)flngS + 8), 4, radialSpace1) != 0 || CompareReal(*(double*)((nint)flngS + 8), 2, radialSpace2) != 0))
 			{
 				return 22;
 			}
-			if (CompareReal(*(double*)((nint)flngS + 16), 4, num) != 0 || CompareReal(*(double*)((nint)flngS + 16), 2, num3) != 0)
+			if (CompareReal(*(double*)((nint)flngS + 16), 4, radialSpace1) != 0 || CompareReal(*(double*)((nint)flngS + 16), 2, hubSpace) != 0)
 			{
 				return 22;
 			}
@@ -244,13 +244,13 @@ internal partial class Module1
 		// facing and lap checks.
 		if (F23DGeometryCylinder(v, (F23DGeometryShell*)((nint)flngS + 1104)) == 0)
 		{
-			ushort num = *(ushort*)flngS;
+			ushort whichGask = *(ushort*)flngS;
 			// Facing heights are checked only for the flange whose index is stored in the first
 			// word of flngS.
-			if (mFlng == num)
+			if (mFlng == whichGask)
 			{
-				F23Dfacing* num2 = (F23Dfacing*)((nint)flngS + num * 528 + 88);
-				result = FacingCheckSetHeights(num2, v, aGask);
+				F23Dfacing* face = (F23Dfacing*)((nint)flngS + whichGask * 528 + 88);
+				result = FacingCheckSetHeights(face, v, aGask);
 				if (result != 0)
 				{
 					return result;
@@ -311,22 +311,22 @@ internal partial class Module1
 
 	internal static unsafe ushort FlangeBoltPcdHubEdge(F23Dbolt* aBolt, F23DflangeS* flngS)
 	{
-		double num;
-		double num2;
+		double minPcd;
+		double maxPcd;
 		if (*(ushort*)((nint)flngS + 2) == 0)
 		{
 			switch (*(ushort*)((nint)flngS + 48))
 			{
 			case 0:
 			{
-				num = *(double*)((nint)aBolt + 184) * 2.0 + *(double*)((nint)flngS + 424);
+				minPcd = *(double*)((nint)aBolt + 184) * 2.0 + *(double*)((nint)flngS + 424);
 				if (*(ushort*)((nint)flngS + 50) == 1)
 				{
 					// For flag value 1, the minimum pitch circle also has to clear the larger
 					// diameter at +1128 plus the weld at +64, and the larger of the two limits
 					// wins.
-					double num3 = (*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 64)) * 2.0 + *(double*)((nint)flngS + 1128);
-					num = EngMaxReal(num, num3);
+					double minPcdRing = (*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 64)) * 2.0 + *(double*)((nint)flngS + 1128);
+					minPcd = EngMaxReal(minPcd, minPcdRing);
 				}
 				break;
 			}
@@ -339,13 +339,13 @@ internal partial class Module1
 					// +104. The call at the end of the method then overwrites that minimum.
 					SetBoltPcdMin(aBolt, *(double*)((nint)flngS + 840) + *(double*)((nint)aBolt + 104));
 				}
-				num = ((*(ushort*)((nint)flngS + 50) != 1) ? (*(double*)((nint)aBolt + 184) * 2.0 + *(double*)((nint)flngS + 424)) : ((*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 16)) * 2.0 + *(double*)((nint)flngS + 1128)));
+				minPcd = ((*(ushort*)((nint)flngS + 50) != 1) ? (*(double*)((nint)aBolt + 184) * 2.0 + *(double*)((nint)flngS + 424)) : ((*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 16)) * 2.0 + *(double*)((nint)flngS + 1128)));
 				break;
 			default:
 				return 1;
 			}
 			// The outer limit is the diameter at +312 less twice the bolt value at +176.
-			num2 = *(double*)((nint)flngS + 312) - *(double*)((nint)aBolt + 176) * 2.0;
+			maxPcd = *(double*)((nint)flngS + 312) - *(double*)((nint)aBolt + 176) * 2.0;
 		}
 		else
 		{
@@ -353,27 +353,27 @@ internal partial class Module1
 			{
 			case 0:
 			{
-				num2 = *(double*)((nint)flngS + 424) - *(double*)((nint)aBolt + 184) * 2.0;
+				maxPcd = *(double*)((nint)flngS + 424) - *(double*)((nint)aBolt + 184) * 2.0;
 				if (*(ushort*)((nint)flngS + 50) == 1)
 				{
-					double num4 = *(double*)((nint)flngS + 1136) - (*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 64)) * 2.0;
-					num2 = EngMinReal(num2, num4);
+					double maxPcdRing = *(double*)((nint)flngS + 1136) - (*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 64)) * 2.0;
+					maxPcd = EngMinReal(maxPcd, maxPcdRing);
 				}
 				break;
 			}
 			case 1:
 			case 2:
-				num2 = *(double*)((nint)flngS + 1136) - (*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 16)) * 2.0;
+				maxPcd = *(double*)((nint)flngS + 1136) - (*(double*)((nint)aBolt + 176) + *(double*)((nint)flngS + 16)) * 2.0;
 				break;
 			default:
 				return 1;
 			}
-			num = *(double*)((nint)aBolt + 176) * 2.0 + *(double*)((nint)flngS + 320);
+			minPcd = *(double*)((nint)aBolt + 176) * 2.0 + *(double*)((nint)flngS + 320);
 		}
 		// The maximum is set before the minimum. The method returns 6 when BoltPcdIsValid rejects
 		// the resulting range.
-		SetBoltPcdMax(aBolt, num2);
-		SetBoltPcdMin(aBolt, num);
+		SetBoltPcdMax(aBolt, maxPcd);
+		SetBoltPcdMin(aBolt, minPcd);
 		return ((BoltPcdIsValid(aBolt) != 0) ? ((ushort)0) : ((ushort)6));
 	}
 
@@ -404,29 +404,29 @@ internal partial class Module1
 	internal static unsafe double DS_BoltEN(ushort dCase, ushort mPtr, matl_data* m, double mTemp, double nomDia, uint xtraAction)
 	{
 		myMatlData(dCase, m, mPtr, xtraAction | 0x17u, mTemp, nomDia, nomDia);
-		double* ptr;
+		double* designStress;
 		// For austenitic material, the base stress is a quarter of +144, and a quarter of +152 for
 		// the second value. Other materials use the lower of a quarter of +144 and a third of +160
 		// or +176.
 		if (AmAustenitic(m) != 0)
 		{
 			SetRmDtMenu(m);
-			ptr = (double*)((nint)m + 192);
-			*ptr = *(double*)((nint)m + 144) * 0.25;
+			designStress = (double*)((nint)m + 192);
+			*designStress = *(double*)((nint)m + 144) * 0.25;
 			*(double*)((nint)m + 200) = *(double*)((nint)m + 152) * 0.25;
 		}
 		else
 		{
-			double num = *(double*)((nint)m + 144) * 0.25;
-			double num2 = *(double*)((nint)m + 160) / 3.0;
-			ptr = (double*)((nint)m + 192);
-			*ptr = EngMinReal(num, num2);
-			num2 = *(double*)((nint)m + 176) / 3.0;
-			*(double*)((nint)m + 200) = EngMinReal(num, num2);
+			double quarterRm = *(double*)((nint)m + 144) * 0.25;
+			double thirdYield = *(double*)((nint)m + 160) / 3.0;
+			designStress = (double*)((nint)m + 192);
+			*designStress = EngMinReal(quarterRm, thirdYield);
+			thirdYield = *(double*)((nint)m + 176) / 3.0;
+			*(double*)((nint)m + 200) = EngMinReal(quarterRm, thirdYield);
 		}
 		// The returned value is read before EnChkSetDesignStress runs, so any change that call
 		// makes to +192 is not returned.
-		double result = *ptr * 1.5;
+		double result = *designStress * 1.5;
 		EnChkSetDesignStress(m);
 		return result;
 	}
@@ -440,17 +440,17 @@ internal partial class Module1
 		{
 			if (*(ushort*)tG == 0)
 			{
-				double num;
+				double yieldStress;
 				if (*(ushort*)((nint)tG + 2) != 0)
 				{
-					num = *(double*)((nint)tG + 240) / 1.9;
+					yieldStress = *(double*)((nint)tG + 240) / 1.9;
 				}
 				else
 				{
-					num = *(double*)((nint)tG + 224) / 1.9;
+					yieldStress = *(double*)((nint)tG + 224) / 1.9;
 				}
-				double num2 = *(double*)((nint)tG + 208) / 3.0;
-				result = EngMinReal(num, num2);
+				double tensileStress = *(double*)((nint)tG + 208) / 3.0;
+				result = EngMinReal(yieldStress, tensileStress);
 			}
 			else
 			{
@@ -459,16 +459,16 @@ internal partial class Module1
 		}
 		else
 		{
-			matl_data* ptr = (matl_data*)((nint)tG + 64);
-			double num;
-			double num2;
-			if (AmAustenitic(ptr) != 0)
+			matl_data* matl = (matl_data*)((nint)tG + 64);
+			double yieldStress;
+			double tensileStress;
+			if (AmAustenitic(matl) != 0)
 			{
-				SetReP1Menu(ptr);
-				ushort num3 = *(ushort*)((nint)tG + 108);
+				SetReP1Menu(matl);
+				ushort elongation = *(ushort*)((nint)tG + 108);
 				// The value at +108 selects the austenitic rule: 35 or more, 30 to 34, and below
 				// 30 ends in a fatal error.
-				if (num3 >= 35)
+				if (elongation >= 35)
 				{
 					if (*(ushort*)tG == 0)
 					{
@@ -476,34 +476,34 @@ internal partial class Module1
 						{
 							if (CompareReal(*(double*)((nint)tG + 216), 2, 0.0) != 0)
 							{
-								SetRmDtMenu(ptr);
+								SetRmDtMenu(matl);
 							}
-							num = *(double*)((nint)tG + 248) / 1.2;
-							num2 = *(double*)((nint)tG + 216) / 3.0;
-							double num5 = EngMinReal(num, num2);
-							num = *(double*)((nint)tG + 248) / 1.5;
+							yieldStress = *(double*)((nint)tG + 248) / 1.2;
+							tensileStress = *(double*)((nint)tG + 216) / 3.0;
+							double minStress = EngMinReal(yieldStress, tensileStress);
+							yieldStress = *(double*)((nint)tG + 248) / 1.5;
 							// The result is the larger of value / 1.5 and min(value / 1.2,
 							// strength / 3). For example, 240 and 600 give max(160, min(200, 200))
 							// = 200.
-							result = EngMaxReal(num, num5);
+							result = EngMaxReal(yieldStress, minStress);
 						}
 						else
 						{
-							num = *(double*)((nint)tG + 232) / 1.2;
-							num2 = *(double*)((nint)tG + 208) / 3.0;
-							double num5 = EngMinReal(num, num2);
-							num = *(double*)((nint)tG + 232) / 1.5;
-							result = EngMaxReal(num, num5);
+							yieldStress = *(double*)((nint)tG + 232) / 1.2;
+							tensileStress = *(double*)((nint)tG + 208) / 3.0;
+							double minStress = EngMinReal(yieldStress, tensileStress);
+							yieldStress = *(double*)((nint)tG + 232) / 1.5;
+							result = EngMaxReal(yieldStress, minStress);
 						}
 					}
 					else
 					{
-						num = *(double*)((nint)tG + 232) / 1.05;
-						num2 = *(double*)((nint)tG + 208) * 0.5;
-						result = EngMaxReal(num, num2);
+						yieldStress = *(double*)((nint)tG + 232) / 1.05;
+						tensileStress = *(double*)((nint)tG + 208) * 0.5;
+						result = EngMaxReal(yieldStress, tensileStress);
 					}
 				}
-				else if (num3 >= 30)
+				else if (elongation >= 30)
 				{
 					if (*(ushort*)tG == 0)
 					{
@@ -530,14 +530,14 @@ internal partial class Module1
 			{
 				if (*(ushort*)((nint)tG + 2) != 0)
 				{
-					num = *(double*)((nint)tG + 240) / 1.5;
+					yieldStress = *(double*)((nint)tG + 240) / 1.5;
 				}
 				else
 				{
-					num = *(double*)((nint)tG + 224) / 1.5;
+					yieldStress = *(double*)((nint)tG + 224) / 1.5;
 				}
-				num2 = *(double*)((nint)tG + 208) / 2.4;
-				result = EngMinReal(num, num2);
+				tensileStress = *(double*)((nint)tG + 208) / 2.4;
+				result = EngMinReal(yieldStress, tensileStress);
 			}
 			else
 			{
@@ -549,22 +549,22 @@ internal partial class Module1
 
 	internal static unsafe void DS_EN_8_4(mTestGroup* tGptr)
 	{
-		double num = 1.0;
-		matl_data* ptr = (matl_data*)((nint)tGptr + 64);
+		double safetyFactor = 1.0;
+		matl_data* matl = (matl_data*)((nint)tGptr + 64);
 		// Austenitic material, duplex material, or code 7 at +120 divides the stress by 1.25
 		// instead of 1.0.
-		if (AmAustenitic(ptr) != 0 || AmDuplex(ptr) != 0 || *(ushort*)((nint)tGptr + 120) == 7)
+		if (AmAustenitic(matl) != 0 || AmDuplex(matl) != 0 || *(ushort*)((nint)tGptr + 120) == 7)
 		{
-			num = 1.25;
+			safetyFactor = 1.25;
 		}
 		if (*(ushort*)((nint)tGptr + 2) != 0)
 		{
-			*(double*)((nint)tGptr + 24) = *(double*)((nint)tGptr + 240) / num;
+			*(double*)((nint)tGptr + 24) = *(double*)((nint)tGptr + 240) / safetyFactor;
 			*(double*)((nint)tGptr + 16) = E2kGetEngRealPos(*(ushort*)((nint)tGptr + 320));
 		}
 		else
 		{
-			*(double*)((nint)tGptr + 24) = *(double*)((nint)tGptr + 224) / num;
+			*(double*)((nint)tGptr + 24) = *(double*)((nint)tGptr + 224) / safetyFactor;
 			*(double*)((nint)tGptr + 16) = E2kGetEngRealPos(*(ushort*)((nint)tGptr + 318));
 		}
 	}
@@ -636,10 +636,10 @@ internal partial class Module1
 	internal static unsafe uint SetGasketMethodByte(fDBdef* tDb)
 	{
 		uint result = 0U;
-		uint num = DbGetFieldValL(11, tDb);
+		uint methodBits = DbGetFieldValL(11, tDb);
 		// Bit 0 of the result is set only when field 11 holds exactly one of the first two menu
 		// bits.
-		if (num == GasketBit(0) || num == GasketBit(1))
+		if (methodBits == GasketBit(0) || methodBits == GasketBit(1))
 		{
 			result = 1U;
 		}
