@@ -50,8 +50,7 @@ unsafe partial class Module1
     internal static ushort DbGetDateField(fDBdef* tDb) => (ushort)(tDb->theDate - 1);
     internal static uint DbGetRecTym(fDBdef* db)
     {
-        var mF = DbGetDateField(db);
-        return DbGetFieldValL(mF, db);
+        return DbGetFieldValL(DbGetDateField(db), db);
     }
     internal static ushort DbIsRecUsed(fDBdef* db)
     {
@@ -88,14 +87,13 @@ unsafe partial class Module1
     internal static uint DbNumMask(ushort dbNum) => 1u << (dbNum);
     internal unsafe static ushort DbRecIsLive(fDBdef* db)
     {
-        ushort vL;
+        ushort live;
         // A first byte of 126 marks the record as not live.
         if (db->pRec[0] == 126)
-            vL = 0;
+            live = 0;
         else
-            vL = 1;
-        var ok = vL;
-        return ok;
+            live = 1;
+        return live;
     }
     internal static ushort GetMatlData2(matl_data* mDat)
     {
@@ -170,8 +168,7 @@ unsafe partial class Module1
                 {
                     if ((mDat->flag & reqdAction) != 0 && GetMatlDbTable(mDat, TabType) != 0)
                     {
-                        var flag = (uint)mDat->flag;
-                        switch (flag)
+                        switch ((uint)mDat->flag)
                         {
                             case 1u:
                                 mDat->Smt = GetMatlChkData(mDat);
@@ -246,31 +243,31 @@ unsafe partial class Module1
     internal static void GetHighYieldVal(uint mType, matl_data* mDat)
     {
         ushort CEItype = 0;
-        double* ptr3 = null;
-        double* ptr = null;
-        var val = mType;
-        switch (val)
+        double* higherVal = null;
+        double* yieldVal = null;
+        switch (mType)
         {
             case 8u:
                 CEItype = mDat->ptr.A_temp_id;
-                ptr = &mDat->A_temp;
-                ptr3 = &mDat->Sm_temp;
+                yieldVal = &mDat->A_temp;
+                higherVal = &mDat->Sm_temp;
                 break;
             case 32u:
                 CEItype = mDat->ptr.Su_temp_id;
-                ptr = &mDat->Su_temp;
-                ptr3 = &mDat->Smt_da;
+                yieldVal = &mDat->Su_temp;
+                higherVal = &mDat->Smt_da;
                 break;
             default:
                 fatal_error(966, -1);
                 break;
         }
-        // When the value in ptr3 passes the comparison with ptr, it is copied into ptr and also
-        // pushed to the engineering field CEItype, so both always end up holding the same number.
-        if (CompareReal(*(ptr3), 2, *(ptr)) != 0)
+        // When the value in higherVal passes the comparison with yieldVal, it is copied into
+        // yieldVal and also pushed to the engineering field CEItype, so both always end up holding
+        // the same number.
+        if (CompareReal(*(higherVal), 2, *(yieldVal)) != 0)
         {
-            var data = *(ptr3);
-            *(ptr) = data;
+            var data = *(higherVal);
+            *(yieldVal) = data;
             E2kSetEngReal(CEItype, data);
         }
     }
@@ -323,13 +320,11 @@ unsafe partial class Module1
                 while (CompareReal(myThk, 2, 0.0) != 0);
             }
 
-            ushort result2;
             // A reduction that has fallen below 0.01 is reported as 0, meaning it is unusable.
             if (CompareReal(*(reduce), 2, 0.01) == 0)
-                result2 = 0;
+                result = 0;
             else
-                result2 = 1;
-            result = result2;
+                result = 1;
         }
         return result;
     }
@@ -450,10 +445,10 @@ unsafe partial class Module1
         ushort i = 0;
         do
         {
-            var val = (1u << i) & (uint)mDat->avail;
-            if (val <= 8u)
+            var bit = (1u << i) & (uint)mDat->avail;
+            if (bit <= 8u)
             {
-                switch (val)
+                switch (bit)
                 {
                     case 0u:
                         break;
@@ -470,21 +465,21 @@ unsafe partial class Module1
                         break;
                 }
             }
-            else if (val > 512u)
+            else if (bit > 512u)
             {
-                if (val == 1024u)
+                if (bit == 1024u)
                     SetMatlError(mDat, 6, mError, 0);
-                else if (val == 8192u)
+                else if (bit == 8192u)
                     SetMatlError(mDat, 7, mError, 0);
                 else
                     SetMatlError(mDat, 0, mError, 0);
             }
-            else if (val == 512u)
+            else if (bit == 512u)
             {
                 SetMatlError(mDat, 5, mError, 0);
             }
             else
-                switch (val)
+                switch (bit)
                 {
                     case 16u:
                         SetMatlError(mDat, 2, mError, 0);
@@ -515,16 +510,16 @@ unsafe partial class Module1
     internal static double UG28GetB(ushort Ptr, ushort C_ptr, double Factor_A) => 0;
     internal static ushort IsMatlPropOptional(uint mBits, matl_data* mDat)
     {
-        uint num;
+        uint optionalMask;
         switch (mDat->codeSet2)
         {
             case 0:
-                num = 40u;
+                optionalMask = 40u;
                 break;
             case 2:
                 if (myMatlIsBolting(mDat) != 0)
                     return 0;
-                num = 2u;
+                optionalMask = 2u;
                 break;
             case 1:
             case 5:
@@ -536,7 +531,7 @@ unsafe partial class Module1
 
         // The result is 1 only when every bit in mBits lies inside the optional mask. For example,
         // under code set 0 the mask 40 is 8|32, and an empty mBits also returns 1.
-        if ((~num & mBits) == 0u)
+        if ((~optionalMask & mBits) == 0u)
             return 1;
         return 0;
     }
