@@ -67,13 +67,12 @@ unsafe partial class Module1
 
     internal static ushort F2kMathOpFail(F2kMathsData* m)
     {
-        ushort k = 0;
-        return k;
+        return 0;
     }
 
     internal static double interpolate(ushort Option, double x, double a, double b, double c, double d)
     {
-        double interpolate = 1E+35;
+        double result = 1E+35;
 
         // Equal a and b would divide by zero, so 1E+35 is returned instead. Option bit 1 takes
         // logs of the x axis and bit 2 of the y axis. The y result is turned back with exp.
@@ -94,15 +93,15 @@ unsafe partial class Module1
 
             // This is a straight line through (a,c) and (b,d). For example, x=1.5, a=1, b=2, c=10,
             // d=20 gives 0.5/(-1)*(-10)+10 = 15.
-            interpolate = (x - a) / (a - b) * (c - d) + c;
+            result = (x - a) / (a - b) * (c - d) + c;
 
             if ((ushort)(Option & 2) != 0)
             {
-                interpolate = Module1.exp(interpolate);
+                result = Module1.exp(result);
             }
         }
 
-        return interpolate;
+        return result;
     }
 
     internal static ushort tableNdxMin(ushort* Warn, double Factor, ushort Mode, ushort Size, double* Index)
@@ -235,18 +234,18 @@ unsafe partial class Module1
 
     internal static double SelectVal(ushort unitsAre, double valUS, double valSI)
     {
-        double SelectVal;
+        double result;
 
         if (unitsAre == 1)
         {
-            SelectVal = valUS;
+            result = valUS;
         }
         else
         {
-            SelectVal = valSI;
+            result = valSI;
         }
 
-        return SelectVal;
+        return result;
     }
 
     internal static double ConvertSpeed(ushort unitsAre, double mVal)
@@ -471,40 +470,40 @@ unsafe partial class Module1
 
     internal static ushort DbMatlSpecStr(ushort mCode, ushort mUnits, ushort mClass)
     {
-        ushort k;
+        ushort fld;
 
-        k = Module1.DbMatlSpecRule(mCode, mUnits);
+        fld = Module1.DbMatlSpecRule(mCode, mUnits);
 
-        if (k != 0 && mClass < 2)
+        if (fld != 0 && mClass < 2)
         {
             // Within a rule, code 5 class 1 uses slot +2, and other valid classes use +1. The rule
             // +3 slot is read by DbMatlSpecRe.
             if (mCode == 5 && mClass == 1)
             {
-                k = (ushort)(k + 2);
+                fld = (ushort)(fld + 2);
             }
             else
             {
-                k = (ushort)(k + 1);
+                fld = (ushort)(fld + 1);
             }
         }
 
-        return k;
+        return fld;
     }
 
     internal static ushort DbMatlSpecRe(ushort mCode, ushort mUnits)
     {
-        ushort k;
+        ushort fld;
 
-        k = Module1.DbMatlSpecRule(mCode, mUnits);
+        fld = Module1.DbMatlSpecRule(mCode, mUnits);
 
-        if (k != 0)
+        if (fld != 0)
         {
-            k = (ushort)(k + 3);
+            fld = (ushort)(fld + 3);
 
         }
 
-        return k;
+        return fld;
     }
 
     internal static ushort DbMatlRec(ushort @ref)
@@ -528,30 +527,30 @@ unsafe partial class Module1
     {
         // The group number divided by 100 must be one of the listed subgroups. For example, 1250
         // gives 12 and is valid, and 1500 gives 15 and is not.
-        ushort temp = Module1.GetMatlSubGroupNum(recGroup);
+        ushort subGroup = Module1.GetMatlSubGroupNum(recGroup);
 
-        if ((temp >= 11 && temp <= 14)
-            || (temp >= 21 && temp <= 22)
-            || (temp >= 31 && temp <= 33)
-            || (temp >= 41 && temp <= 42)
-            || (temp >= 51 && temp <= 54)
-            || (temp >= 61 && temp <= 64)
-            || (temp >= 71 && temp <= 73)
-            || (temp >= 81 && temp <= 83)
-            || (temp >= 91 && temp <= 93)
-            || (temp >= 101 && temp <= 103)
-            || (temp >= 111 && temp <= 113)
-            || (temp >= 221 && temp <= 224)
-            || (temp >= 231 && temp <= 232)
-            || (temp >= 241 && temp <= 242)
-            || (temp >= 321 && temp <= 322)
-            || (temp >= 511 && temp <= 514)
-            || (temp >= 721 && temp <= 724))
+        if ((subGroup >= 11 && subGroup <= 14)
+            || (subGroup >= 21 && subGroup <= 22)
+            || (subGroup >= 31 && subGroup <= 33)
+            || (subGroup >= 41 && subGroup <= 42)
+            || (subGroup >= 51 && subGroup <= 54)
+            || (subGroup >= 61 && subGroup <= 64)
+            || (subGroup >= 71 && subGroup <= 73)
+            || (subGroup >= 81 && subGroup <= 83)
+            || (subGroup >= 91 && subGroup <= 93)
+            || (subGroup >= 101 && subGroup <= 103)
+            || (subGroup >= 111 && subGroup <= 113)
+            || (subGroup >= 221 && subGroup <= 224)
+            || (subGroup >= 231 && subGroup <= 232)
+            || (subGroup >= 241 && subGroup <= 242)
+            || (subGroup >= 321 && subGroup <= 322)
+            || (subGroup >= 511 && subGroup <= 514)
+            || (subGroup >= 721 && subGroup <= 724))
         {
             return 1;
         }
 
-        switch (temp)
+        switch (subGroup)
         {
             case 210:
             case 250:
@@ -614,30 +613,30 @@ unsafe partial class Module1
 
     internal static ushort MatlConvertMenuToType(ushort mTab)
     {
-        ushort m;
+        ushort mType;
 
         switch (mTab)
         {
             case 0:
-                m = 0;
+                mType = 0;
                 break;
 
             case 1:
-                m = 0x8000;
+                mType = 0x8000;
                 break;
 
             case 2:
-                m = 0xc000;
+                mType = 0xc000;
                 break;
 
             default:
                 // An unknown tab gives 0xe000. MatlConvertTypeToMenu maps that back to tab 0, not
                 // to the tab passed in.
-                m = 0xe000;
+                mType = 0xe000;
                 break;
         }
 
-        return m;
+        return mType;
     }
 
     internal static ushort MatlGroupFields(ushort myCode, ushort mUnits, MatlCodeData* f)
@@ -645,9 +644,7 @@ unsafe partial class Module1
         Module1.memset(f, 0, 6);
 
         // Spec 8 is used for units 1 and spec 9 for units 0. Code 2 clears it.
-        int l = (mUnits != 0 ? 8 : 9);
-
-        f->spec = (ushort)l;
+        f->spec = (ushort)(mUnits != 0 ? 8 : 9);
 
         switch (myCode)
         {
@@ -806,11 +803,7 @@ unsafe partial class Module1
 
     internal static ushort DbGetFieldNo(ushort fPtr, fDBdef* tDb)
     {
-        ushort ret;
-
-        ret = Module1.DbGetFieldNo2(0, 0, fPtr, tDb);
-
-        return ret;
+        return Module1.DbGetFieldNo2(0, 0, fPtr, tDb);
     }
 
     internal static ushort DbGetFieldNo2(ushort mLvl, uint opts, ushort fPtr, fDBdef* tDb)
@@ -905,15 +898,15 @@ unsafe partial class Module1
                         break;
 
                     case 4:
-                        uint l = *(uint*)(tDb->pdata + fld->foffset);
+                        uint osDate = *(uint*)(tDb->pdata + fld->foffset);
 
-                        tDb->osDateValue = l;
+                        tDb->osDateValue = osDate;
 
                         // Type 68 is a 4-byte field with bit 64 set. Its time part is moved to
                         // noon.
                         if (fld->type == 68)
                         {
-                            tDb->osDateValue = Module1.DbSetDateTimeAsNoon(l);
+                            tDb->osDateValue = Module1.DbSetDateTimeAsNoon(osDate);
                         }
                         break;
 
