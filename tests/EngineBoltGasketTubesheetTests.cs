@@ -199,7 +199,7 @@ namespace Finglow.Tests
             try
             {
                 m->MENUTYP[3 * 30 + 1] = 5;
-                m->MENUSCRN_Renamed[5] = 42;
+                m->MENUSCRN[5] = 42;
                 Assert.Equal(42, Module1.GetMenuSval(1, 3, m));
                 foreach ((ushort item, ushort val) in new (ushort, ushort)[] { (2, 1), (4, 0), (7, 1), (3, 600) })
                 {

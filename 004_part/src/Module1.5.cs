@@ -522,7 +522,7 @@ internal partial class Module1
 		}
 		else
 		{
-			result = ((mDat->MENUSCRN_Renamed[ELEM]));
+			result = ((mDat->MENUSCRN[ELEM]));
 		}
 		return result;
 	}

@@ -200,7 +200,7 @@ internal unsafe struct EngPageList
 [StructLayout(LayoutKind.Explicit, Size = 98342)]
 internal unsafe struct CommonEngData
 {
-    [FieldOffset(45860)] internal fixed ushort MENUSCRN_Renamed[600];
+    [FieldOffset(45860)] internal fixed ushort MENUSCRN[600];
     [FieldOffset(92342)] internal fixed ushort MENUTYP[3000];
 }
 
