@@ -1,4 +1,4 @@
-internal partial class Module1 // MODULE
+internal partial class Module1
 {
     // RETURN CODES: 0-OK
     //               1-Unforseen, unexpected, possible program bug
