@@ -18,18 +18,18 @@ internal partial class Module1
             case 18:
             case 25:
                 {
-                    if ((int)ret == 18)
+                    if (ret == 18)
                     {
-                        fatal_error(1292, (ushort)*((ushort*)mDisk + 4), (ushort)*((ushort*)mDisk + 38), (ushort)*((ushort*)mDisk + 39), -1);
+                        fatal_error(1292, *((ushort*)mDisk + 4), *((ushort*)mDisk + 38), *((ushort*)mDisk + 39), -1);
                     }
 
-                    if ((int)*((ushort*)mDisk + 36) != 0)
+                    if (*((ushort*)mDisk + 36) != 0)
                     {
-                        fatal_error(413, (ushort)*((ushort*)mDisk + 2), (ushort)*((ushort*)mDisk + 3), (ushort)*((ushort*)mDisk + 5), (ushort)*((ushort*)mDisk + 41), (ushort)*((ushort*)mDisk + 40), (ushort)*((ushort*)mDisk + 38), (ushort)*((ushort*)mDisk + 39), -1);
+                        fatal_error(413, *((ushort*)mDisk + 2), *((ushort*)mDisk + 3), *((ushort*)mDisk + 5), *((ushort*)mDisk + 41), *((ushort*)mDisk + 40), *((ushort*)mDisk + 38), *((ushort*)mDisk + 39), -1);
                     }
                     else
                     {
-                        fatal_error(1292, (ushort)*((ushort*)mDisk + 2), (ushort)*((ushort*)mDisk + 3), (ushort)*((ushort*)mDisk + 5), -1);
+                        fatal_error(1292, *((ushort*)mDisk + 2), *((ushort*)mDisk + 3), *((ushort*)mDisk + 5), -1);
                     }
 
                     break;
@@ -37,13 +37,13 @@ internal partial class Module1
 
             case 24:
                 {
-                    if ((int)*((ushort*)mDisk + 36) != 0)
+                    if (*((ushort*)mDisk + 36) != 0)
                     {
-                        fatal_error(413, (ushort)*((ushort*)mDisk + 4), (ushort)*((ushort*)mDisk + 41), (ushort)*((ushort*)mDisk + 40), (ushort)*((ushort*)mDisk + 38), (ushort)*((ushort*)mDisk + 39), -1);
+                        fatal_error(413, *((ushort*)mDisk + 4), *((ushort*)mDisk + 41), *((ushort*)mDisk + 40), *((ushort*)mDisk + 38), *((ushort*)mDisk + 39), -1);
                     }
                     else
                     {
-                        fatal_error(27, (ushort)*((ushort*)mDisk + 4), -1);
+                        fatal_error(27, *((ushort*)mDisk + 4), -1);
                     }
 
                     break;
@@ -72,13 +72,13 @@ internal partial class Module1
 
             case 3:
                 {
-                    if ((int)*((ushort*)mCone + 196) != 0)
+                    if (*((ushort*)mCone + 196) != 0)
                     {
-                        fatal_error(413, (ushort)*((ushort*)mCone + 56), (ushort)*((ushort*)mCone + 256), (ushort)*((ushort*)mCone + 156), (ushort)*((ushort*)mCone + 201), (ushort)*((ushort*)mCone + 200), (ushort)*((ushort*)mCone + 198), (ushort)*((ushort*)mCone + 199), -1);
+                        fatal_error(413, *((ushort*)mCone + 56), *((ushort*)mCone + 256), *((ushort*)mCone + 156), *((ushort*)mCone + 201), *((ushort*)mCone + 200), *((ushort*)mCone + 198), *((ushort*)mCone + 199), -1);
                     }
                     else
                     {
-                        fatal_error(27, (ushort)*((ushort*)mCone + 56), (ushort)*((ushort*)mCone + 256), (ushort)*((ushort*)mCone + 156), -1);
+                        fatal_error(27, *((ushort*)mCone + 56), *((ushort*)mCone + 256), *((ushort*)mCone + 156), -1);
                     }
 
                     break;
@@ -86,43 +86,43 @@ internal partial class Module1
 
             case 4:
                 {
-                    fatal_error(886, (ushort)*((ushort*)mCone + 56), (ushort)*((ushort*)mCone + 256), (ushort)*((ushort*)mCone + 156), -1);
+                    fatal_error(886, *((ushort*)mCone + 56), *((ushort*)mCone + 256), *((ushort*)mCone + 156), -1);
                     break;
                 }
 
             case 5:
                 {
-                    fatal_error(27, (ushort)*((ushort*)mCone + 54), (ushort)*((ushort*)mCone + 55), (ushort)*((ushort*)mCone + 254), (ushort)*((ushort*)mCone + 255), -1);
+                    fatal_error(27, *((ushort*)mCone + 54), *((ushort*)mCone + 55), *((ushort*)mCone + 254), *((ushort*)mCone + 255), -1);
                     break;
                 }
 
             case 8:
                 {
-                    fatal_error(130, (ushort)*((ushort*)mCone + 464), -1);
+                    fatal_error(130, *((ushort*)mCone + 464), -1);
                     break;
                 }
 
             case 9:
                 {
-                    fatal_error(120, (ushort)*((ushort*)mCone + 481), -1);
+                    fatal_error(120, *((ushort*)mCone + 481), -1);
                     break;
                 }
 
             case 11:
                 {
-                    fatal_error(1292, (ushort)*((ushort*)mCone + 124), -1);
+                    fatal_error(1292, *((ushort*)mCone + 124), -1);
                     break;
                 }
 
             case 14:
                 {
-                    fatal_error(1292, (ushort)*((ushort*)mCone + 52), (ushort)*((ushort*)mCone + 253), -1);
+                    fatal_error(1292, *((ushort*)mCone + 52), *((ushort*)mCone + 253), -1);
                     break;
                 }
 
             case 18:
                 {
-                    fatal_error(1292, (ushort)*((ushort*)mCone + 56), (ushort)*((ushort*)mCone + 256), (ushort)*((ushort*)mCone + 156), (ushort)*((ushort*)mCone + 198), (ushort)*((ushort*)mCone + 199), -1);
+                    fatal_error(1292, *((ushort*)mCone + 56), *((ushort*)mCone + 256), *((ushort*)mCone + 156), *((ushort*)mCone + 198), *((ushort*)mCone + 199), -1);
                     break;
                 }
 
@@ -149,8 +149,8 @@ internal partial class Module1
     {
         ushort ret;
         ret = F23DGeometryNoid(v, cyl);
-        if ((int)ret == (int)0)
-            ret = (ushort)F23DGeometryCylWtVol(v, cyl);
+        if (ret == 0)
+            ret = F23DGeometryCylWtVol(v, cyl);
         return ret;
     }
 
@@ -161,15 +161,15 @@ internal partial class Module1
     internal static unsafe ushort F23DGeometryHeads(F23DGeometryData* v, F23DGeometryHead* hd)
     {
         ushort ret;
-        ret = (ushort)F23DGeometryCylinder(v, (F23DGeometryShell*)((double*)hd + 5));
-        if ((int)ret == (int)0)
+        ret = F23DGeometryCylinder(v, (F23DGeometryShell*)((double*)hd + 5));
+        if (ret == 0)
         {
             switch ((int)*((ushort*)hd + 0))
             {
                 case (int)3:
                     {
-                        ret = (ushort)F23DGeometryHemiWtVol(v, hd);
-                        if ((int)ret != (int)0)
+                        ret = F23DGeometryHemiWtVol(v, hd);
+                        if (ret != 0)
                         {
                             return ret;
                         }
@@ -180,8 +180,8 @@ internal partial class Module1
                 case (int)4:
                 case (int)5:
                     {
-                        ret = (ushort)F23DGeometryEllipsWtVol(v, hd);
-                        if ((int)ret != (int)0)
+                        ret = F23DGeometryEllipsWtVol(v, hd);
+                        if (ret != 0)
                         {
                             return ret;
                         }
@@ -192,8 +192,8 @@ internal partial class Module1
                 case (int)6:
                 case (int)7:
                     {
-                        ret = (ushort)F23DGeometryToriWtVol(v, hd);
-                        if ((int)ret != (int)0)
+                        ret = F23DGeometryToriWtVol(v, hd);
+                        if (ret != 0)
                         {
                             return ret;
                         }
@@ -296,8 +296,8 @@ internal partial class Module1
         ushort cVolPtr, ret = 0;
         for (cVolPtr = 0; cVolPtr <= 1; cVolPtr++)
         {
-            ret = (ushort)F23DGeometryCylVol2(v, *((double*)cyl + 3 + cVolPtr), *((double*)cyl + 8), ((double*)cVol) + cVolPtr);
-            if ((int)ret != 0)
+            ret = F23DGeometryCylVol2(v, *((double*)cyl + 3 + cVolPtr), *((double*)cyl + 8), ((double*)cVol) + cVolPtr);
+            if (ret != 0)
             {
                 break;
             }
@@ -399,7 +399,7 @@ internal partial class Module1
                 {
                     if (GetPipeSchedule(*((ushort*)v + 3), *((ushort*)cyl + 1), *((ushort*)cyl + 2), (double*)((double*)cyl + 3), (double*)((double*)cyl + 5)) != 0)
                     {
-                        ret = (ushort)F23DGeometryNoidSet((ushort)1, (F23DGeometryShell*)cyl);
+                        ret = F23DGeometryNoidSet((ushort)1, (F23DGeometryShell*)cyl);
                     }
 
                     break;
@@ -409,7 +409,7 @@ internal partial class Module1
             case (int)2:
             case (int)3:
                 {
-                    ret = (ushort)F23DGeometryNoidSet((ushort)*((ushort*)cyl + 0), (F23DGeometryShell*)cyl);
+                    ret = F23DGeometryNoidSet((ushort)*((ushort*)cyl + 0), (F23DGeometryShell*)cyl);
                     break;
                 }
 
@@ -597,13 +597,13 @@ internal partial class Module1
             {
                 case 1:
                     {
-                        ret = (ushort)F2kMathOpMulti((F2kMathsData*)m);
+                        ret = F2kMathOpMulti(m);
                         break;
                     }
 
                 case 2:
                     {
-                        ret = (ushort)F2kMathOpDivide((F2kMathsData*)m);
+                        ret = F2kMathOpDivide(m);
                         break;
                     }
 
@@ -613,13 +613,13 @@ internal partial class Module1
                     {
                         *((double*)m + 2) = *((double*)m + 1);
                         *((double*)m + 5) = *((double*)m + 4);
-                        ret = (ushort)F2kMathOpMulti((F2kMathsData*)m);
+                        ret = F2kMathOpMulti(m);
                         break;
                     }
 
                 case 8:
                     {
-                        ret = (ushort)F2kMathOpSqrt((F2kMathsData*)m);
+                        ret = F2kMathOpSqrt(m);
                         break;
                     }
 
@@ -627,58 +627,58 @@ internal partial class Module1
                 case 32:
                 case 64:
                     {
-                        ret = (ushort)F2kMathOpSinCosTan((F2kMathsData*)m);
+                        ret = F2kMathOpSinCosTan(m);
                         break;
                     }
 
                 case 128:
                 case 256:
                     {
-                        ret = (ushort)F2kMathOpLog((F2kMathsData*)m);
+                        ret = F2kMathOpLog(m);
                         break;
                     }
 
                 case 1024:
                     {
-                        ret = (ushort)F2kMathOpArcTan2((F2kMathsData*)m);
+                        ret = F2kMathOpArcTan2(m);
                         break;
                     }
 
                 case 512:
                     {
-                        ret = (ushort)F2kMathOpArcTan((F2kMathsData*)m);
+                        ret = F2kMathOpArcTan(m);
                         break;
                     }
 
                 case 2048:
                 case 4096:
                     {
-                        ret = (ushort)F2kMathOpArcSinCos((F2kMathsData*)m);
+                        ret = F2kMathOpArcSinCos(m);
                         break;
                     }
 
                 case 16384:
                     {
-                        ret = (ushort)F2kMathOpPow((F2kMathsData*)m);
+                        ret = F2kMathOpPow(m);
                         break;
                     }
 
                 case 8192:
                     {
-                        ret = (ushort)F2kMathOpExp((F2kMathsData*)m);
+                        ret = F2kMathOpExp(m);
                         break;
                     }
 
                 default:
                     {
-                        ret = (ushort)F2kMathOpFail((F2kMathsData*)m);
+                        ret = F2kMathOpFail(m);
                         break;
                     }
             }
         }
         else
         {
-            ret = (ushort)F2kMathOpFail((F2kMathsData*)m);
+            ret = F2kMathOpFail(m);
         }
 
         return ret;
@@ -697,12 +697,12 @@ internal partial class Module1
         {
             if (b == 0.0)
             {
-                return F2kMathOpFail((F2kMathsData*)m);
+                return F2kMathOpFail(m);
             }
 
             if (*((double*)m + 2) <= 0.0)
             {
-                return F2kMathOpFail((F2kMathsData*)m);
+                return F2kMathOpFail(m);
             }
             else
             {
@@ -719,7 +719,7 @@ internal partial class Module1
             // refused. Base zero never reaches this point.
             if (!(*((double*)m + 1) > 0.0) && Math.Floor(b) != b)
             {
-                return F2kMathOpFail((F2kMathsData*)m);
+                return F2kMathOpFail(m);
             }
 
             // Example: base 10 (log 1) with exponent 40 gives 40, which is rejected. The absolute
@@ -731,7 +731,7 @@ internal partial class Module1
             }
             else
             {
-                return F2kMathOpFail((F2kMathsData*)m);
+                return F2kMathOpFail(m);
             }
         }
         else
@@ -764,7 +764,7 @@ internal partial class Module1
 
                 default:
                     {
-                        return F2kMathOpFail((F2kMathsData*)m);
+                        return F2kMathOpFail(m);
                     }
             }
 
@@ -772,7 +772,7 @@ internal partial class Module1
         }
         else
         {
-            return F2kMathOpFail((F2kMathsData*)m);
+            return F2kMathOpFail(m);
         }
     }
 
@@ -819,7 +819,7 @@ internal partial class Module1
 
                 default:
                     {
-                        return F2kMathOpFail((F2kMathsData*)m);
+                        return F2kMathOpFail(m);
                     }
             }
 
@@ -827,7 +827,7 @@ internal partial class Module1
         }
         else
         {
-            return F2kMathOpFail((F2kMathsData*)m);
+            return F2kMathOpFail(m);
         }
     }
 
@@ -858,7 +858,7 @@ internal partial class Module1
 
                 default:
                     {
-                        return F2kMathOpFail((F2kMathsData*)m);
+                        return F2kMathOpFail(m);
                     }
             }
 
@@ -866,7 +866,7 @@ internal partial class Module1
         }
         else
         {
-            return F2kMathOpFail((F2kMathsData*)m);
+            return F2kMathOpFail(m);
         }
     }
 
@@ -890,7 +890,7 @@ internal partial class Module1
             else if (diff > 0.0)
             {
                 // check overflow 
-                return F2kMathOpFail((F2kMathsData*)m);
+                return F2kMathOpFail(m);
             }
         }
 
