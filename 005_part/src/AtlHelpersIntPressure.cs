@@ -413,8 +413,8 @@ internal partial class Module1
         if (*(short*)((nint)p + 106) != 0)
         {
             double numerator = E2kGetEngRealPos(*(ushort*)((nint)p + 36));
-            double engRealPos = E2kGetEngRealPos(*(ushort*)((nint)p + 38));
-            double minThk = sqrt(numerator / (*(double*)((nint)p + 120) * 3.0)) * engRealPos;
+            double factor = E2kGetEngRealPos(*(ushort*)((nint)p + 38));
+            double minThk = sqrt(numerator / (*(double*)((nint)p + 120) * 3.0)) * factor;
             if (CompareReal(minThk, 2, *(double*)((nint)p + 592)) != 0)
             {
                 WarnAndBlinkOpt(*(ushort*)((nint)p + 14), *(ushort*)((nint)p + 56), -1);
