@@ -649,20 +649,20 @@ unsafe partial class Module1
         switch (myCode)
         {
             case 0:
-                f->p1 = 10;
+                f->tblFld = 10;
                 break;
 
             case 1:
             case 5:
                 if (mUnits == 0)
                 {
-                    f->p1 = 7;
-                    f->p3 = 12;
+                    f->tblFld = 7;
+                    f->reFld = 12;
                 }
                 else
                 {
-                    f->p1 = 6;
-                    f->p3 = 11;
+                    f->tblFld = 6;
+                    f->reFld = 11;
                 }
 
                 break;

@@ -183,7 +183,7 @@ unsafe partial class Module1
 
     /// <summary>
     /// The field of the material's record that points at its table of type TabType: per code line
-    /// in a spec record (from field 53, six a line), only p1 (type 1) in a group record.
+    /// in a spec record (from field 53, six a line), only tblFld (type 1) in a group record.
     /// </summary>
     private static ushort MatlTblField(matl_data* mDat, ushort TabType, ushort* dp)
     {
@@ -196,7 +196,7 @@ unsafe partial class Module1
         MatlCodeData f;
         *dp = MatlDbGroup;
         MatlGroupFields(mDat->codeSet2, mDat->units, &f);
-        return (ushort)(TabType == 1 ? f.p1 : 0);
+        return (ushort)(TabType == 1 ? f.tblFld : 0);
     }
 
     /// <summary>
@@ -318,7 +318,7 @@ unsafe partial class Module1
 
     /// <summary>
     /// ASME VIII-1 and VIII-2: a room-temperature yield (bit 4) that no table gave is the Re of
-    /// the material's code line (p3 of a group record).
+    /// the material's code line (reFld of a group record).
     /// </summary>
     internal static void GetReD1D2(matl_data* mDat)
     {
@@ -335,7 +335,7 @@ unsafe partial class Module1
         {
             MatlCodeData f;
             MatlGroupFields(mDat->codeSet2, mDat->units, &f);
-            fld = f.p3;
+            fld = f.reFld;
             db = MatlDbRecord(MatlDbGroup, mDat->matlRec);
         }
         if (db == null || fld == 0)

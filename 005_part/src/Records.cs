@@ -75,14 +75,14 @@ internal unsafe struct mTestGroup
 }
 
 /// <summary>
-/// Field numbers of a material's group record: spec, p1 and p3.
+/// Field numbers of a material's group record: its spec text, its table of type 1 and its Re.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 6)]
 internal unsafe struct MatlCodeData
 {
     [FieldOffset(0)] internal ushort spec;
-    [FieldOffset(2)] internal ushort p1;
-    [FieldOffset(4)] internal ushort p3;
+    [FieldOffset(2)] internal ushort tblFld;
+    [FieldOffset(4)] internal ushort reFld;
 }
 
 /// <summary>
