@@ -75,10 +75,10 @@ internal partial class Module1
 
     internal static unsafe ushort GasketFacingValidDias(F23Dfacing* face, F23Dgasket* aGask)
     {
-        F23Dfacing* tmpFace = (F23Dfacing*)(((nint)face) + 104);
+        F23Dfacing* faceIdDia = (F23Dfacing*)(((nint)face) + 104);
         // The outer gasket value at +120 must pass against the first inner facing diameter before
         // any type-specific check is made.
-        if (CompareReal(*(double*)(((nint)aGask) + 120), 2, *(double*)tmpFace) != 0)
+        if (CompareReal(*(double*)(((nint)aGask) + 120), 2, *(double*)faceIdDia) != 0)
         {
             return 6; // fail
         }
@@ -90,14 +90,14 @@ internal partial class Module1
             {
                 // If face is Male and diameters don't match OR
                 // if conf and diameters don't match
-                if ((*(ushort*)(((nint)face) + 0) == 2 && CompareReal(*(double*)(((nint)aGask) + 112), 2, *(double*)tmpFace) != 0)
+                if ((*(ushort*)(((nint)face) + 0) == 2 && CompareReal(*(double*)(((nint)aGask) + 112), 2, *(double*)faceIdDia) != 0)
                     || (IsThisTheInternConfFace(face, aGask) != 0 && CompareReal(*(double*)(((nint)aGask) + 120), 4, *(double*)(((nint)face) + 112)) != 0))
                 {
                     return 6;
                 }
                 if (*(ushort*)(((nint)face) + 0) == 0) // FACE_FEMALE
                 {
-                    *(double*)(((nint)aGask) + 80) = EngMinReal(*(double*)(((nint)aGask) + 80), *(double*)tmpFace);
+                    *(double*)(((nint)aGask) + 80) = EngMinReal(*(double*)(((nint)aGask) + 80), *(double*)faceIdDia);
                 }
                 break;
             }
@@ -106,7 +106,7 @@ internal partial class Module1
             {
                 if (*(ushort*)(((nint)face) + 0) == 0) // FACE_FEMALE
                 {
-                    if (CompareReal(*(double*)(((nint)aGask) + 112), 4, *(double*)tmpFace) != 0
+                    if (CompareReal(*(double*)(((nint)aGask) + 112), 4, *(double*)faceIdDia) != 0
                         || CompareReal(*(double*)(((nint)face) + 112), 4, *(double*)(((nint)aGask) + 120)) != 0)
                     {
                         return 6;
@@ -114,44 +114,44 @@ internal partial class Module1
                 }
                 else
                 {
-                    if (CompareReal(*(double*)(((nint)aGask) + 112), 2, *(double*)tmpFace) != 0
+                    if (CompareReal(*(double*)(((nint)aGask) + 112), 2, *(double*)faceIdDia) != 0
                         || CompareReal(*(double*)(((nint)aGask) + 120), 4, *(double*)(((nint)face) + 112)) != 0)
                     {
                         return 6;
                     }
                 }
-                GasketFacingValidDias2(aGask, (double*)tmpFace);
+                GasketFacingValidDias2(aGask, (double*)faceIdDia);
                 break;
             }
             case 3: // Flat
             {
-                if (CompareReal(*(double*)(((nint)aGask) + 112), 4, *(double*)tmpFace) != 0
+                if (CompareReal(*(double*)(((nint)aGask) + 112), 4, *(double*)faceIdDia) != 0
                     || CompareReal(*(double*)(((nint)face) + 112), 4, *(double*)(((nint)aGask) + 120)) != 0)
                 {
                     return 6;
                 }
-                GasketFacingValidDias2(aGask, (double*)tmpFace);
+                GasketFacingValidDias2(aGask, (double*)faceIdDia);
                 break;
             }
             case 6: // IntGasOuterRing
             case 7: // IntGasInnerRing
             {
-                if (CompareReal(*(double*)(((nint)aGask) + 112), 2, *(double*)tmpFace) != 0
+                if (CompareReal(*(double*)(((nint)aGask) + 112), 2, *(double*)faceIdDia) != 0
                     || CompareReal(*(double*)(((nint)aGask) + 120), 4, *(double*)(((nint)face) + 112)) != 0)
                 {
                     return 6;
                 }
-                GasketFacingValidDias2(aGask, (double*)tmpFace);
+                GasketFacingValidDias2(aGask, (double*)faceIdDia);
                 break;
             }
             case 8: // Fixed_Height_Inner_Ring
             {
-                GasketFacingValidDias2(aGask, (double*)tmpFace);
+                GasketFacingValidDias2(aGask, (double*)faceIdDia);
                 break;
             }
             case 9: // Fixed_Height_Outer_Ring
             {
-                GasketFacingValidDias2(aGask, (double*)tmpFace);
+                GasketFacingValidDias2(aGask, (double*)faceIdDia);
                 break;
             }
             default: return 1;
@@ -537,12 +537,12 @@ internal partial class Module1
                 {
                     // The GOOD style takes its large end and its feature index from the shared
                     // ring, and resets the length to zero.
-                    double need = *(double*)(((nint)flngS) + 1136); // ring_large_end
-                    *(double*)(((nint)mFlngS_mFlng) + 320) = need;
-                    *(double*)mFlngS_mFlng_large = need; // large_end_dim[mFlng]
-                    ushort needFt = *(ushort*)(((nint)flngS) + 1118);
-                    *(ushort*)(((nint)mFlngS_mFlng) + 302) = needFt;
-                    *(ushort*)(((nint)mFlngS_mFlng) + 92) = needFt; // sDiaFt[mFlng] = large_end_ft
+                    double ringEnd = *(double*)(((nint)flngS) + 1136); // ring_large_end
+                    *(double*)(((nint)mFlngS_mFlng) + 320) = ringEnd;
+                    *(double*)mFlngS_mFlng_large = ringEnd; // large_end_dim[mFlng]
+                    ushort ringEndFt = *(ushort*)(((nint)flngS) + 1118);
+                    *(ushort*)(((nint)mFlngS_mFlng) + 302) = ringEndFt;
+                    *(ushort*)(((nint)mFlngS_mFlng) + 92) = ringEndFt; // sDiaFt[mFlng] = large_end_ft
                     *(double*)(((nint)mFlngS_mFlng) + 120) = 0.0; // flange_length[mFlng]
                     break;
                 }
@@ -582,12 +582,12 @@ internal partial class Module1
                 case 0: // GOOD
                 {
                     F23DflangeS* mFlngS_mFlng_u = (F23DflangeS*)(((nint)mFlngS_mFlng) + 104);
-                    double need = *(double*)(((nint)flngS) + 1128); // ring_small_end
-                    *(double*)(((nint)mFlngS_mFlng) + 312) = need;
-                    *(double*)mFlngS_mFlng_u = need; // ufg_dim[u]
-                    ushort needFt = *(ushort*)(((nint)flngS) + 1116);
-                    *(ushort*)(((nint)mFlngS_mFlng) + 300) = needFt;
-                    *(ushort*)(((nint)mFlngS_mFlng) + 90) = needFt; // sDiaFt[u]
+                    double ringEnd = *(double*)(((nint)flngS) + 1128); // ring_small_end
+                    *(double*)(((nint)mFlngS_mFlng) + 312) = ringEnd;
+                    *(double*)mFlngS_mFlng_u = ringEnd; // ufg_dim[u]
+                    ushort ringEndFt = *(ushort*)(((nint)flngS) + 1116);
+                    *(ushort*)(((nint)mFlngS_mFlng) + 300) = ringEndFt;
+                    *(ushort*)(((nint)mFlngS_mFlng) + 90) = ringEndFt; // sDiaFt[u]
 
                     F23DflangeS* mFlngS_mFlng_large = (F23DflangeS*)(((nint)mFlngS_mFlng) + 112);
                     *(double*)mFlngS_mFlng_large = *(double*)(((nint)mFlngS_mFlng) + 320); // large_end_dim[mFlng]
