@@ -13,8 +13,8 @@ internal partial class Module1
 
         switch (type)
         {
-            case (ushort)2:
-            case (ushort)1:
+            case 2:
+            case 1:
                 // Type 2 also gets the optional warning before the cone steps run.
                 if (type == 2)
                 {
@@ -23,10 +23,10 @@ internal partial class Module1
                 Cone_ASME2(p);
                 ConeCheck_ASME2(p);
                 break;
-            case (ushort)4:
-            case (ushort)5:
-            case (ushort)7:
-            case (ushort)6:
+            case 4:
+            case 5:
+            case 7:
+            case 6:
                 if (type == 4 || type == 5)
                 {
                     Elips2Tori_ASME2(p);
@@ -35,11 +35,11 @@ internal partial class Module1
                 ToriCheck_ASME2(p);
                 CalcDishStress_ASME2(p);
                 break;
-            case (ushort)3:
+            case 3:
                 Hemi_ASME2(p);
                 HemiCheck_ASME2(p);
                 break;
-            case (ushort)0:
+            case 0:
                 Cyl_ASME2(p);
                 CylCheck_ASME2(p);
                 break;
