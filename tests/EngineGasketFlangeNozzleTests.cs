@@ -240,12 +240,12 @@ namespace Finglow.Tests
             var nozl = new F23DGeometryNoz(); var comb = new CombinedDat();
             byte* nd = stackalloc byte[4080];
             new Span<byte>(nd, 4080).Fill(0xFF);
-            Module1.acn = 7;
+            Module1.nozlSideInitWord = 7;
             Module1.StartUpFlatCov(&nozl, (NozlDat*)nd, &comb);
             Assert.Equal((7, (ushort)1, 0d), (*(int*)nd, U(nd, 14), D(nd, 16)));
             Assert.Equal((7, (ushort)1), (*(int*)(nd + 2040), U(nd, 2054)));
             Assert.Equal(((ushort)1, (ushort)1, 0.5, (ushort)0), (U(&comb, 4), U(&comb, 6), D(&comb, 56), U(&comb, 2)));
-            Module1.acn = 0;
+            Module1.nozlSideInitWord = 0;
         }
 
         [Fact]

@@ -227,7 +227,6 @@ internal partial class Module1
     internal static unsafe void StartUpFlatCov(F23DGeometryNoz* NewNozl, NozlDat* NozD, CombinedDat* CombData)
     {
         ushort side = 0;
-        int acnValue = acn;
         do
         {
             // NozD holds two consecutive 2040-byte side blocks. Each block is zeroed before its
@@ -235,7 +234,7 @@ internal partial class Module1
             NozlDat* local = (NozlDat*)((nint)NozD + side * 2040);
             memset(local, 0, 2040);
             *(short*)((nint)local + 14) = 1;
-            *(int*)((nint)NozD + side * 2040) = acnValue;
+            *(int*)((nint)NozD + side * 2040) = nozlSideInitWord;
             ++side;
         } while (side < 2);
 

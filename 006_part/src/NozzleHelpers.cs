@@ -5,7 +5,7 @@ internal partial class Module1
     /// Stamped by StartUpFlatCov into the first int (+0) of both nozzle side blocks; nothing else
     /// in the engine sets or reads it, so it stays 0 unless a caller sets it before the start-up.
     /// </summary>
-    internal static int acn;
+    internal static int nozlSideInitWord;
 
     /// <summary>
     /// In the cross-section of a shell of diameter dia, the nozzle axis lies offset from the
