@@ -231,9 +231,9 @@ internal partial class Module1
         {
             // NozD holds two consecutive 2040-byte side blocks. Each block is zeroed before its
             // fields are set, so the zeroing must come first.
-            NozlDat* local = (NozlDat*)((nint)NozD + side * 2040);
-            memset(local, 0, 2040);
-            *(short*)((nint)local + 14) = 1;
+            NozlDat* sideBlock = (NozlDat*)((nint)NozD + side * 2040);
+            memset(sideBlock, 0, 2040);
+            *(short*)((nint)sideBlock + 14) = 1;
             *(int*)((nint)NozD + side * 2040) = nozlSideInitWord;
             ++side;
         } while (side < 2);
@@ -256,13 +256,13 @@ internal partial class Module1
             }
         }
 
-        double* local2 = (double*)((nint)CombData + 56);
-        ushort opt = E2kPressIntExt(1, local2);
-        *(ushort*)((nint)CombData + 6) = opt;
-        // When the option is set, only the magnitude of the pressure is kept.
-        if (opt != 0)
+        double* press = (double*)((nint)CombData + 56);
+        ushort external = E2kPressIntExt(1, press);
+        *(ushort*)((nint)CombData + 6) = external;
+        // When the pressure is external, only its magnitude is kept.
+        if (external != 0)
         {
-            *local2 = fabs(*local2);
+            *press = fabs(*press);
         }
 
         // Runs last, after the pressure and flags are in place.
