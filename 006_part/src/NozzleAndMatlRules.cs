@@ -96,9 +96,9 @@ internal partial class Module1
 
     internal static unsafe void GetShellStressA1(F23DGeometryNoz* nozl, CombinedDat* CombData)
     {
-        double num = DS_ASME1(*(ushort*)((nint)CombData + 2), *(ushort*)((nint)CombData + 410), *(ushort*)((nint)CombData + 420));
-        *(double*)((nint)CombData + 368) = num;
-        *(double*)((nint)CombData + 160) = num;
+        double stress = DS_ASME1(*(ushort*)((nint)CombData + 2), *(ushort*)((nint)CombData + 410), *(ushort*)((nint)CombData + 420));
+        *(double*)((nint)CombData + 368) = stress;
+        *(double*)((nint)CombData + 160) = stress;
         // Plane types 0-3 need only the shell stress above. Types 4-7 also load two values whose
         // source depends on the test case. Any other type is fatal.
         switch (*(ushort*)((nint)nozl + 16))
@@ -162,33 +162,33 @@ internal partial class Module1
         *nDlim = maxLower;
         // Doubles half the value at 7496 plus the margin, giving a diameter. With a value of 100
         // and a margin of 10, the result is (50+10)*2 = 120.
-        double num = (*(double*)((nint)cNozl + 7496) * 0.5 + maxLower) * 2.0;
-        *nDlim = num;
+        double limit = (*(double*)((nint)cNozl + 7496) * 0.5 + maxLower) * 2.0;
+        *nDlim = limit;
         // Each recognised mCase fills fields 24 and 32 of n from different sources. An unknown
         // mCase is fatal, and n stays zeroed apart from the limit.
         if (mCase == 16777216)
         {
-            if (CompareReal(num, 4, *(double*)((nint)nNozl + 7792)) != 0 && CompareReal(*(double*)((nint)NozD + 328), 4, 1.0) != 0)
+            if (CompareReal(limit, 4, *(double*)((nint)nNozl + 7792)) != 0 && CompareReal(*(double*)((nint)NozD + 328), 4, 1.0) != 0)
             {
                 maxLower = *nDlim;
                 // The limit lies below the value at 7792: it is pulled back by that shortfall,
                 // scaled by (1-f)*2*0.5. With limit 120, value 130 and f 0.75:
                 // 120 - (130-120)*0.5*0.5 = 117.5. The next line then floors the result at the
                 // value at 7496.
-                num = maxLower - (*(double*)((nint)nNozl + 7792) - maxLower) * 0.5 * ((1.0 - *(double*)((nint)NozD + 328)) * 2.0);
-                *nDlim = num;
-                num = EngMaxReal(num, *(double*)((nint)cNozl + 7496));
-                *nDlim = num;
+                limit = maxLower - (*(double*)((nint)nNozl + 7792) - maxLower) * 0.5 * ((1.0 - *(double*)((nint)NozD + 328)) * 2.0);
+                *nDlim = limit;
+                limit = EngMaxReal(limit, *(double*)((nint)cNozl + 7496));
+                *nDlim = limit;
             }
 
-            *(double*)((nint)n + 24) = EngMinReal(num, *(double*)((nint)nNozl + 7792));
+            *(double*)((nint)n + 24) = EngMinReal(limit, *(double*)((nint)nNozl + 7792));
             *(double*)((nint)n + 32) = *(double*)((nint)cNozl + 7496);
         }
         else
         {
             // Caps the limit by the value at 40 of NozD before the case-specific fields are set.
-            num = EngMinReal(num, *(double*)((nint)NozD + 40));
-            *nDlim = num;
+            limit = EngMinReal(limit, *(double*)((nint)NozD + 40));
+            *nDlim = limit;
             if (mCase != 8388608)
             {
                 if (mCase != 33554432)
@@ -197,13 +197,13 @@ internal partial class Module1
                 }
                 else
                 {
-                    *(double*)((nint)n + 24) = EngMinReal(num, *(double*)((nint)cNozl + 7936));
+                    *(double*)((nint)n + 24) = EngMinReal(limit, *(double*)((nint)cNozl + 7936));
                     *(double*)((nint)n + 32) = *(double*)((nint)cNozl + 7944);
                 }
             }
             else
             {
-                *(double*)((nint)n + 24) = EngMinReal(num, *(double*)((nint)cNozl + 7792));
+                *(double*)((nint)n + 24) = EngMinReal(limit, *(double*)((nint)cNozl + 7792));
                 *(double*)((nint)n + 32) = *(double*)((nint)NozD + 352) * 2.0 + *(double*)((nint)cNozl + 7496);
             }
         }
