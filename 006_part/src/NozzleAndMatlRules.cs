@@ -168,7 +168,7 @@ internal partial class Module1
         // mCase is fatal, and n stays zeroed apart from the limit.
         if (mCase == 16777216)
         {
-            if (CompareReal(limit, 4, *(double*)((nint)nNozl + 7792)) != 0 && CompareReal(*(double*)((nint)NozD + 328), 4, 1.0) != 0)
+            if (CompareReal(limit, RelOps.LT, *(double*)((nint)nNozl + 7792)) != 0 && CompareReal(*(double*)((nint)NozD + 328), RelOps.LT, 1.0) != 0)
             {
                 maxLower = *nDlim;
                 // The limit lies below the value at 7792: it is pulled back by that shortfall,

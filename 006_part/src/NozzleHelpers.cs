@@ -20,7 +20,7 @@ internal partial class Module1
     {
         double r = dia * 0.5;
         double x = (s == 0) ? offset - h : offset + h;
-        if (CompareReal(fabs(x), 4, r) == 0 || CompareReal(fabs(offset), 4, r) == 0)
+        if (CompareReal(fabs(x), RelOps.LT, r) == 0 || CompareReal(fabs(offset), RelOps.LT, r) == 0)
         {
             fatal_error(966, -1);
         }
@@ -62,7 +62,7 @@ internal partial class Module1
     internal static unsafe ushort E2kPressIntExt(ushort space, double* press)
     {
         *press = E2kGetEngReal(E2kPressGetSpacePtr(space, 0, 0));
-        return CompareReal(*press, 4, 0.0);
+        return CompareReal(*press, RelOps.LT, 0.0);
     }
 
     /// <summary>
