@@ -158,7 +158,7 @@ internal partial class Module1
 
         // The index p*2+s selects one of two side-by-side double arrays, at byte 1272 and at byte
         // 192 (24*8). For p=1, s=0 the index is 2, so the offsets are 1288 and 208.
-        double maxLower = *(double*)((nint)NozD + ((int)(p * 2 + s) * 8) + 1272) - *(double*)((nint)NozD + ((int)(p * 2 + s) + 24) * 8);
+        double maxLower = *(double*)((nint)NozD + (p * 2 + s) * 8 + 1272) - *(double*)((nint)NozD + (p * 2 + s + 24) * 8);
         *nDlim = maxLower;
         // Doubles half the value at 7496 plus the margin, giving a diameter. With a value of 100
         // and a margin of 10, the result is (50+10)*2 = 120.
