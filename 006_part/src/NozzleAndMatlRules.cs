@@ -81,8 +81,7 @@ internal partial class Module1
         }
 
         // Maps 0 to 2 and any other value to 1.
-        sVal = result;
-        return sVal;
+        return result;
     }
 
     internal static unsafe double DS_BoltA1(ushort dCase, ushort mPtr, matl_data* m, double mTemp, double nomDia, uint xtraAction)
