@@ -72,7 +72,7 @@ internal partial class Module1
   {
     // Clears the whole 1520-byte block before the one nonzero default, so every field starts at
     // zero except matlPart.
-    memset((void*)p, 0, 1520);
+    memset(p, 0, 1520);
     p->matlPart = 1;
   }
 
