@@ -192,9 +192,7 @@ internal partial class Module1
 
     if (CompareReal(Y[r], RelOps.NE, Y[r + 1]) != 0)
       {
-      double t;
-      t = Y[r];
-      Rat = (Y[r + 1] - t) / (X[r + 1] - X[r]);
+      Rat = (Y[r + 1] - Y[r]) / (X[r + 1] - X[r]);
       // Linear interpolation of Y at the limit X, then the segment end is moved to that limit.
       Y[r + 1] = Y[r] - X[r] * Rat + *X * Rat;
       }
