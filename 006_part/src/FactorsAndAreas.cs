@@ -247,9 +247,9 @@ internal partial class Module1
     
     if (pIndx < ePg->OutPageMax)
       {
-      ushort t = ePg->OutPage[pIndx];
+      ushort pg = ePg->OutPage[pIndx];
       // Output pages share the InColMax and InColQty tables with input pages.
-      rtnV = ePg->InColMax[t];
+      rtnV = ePg->InColMax[pg];
       }
       
     return rtnV;
