@@ -44,28 +44,28 @@ internal partial class Module1
     internal static unsafe ushort AmSteel(matl_data* m)
     {
         ushort ix = *(ushort*)((nint)m + 56);
-        bool flag;
+        bool isSteel;
         if (ix < 1 || ix > 7)
         {
             switch (ix)
             {
                 case 9:
                 case 11:
-                    flag = true;
+                    isSteel = true;
                     break;
                 default:
                 {
-                    flag = false;
+                    isSteel = false;
                     break;
                 }
             }
         }
         else
         {
-            flag = true;
+            isSteel = true;
         }
 
-        return (ushort)(flag ? 1 : 0);
+        return (ushort)(isSteel ? 1 : 0);
     }
 
     internal static ushort ConvertOdId2Noid(ushort sVal)
