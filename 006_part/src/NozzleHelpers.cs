@@ -5,7 +5,7 @@ internal partial class Module1
     /// Stamped by StartUpFlatCov into the first int (+0) of both nozzle side blocks; nothing else
     /// in the engine sets or reads it, so it stays 0 unless a caller sets it before the start-up.
     /// </summary>
-    internal static int acn;
+    internal static int nozlSideInitWord;
 
     /// <summary>
     /// In the cross-section of a shell of diameter dia, the nozzle axis lies offset from the
@@ -20,7 +20,7 @@ internal partial class Module1
     {
         double r = dia * 0.5;
         double x = (s == 0) ? offset - h : offset + h;
-        if (CompareReal(fabs(x), 4, r) == 0 || CompareReal(fabs(offset), 4, r) == 0)
+        if (CompareReal(fabs(x), RelOps.LT, r) == 0 || CompareReal(fabs(offset), RelOps.LT, r) == 0)
         {
             fatal_error(966, -1);
         }
@@ -62,7 +62,7 @@ internal partial class Module1
     internal static unsafe ushort E2kPressIntExt(ushort space, double* press)
     {
         *press = E2kGetEngReal(E2kPressGetSpacePtr(space, 0, 0));
-        return CompareReal(*press, 4, 0.0);
+        return CompareReal(*press, RelOps.LT, 0.0);
     }
 
     /// <summary>

@@ -44,28 +44,28 @@ internal partial class Module1
     internal static unsafe ushort AmSteel(matl_data* m)
     {
         ushort ix = *(ushort*)((nint)m + 56);
-        bool flag;
+        bool isSteel;
         if (ix < 1 || ix > 7)
         {
             switch (ix)
             {
                 case 9:
                 case 11:
-                    flag = true;
+                    isSteel = true;
                     break;
                 default:
                 {
-                    flag = false;
+                    isSteel = false;
                     break;
                 }
             }
         }
         else
         {
-            flag = true;
+            isSteel = true;
         }
 
-        return (ushort)(flag ? 1 : 0);
+        return (ushort)(isSteel ? 1 : 0);
     }
 
     internal static ushort ConvertOdId2Noid(ushort sVal)
@@ -81,8 +81,7 @@ internal partial class Module1
         }
 
         // Maps 0 to 2 and any other value to 1.
-        sVal = result;
-        return sVal;
+        return result;
     }
 
     internal static unsafe double DS_BoltA1(ushort dCase, ushort mPtr, matl_data* m, double mTemp, double nomDia, uint xtraAction)
@@ -96,9 +95,9 @@ internal partial class Module1
 
     internal static unsafe void GetShellStressA1(F23DGeometryNoz* nozl, CombinedDat* CombData)
     {
-        double num = DS_ASME1(*(ushort*)((nint)CombData + 2), *(ushort*)((nint)CombData + 410), *(ushort*)((nint)CombData + 420));
-        *(double*)((nint)CombData + 368) = num;
-        *(double*)((nint)CombData + 160) = num;
+        double stress = DS_ASME1(*(ushort*)((nint)CombData + 2), *(ushort*)((nint)CombData + 410), *(ushort*)((nint)CombData + 420));
+        *(double*)((nint)CombData + 368) = stress;
+        *(double*)((nint)CombData + 160) = stress;
         // Plane types 0-3 need only the shell stress above. Types 4-7 also load two values whose
         // source depends on the test case. Any other type is fatal.
         switch (*(ushort*)((nint)nozl + 16))
@@ -158,37 +157,37 @@ internal partial class Module1
 
         // The index p*2+s selects one of two side-by-side double arrays, at byte 1272 and at byte
         // 192 (24*8). For p=1, s=0 the index is 2, so the offsets are 1288 and 208.
-        double maxLower = *(double*)((nint)NozD + ((int)(p * 2 + s) * 8) + 1272) - *(double*)((nint)NozD + ((int)(p * 2 + s) + 24) * 8);
+        double maxLower = *(double*)((nint)NozD + (p * 2 + s) * 8 + 1272) - *(double*)((nint)NozD + (p * 2 + s + 24) * 8);
         *nDlim = maxLower;
         // Doubles half the value at 7496 plus the margin, giving a diameter. With a value of 100
         // and a margin of 10, the result is (50+10)*2 = 120.
-        double num = (*(double*)((nint)cNozl + 7496) * 0.5 + maxLower) * 2.0;
-        *nDlim = num;
+        double limit = (*(double*)((nint)cNozl + 7496) * 0.5 + maxLower) * 2.0;
+        *nDlim = limit;
         // Each recognised mCase fills fields 24 and 32 of n from different sources. An unknown
         // mCase is fatal, and n stays zeroed apart from the limit.
         if (mCase == 16777216)
         {
-            if (CompareReal(num, 4, *(double*)((nint)nNozl + 7792)) != 0 && CompareReal(*(double*)((nint)NozD + 328), 4, 1.0) != 0)
+            if (CompareReal(limit, RelOps.LT, *(double*)((nint)nNozl + 7792)) != 0 && CompareReal(*(double*)((nint)NozD + 328), RelOps.LT, 1.0) != 0)
             {
                 maxLower = *nDlim;
                 // The limit lies below the value at 7792: it is pulled back by that shortfall,
                 // scaled by (1-f)*2*0.5. With limit 120, value 130 and f 0.75:
                 // 120 - (130-120)*0.5*0.5 = 117.5. The next line then floors the result at the
                 // value at 7496.
-                num = maxLower - (*(double*)((nint)nNozl + 7792) - maxLower) * 0.5 * ((1.0 - *(double*)((nint)NozD + 328)) * 2.0);
-                *nDlim = num;
-                num = EngMaxReal(num, *(double*)((nint)cNozl + 7496));
-                *nDlim = num;
+                limit = maxLower - (*(double*)((nint)nNozl + 7792) - maxLower) * 0.5 * ((1.0 - *(double*)((nint)NozD + 328)) * 2.0);
+                *nDlim = limit;
+                limit = EngMaxReal(limit, *(double*)((nint)cNozl + 7496));
+                *nDlim = limit;
             }
 
-            *(double*)((nint)n + 24) = EngMinReal(num, *(double*)((nint)nNozl + 7792));
+            *(double*)((nint)n + 24) = EngMinReal(limit, *(double*)((nint)nNozl + 7792));
             *(double*)((nint)n + 32) = *(double*)((nint)cNozl + 7496);
         }
         else
         {
             // Caps the limit by the value at 40 of NozD before the case-specific fields are set.
-            num = EngMinReal(num, *(double*)((nint)NozD + 40));
-            *nDlim = num;
+            limit = EngMinReal(limit, *(double*)((nint)NozD + 40));
+            *nDlim = limit;
             if (mCase != 8388608)
             {
                 if (mCase != 33554432)
@@ -197,13 +196,13 @@ internal partial class Module1
                 }
                 else
                 {
-                    *(double*)((nint)n + 24) = EngMinReal(num, *(double*)((nint)cNozl + 7936));
+                    *(double*)((nint)n + 24) = EngMinReal(limit, *(double*)((nint)cNozl + 7936));
                     *(double*)((nint)n + 32) = *(double*)((nint)cNozl + 7944);
                 }
             }
             else
             {
-                *(double*)((nint)n + 24) = EngMinReal(num, *(double*)((nint)cNozl + 7792));
+                *(double*)((nint)n + 24) = EngMinReal(limit, *(double*)((nint)cNozl + 7792));
                 *(double*)((nint)n + 32) = *(double*)((nint)NozD + 352) * 2.0 + *(double*)((nint)cNozl + 7496);
             }
         }
@@ -227,15 +226,14 @@ internal partial class Module1
     internal static unsafe void StartUpFlatCov(F23DGeometryNoz* NewNozl, NozlDat* NozD, CombinedDat* CombData)
     {
         ushort side = 0;
-        int acnValue = acn;
         do
         {
             // NozD holds two consecutive 2040-byte side blocks. Each block is zeroed before its
             // fields are set, so the zeroing must come first.
-            NozlDat* local = (NozlDat*)((nint)NozD + side * 2040);
-            memset(local, 0, 2040);
-            *(short*)((nint)local + 14) = 1;
-            *(int*)((nint)NozD + side * 2040) = acnValue;
+            NozlDat* sideBlock = (NozlDat*)((nint)NozD + side * 2040);
+            memset(sideBlock, 0, 2040);
+            *(short*)((nint)sideBlock + 14) = 1;
+            *(int*)((nint)NozD + side * 2040) = nozlSideInitWord;
             ++side;
         } while (side < 2);
 
@@ -257,13 +255,13 @@ internal partial class Module1
             }
         }
 
-        double* local2 = (double*)((nint)CombData + 56);
-        ushort opt = E2kPressIntExt(1, local2);
-        *(ushort*)((nint)CombData + 6) = opt;
-        // When the option is set, only the magnitude of the pressure is kept.
-        if (opt != 0)
+        double* press = (double*)((nint)CombData + 56);
+        ushort external = E2kPressIntExt(1, press);
+        *(ushort*)((nint)CombData + 6) = external;
+        // When the pressure is external, only its magnitude is kept.
+        if (external != 0)
         {
-            *local2 = fabs(*local2);
+            *press = fabs(*press);
         }
 
         // Runs last, after the pressure and flags are in place.

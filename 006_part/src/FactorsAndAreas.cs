@@ -72,7 +72,7 @@ internal partial class Module1
   {
     // Clears the whole 1520-byte block before the one nonzero default, so every field starts at
     // zero except matlPart.
-    memset((void*)p, 0, 1520);
+    memset(p, 0, 1520);
     p->matlPart = 1;
   }
 
@@ -192,9 +192,7 @@ internal partial class Module1
 
     if (CompareReal(Y[r], RelOps.NE, Y[r + 1]) != 0)
       {
-      double t;
-      t = Y[r];
-      Rat = (Y[r + 1] - t) / (X[r + 1] - X[r]);
+      Rat = (Y[r + 1] - Y[r]) / (X[r + 1] - X[r]);
       // Linear interpolation of Y at the limit X, then the segment end is moved to that limit.
       Y[r + 1] = Y[r] - X[r] * Rat + *X * Rat;
       }
@@ -249,9 +247,9 @@ internal partial class Module1
     
     if (pIndx < ePg->OutPageMax)
       {
-      ushort t = ePg->OutPage[pIndx];
+      ushort pg = ePg->OutPage[pIndx];
       // Output pages share the InColMax and InColQty tables with input pages.
-      rtnV = ePg->InColMax[t];
+      rtnV = ePg->InColMax[pg];
       }
       
     return rtnV;
