@@ -174,7 +174,7 @@ internal unsafe partial class Module1
                 w.Items[(int)wParam] = string.Join("\t", set);
                 return 1;
         }
-        return eug((CWnd*)self, msg, wParam, lParam);
+        return CWnd_WindowProc((CWnd*)self, msg, wParam, lParam);
     }
 
     /// <summary>
@@ -308,7 +308,7 @@ internal unsafe partial class Module1
                 delete(begin);
                 return cancelled != 0 ? 0 : AfxBeginLabelEdit(h, lParam, it.Text);
         }
-        return eug((CWnd*)self, msg, wParam, lParam);
+        return CWnd_WindowProc((CWnd*)self, msg, wParam, lParam);
     }
 
     /// <summary>The header: its items (Items) and their formats (ItemData).</summary>
@@ -339,7 +339,7 @@ internal unsafe partial class Module1
                 w.Items[(int)wParam] = (hd->mask & 2) != 0 ? AfxText(hd->pszText) ?? "" : w.Items[(int)wParam];
                 return 1;
         }
-        return eug((CWnd*)self, msg, wParam, lParam);
+        return CWnd_WindowProc((CWnd*)self, msg, wParam, lParam);
     }
 
     /// <summary>ImageList_Create: a new image list's handle (nothing is drawn, so no images are kept).</summary>

@@ -224,7 +224,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CWnd::WindowProc: the message map's handler, or else the window's own behaviour.</summary>
-    internal static int eug(CWnd* self, uint message, uint wParam, int lParam)
+    internal static int CWnd_WindowProc(CWnd* self, uint message, uint wParam, int lParam)
     {
         if (message == 273 && AfxRouteCommand(self, wParam & 0xFFFF, (int)(wParam >> 16)))
         {
@@ -259,32 +259,32 @@ internal unsafe partial class Module1
         return AfxDefWindowProc(AfxHandle(self), message, wParam, lParam);
     }
 
-    private static int AfxWndWindowProc(void* self, uint message, uint wParam, int lParam) => eug((CWnd*)self, message, wParam, lParam);
+    private static int AfxWndWindowProc(void* self, uint message, uint wParam, int lParam) => CWnd_WindowProc((CWnd*)self, message, wParam, lParam);
 
     /// <summary>CWnd::Default: the window's own behaviour for the message being handled.</summary>
-    internal static int ett(CWnd* self) => AfxDefWindowProc((HWND__*)afxCurrentMsg.hwnd, afxCurrentMsg.message, afxCurrentMsg.wParam, afxCurrentMsg.lParam);
+    internal static int CWnd_Default(CWnd* self) => AfxDefWindowProc((HWND__*)afxCurrentMsg.hwnd, afxCurrentMsg.message, afxCurrentMsg.wParam, afxCurrentMsg.lParam);
 
     /// <summary>CWnd::OnDestroy.</summary>
-    internal static void eul(CWnd* self) => ett(self);
+    internal static void CWnd_OnDestroy(CWnd* self) => CWnd_Default(self);
 
     /// <summary>CWnd::ShowWindow.</summary>
-    internal static int evl(CWnd* self, int nCmdShow) => ShowWindow(AfxHandle(self), nCmdShow);
+    internal static int CWnd_ShowWindow(CWnd* self, int nCmdShow) => ShowWindow(AfxHandle(self), nCmdShow);
 
     /// <summary>CWnd::DestroyWindow (closes an in-place editor).</summary>
-    internal static void evo(CWnd* self) => DestroyWindow(AfxHandle(self));
+    internal static void CWnd_DestroyWindow(CWnd* self) => DestroyWindow(AfxHandle(self));
 
     /// <summary>CTreeCtrl's destructor: destroys the window if it still has one.</summary>
     internal static void evw(CTreeCtrl* self) => DestroyWindow(AfxHandle((CWnd*)self));
 
     /// <summary>CWnd::ScreenToClient(LPRECT).</summary>
-    internal static void ckk(CWnd* self, tagRECT* lpRect)
+    internal static void CWnd_ScreenToClient(CWnd* self, tagRECT* lpRect)
     {
         ScreenToClient(AfxHandle(self), (tagPOINT*)lpRect);
         ScreenToClient(AfxHandle(self), (tagPOINT*)lpRect + 1);
     }
 
     /// <summary>CWnd::FromHandle: the object attached to the window, or a new wrapper of it.</summary>
-    internal static CWnd* evf(HWND__* hWnd)
+    internal static CWnd* CWnd_FromHandle(HWND__* hWnd)
     {
         AfxWindow w = AfxWindowOf(hWnd);
         if (w == null)
@@ -300,7 +300,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CWnd::SubclassWindow: attaches the window to the object.</summary>
-    internal static int etz(CWnd* self, HWND__* hWnd)
+    internal static int CWnd_SubclassWindow(CWnd* self, HWND__* hWnd)
     {
         AfxWindow w = AfxWindowOf(hWnd);
         if (w == null)
@@ -316,7 +316,7 @@ internal unsafe partial class Module1
     internal static CHeaderCtrl* ety(CListCtrl* self)
     {
         HWND__* list = AfxHandle((CWnd*)self);
-        return AfxWindowOf(list) == null ? null : (CHeaderCtrl*)evf(AfxListHeader(list));
+        return AfxWindowOf(list) == null ? null : (CHeaderCtrl*)CWnd_FromHandle(AfxListHeader(list));
     }
 
     /// <summary>CCmdTarget::BeginWaitCursor / EndWaitCursor: only counted, nothing is drawn.</summary>
@@ -339,7 +339,7 @@ internal unsafe partial class Module1
         {
             throw new NotSupportedException($"dialog control {nIDC} not in the template");
         }
-        etz(rControl, control);
+        CWnd_SubclassWindow(rControl, control);
     }
 
     /// <summary>CWnd::UpdateData: runs the class's DoDataExchange to load (0) or save (1) the controls.</summary>

@@ -86,12 +86,12 @@ unsafe partial class Module1
             int shown = line < *EngModViewLineQty(view) ? 5 : 0;
             EngModViewMakeControl(view, EngModViewText(view, line), "Static", IDC_ENG_TEXT + (uint)line, 8, line, 200);
             EngModViewMakeControl(view, EngModViewUnit(view, line), "Static", IDC_ENG_UNIT + (uint)line, 212, line, 60);
-            evl(EngModViewText(view, line), shown);
-            evl(EngModViewUnit(view, line), shown);
+            CWnd_ShowWindow(EngModViewText(view, line), shown);
+            CWnd_ShowWindow(EngModViewUnit(view, line), shown);
             for (int col = 0; col < 8; col++)
             {
                 EngModViewMakeControl(view, EngModViewCell(view, line, col), "Edit", IDC_ENG_CELL + (uint)(line * 8 + col), 276 + col * 84, line, 80);
-                evl(EngModViewCell(view, line, col), col < *EngModViewColQty(view) ? shown : 0);
+                CWnd_ShowWindow(EngModViewCell(view, line, col), col < *EngModViewColQty(view) ? shown : 0);
             }
         }
         if (*EngModViewLine(view) >= *EngModViewLineQty(view))

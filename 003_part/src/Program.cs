@@ -39,7 +39,7 @@ internal partial class Module1
             ExpandMyTree((myFileAdmin*)((nint)self + 1384), lParam);
         }
 
-        return eug((CWnd*)self, message, wParam, lParam);
+        return CWnd_WindowProc((CWnd*)self, message, wParam, lParam);
     }
     
     internal static unsafe void AdminFilesListClick(CAdminFiles* self, tagNMHDR* pNMHDR, int* pResult)
@@ -152,7 +152,7 @@ internal partial class Module1
     
     internal static unsafe int WndOnNcHitTest(CWnd* self, CPoint point)
     {
-        return ett(self);
+        return CWnd_Default(self);
     }
     
     internal static unsafe int RectPtInRect(CRect* self, tagPOINT point)
@@ -177,12 +177,12 @@ internal partial class Module1
     
     internal static unsafe int WndOnEraseBkgnd(CWnd* self, CDC* pDC)
     {
-        return ett(self);
+        return CWnd_Default(self);
     }
     
     internal static unsafe void WndOnSize(CWnd* self, uint nType, int cx, int cy)
     {
-        ett(self);
+        CWnd_Default(self);
     }
     
     internal static unsafe void WndInvalidateRect(CWnd* self, tagRECT* lpRect, int bErase)
@@ -326,7 +326,7 @@ internal partial class Module1
             headerHandle = (HWND__*)*(int*)((nint)headerWnd + 32);
         }
 
-        etz((CWnd*)((nint)self + 6024), headerHandle);
+        CWnd_SubclassWindow((CWnd*)((nint)self + 6024), headerHandle);
         header = (CDlgUserData*)((nint)self + 6152);
         SetHeaderInit((HeaderData*)header, (CListCtrl*)list, 0, 0, 0);
         SetHeaderOwnerDraw((HeaderData*)header);
@@ -338,7 +338,7 @@ internal partial class Module1
     internal static unsafe void UserDataOnDestroy(CDlgUserData* self)
     {
         ListCtrlImageListDel(*(int*)((nint)self + 168));
-        eul((CWnd*)self);
+        CWnd_OnDestroy((CWnd*)self);
     }
     
     internal static unsafe void EditEnvDoDataExchange(CEditEnvDlg* self, CDataExchange* pDX)
@@ -557,7 +557,7 @@ internal partial class Module1
         CEngModView* line = (CEngModView*)((nint)self + nLineNo * 1024);
         if (IsWindowVisible((HWND__*)*(int*)((nint)line + 14096)) != 0)
         {
-            evo((CWnd*)((nint)line + 14064));
+            CWnd_DestroyWindow((CWnd*)((nint)line + 14064));
             noneOpen = 0;
         }
         else
@@ -565,12 +565,12 @@ internal partial class Module1
             row = (CEngModView*)((nint)self + nLineNo * 128);
             if (IsWindowVisible((HWND__*)*(int*)((nint)row + 11024)) != 0)
             {
-                evo((CWnd*)((nint)row + 10992));
+                CWnd_DestroyWindow((CWnd*)((nint)row + 10992));
                 noneOpen = 0;
             }
             else if (IsWindowVisible((HWND__*)*(int*)((nint)row + 7952)) != 0)
             {
-                evo((CWnd*)((nint)row + 7920));
+                CWnd_DestroyWindow((CWnd*)((nint)row + 7920));
                 noneOpen = 0;
             }
         }
@@ -622,7 +622,7 @@ internal partial class Module1
         {
             CEngModView* rect = (CEngModView*)((nint)self + (column + 13) * 16);
             GetWindowRect((HWND__*)*(int*)((nint)self + column * 128 + 14096), (tagRECT*)rect);
-            ckk((CWnd*)self, (tagRECT*)rect);
+            CWnd_ScreenToClient((CWnd*)self, (tagRECT*)rect);
             column = (ushort)(column + 1U);
         }
         while (column < 8U);
@@ -732,12 +732,12 @@ internal partial class Module1
         }
 
         int command = showState;
-        evl((CWnd*)nWarnPage, command);
+        CWnd_ShowWindow((CWnd*)nWarnPage, command);
     }
     
     internal static unsafe int EngModViewWindowProc(CEngModView* self, uint message, uint wParam, int lParam)
     {
-        return eug((CWnd*)self, message, wParam, lParam);
+        return CWnd_WindowProc((CWnd*)self, message, wParam, lParam);
     }
     
     /// <summary>
@@ -847,7 +847,7 @@ internal partial class Module1
     
     internal static unsafe void WndOnMouseDefault(CWnd* self, uint nFlags, CPoint point)
     {
-        ett(self);
+        CWnd_Default(self);
     }
     
     internal static unsafe int WndReleaseDC(CWnd* self, CDC* pDC)
@@ -857,7 +857,7 @@ internal partial class Module1
     
     internal static unsafe void WndOnButtonDefault(CWnd* self, uint nFlags, CPoint point)
     {
-        ett(self);
+        CWnd_Default(self);
     }
     
     internal static unsafe HICON__* AppLoadCursor(CWinApp* self, uint nIDResource)
@@ -868,7 +868,7 @@ internal partial class Module1
     
     internal static unsafe CWnd* WndSetCapture(CWnd* self)
     {
-        return evf(SetCapture((HWND__*)*(int*)((nint)self + 32)));
+        return CWnd_FromHandle(SetCapture((HWND__*)*(int*)((nint)self + 32)));
     }
     
     /// <summary>
