@@ -274,7 +274,7 @@ internal unsafe partial class Module1
     internal static void CWnd_DestroyWindow(CWnd* self) => DestroyWindow(AfxHandle(self));
 
     /// <summary>CTreeCtrl's destructor: destroys the window if it still has one.</summary>
-    internal static void evw(CTreeCtrl* self) => DestroyWindow(AfxHandle((CWnd*)self));
+    internal static void CTreeCtrl_Destruct(CTreeCtrl* self) => DestroyWindow(AfxHandle((CWnd*)self));
 
     /// <summary>CWnd::ScreenToClient(LPRECT).</summary>
     internal static void CWnd_ScreenToClient(CWnd* self, tagRECT* lpRect)
@@ -313,16 +313,16 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CListCtrl::GetHeaderCtrl: the list's header child (made with the list's first call), as an object.</summary>
-    internal static CHeaderCtrl* ety(CListCtrl* self)
+    internal static CHeaderCtrl* CListCtrl_GetHeaderCtrl(CListCtrl* self)
     {
         HWND__* list = AfxHandle((CWnd*)self);
         return AfxWindowOf(list) == null ? null : (CHeaderCtrl*)CWnd_FromHandle(AfxListHeader(list));
     }
 
     /// <summary>CCmdTarget::BeginWaitCursor / EndWaitCursor: only counted, nothing is drawn.</summary>
-    internal static void etx(CCmdTarget* self) => afxWaitCursor++;
+    internal static void CCmdTarget_BeginWaitCursor(CCmdTarget* self) => afxWaitCursor++;
 
-    internal static void etw(CCmdTarget* self) => afxWaitCursor--;
+    internal static void CCmdTarget_EndWaitCursor(CCmdTarget* self) => afxWaitCursor--;
 
     /// <summary>
     /// DDX_Control: attaches the dialog's control with that id to its member object; a missing control
@@ -379,7 +379,7 @@ internal unsafe partial class Module1
     /// CDialog::Create (modeless): the window and its controls from the template, OnInitDialog (which
     /// exchanges the controls' data), then shown.
     /// </summary>
-    internal static int ckh(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
+    internal static int CDialog_Create(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
     {
         HWND__* h = AfxCreateFromTemplate((CWnd*)self, nIDTemplate, "#32770", AfxHandle(pParentWnd), 0, new tagRECT { right = 400, bottom = 300 });
         AfxClass c = AfxClassOf(self);
@@ -395,7 +395,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CDialog::OnOK: saves the controls' data, then ends the dialog with IDOK.</summary>
-    internal static void etv(CDialog* self)
+    internal static void CDialog_OnOK(CDialog* self)
     {
         if (AfxUpdateData((CWnd*)self, 1) != 0)
         {
@@ -413,15 +413,15 @@ internal unsafe partial class Module1
     private static void AfxFormViewOnInitialUpdate(void* self) => AfxUpdateData((CWnd*)self, 0);
 
     /// <summary>CDocument::OnNewDocument: nothing held yet, so there is nothing to clear.</summary>
-    internal static int ewm(CDocument* self) => 1;
+    internal static int CDocument_OnNewDocument(CDocument* self) => 1;
 
-    private static int AfxDocOnNewDocument(void* self) => ewm((CDocument*)self);
+    private static int AfxDocOnNewDocument(void* self) => CDocument_OnNewDocument((CDocument*)self);
 
     internal static AFX_MSGMAP* AfxWndMessageMap() => afxWndMap != null ? afxWndMap : afxWndMap = AfxMessageMap(null);
 
     /// <summary>CDialog's map: IDOK is OnOK, IDCANCEL OnCancel.</summary>
     internal static AFX_MSGMAP* AfxDialogMessageMap() => afxDialogMap != null ? afxDialogMap : afxDialogMap = AfxMessageMap(&AfxWndMessageMap,
-        AfxOnCommand(1, (delegate*<CDialog*, void>)&etv), AfxOnCommand(2, (delegate*<CDialog*, void>)&AfxDialogOnCancel));
+        AfxOnCommand(1, (delegate*<CDialog*, void>)&CDialog_OnOK), AfxOnCommand(2, (delegate*<CDialog*, void>)&AfxDialogOnCancel));
 
     private static AFX_MSGMAP* AfxWndGetMessageMap(void* self) => AfxWndMessageMap();
 
@@ -440,13 +440,13 @@ internal unsafe partial class Module1
     });
 
     /// <summary>CFormView::GetThisClass.</summary>
-    internal static CRuntimeClass* evz() => afxFormViewClass != null ? afxFormViewClass : afxFormViewClass = AfxDeclareClass(new AfxClass
+    internal static CRuntimeClass* CFormView_GetThisClass() => afxFormViewClass != null ? afxFormViewClass : afxFormViewClass = AfxDeclareClass(new AfxClass
     {
         Name = "CFormView", BaseClass = AfxWndClass(),
     });
 
     /// <summary>CDocument::GetThisClass.</summary>
-    internal static CRuntimeClass* ewp() => afxDocClass != null ? afxDocClass : afxDocClass = AfxDeclareClass(new AfxClass
+    internal static CRuntimeClass* CDocument_GetThisClass() => afxDocClass != null ? afxDocClass : afxDocClass = AfxDeclareClass(new AfxClass
     {
         Name = "CDocument", BaseClass = AfxWndClass(),
     });
@@ -495,7 +495,7 @@ internal unsafe partial class Module1
     /// CWinApp::OnFileNew through the single-document template: the first time the document, the frame
     /// and its view are made; then the document is new (OnNewDocument), the view updated and the frame shown.
     /// </summary>
-    internal static void ewj(CWinApp* self)
+    internal static void CWinApp_OnFileNew(CWinApp* self)
     {
         AfxDocTemplate t = afxDocTemplates[0];
         bool first = t.Document == null;

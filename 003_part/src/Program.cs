@@ -80,14 +80,14 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// etx and etw bracket the change to the stored files. The same pair wraps both edit-end
+    /// BeginWaitCursor and EndWaitCursor bracket the change to the stored files. The same pair wraps both edit-end
     /// handlers, so keep them matched when adding steps.
     /// </summary>
     internal static unsafe void AdminFilesDelete(CAdminFiles* self)
     {
-        etx((CCmdTarget*)self);
+        CCmdTarget_BeginWaitCursor((CCmdTarget*)self);
         fAIndexDelete((myFileAdmin*)((nint)self + 1384));
-        etw((CCmdTarget*)self);
+        CCmdTarget_EndWaitCursor((CCmdTarget*)self);
     }
     
     internal static unsafe void AdminFilesRename(CAdminFiles* self)
@@ -107,9 +107,9 @@ internal partial class Module1
     
     internal static unsafe void AdminFilesListEndEdit(CAdminFiles* self, tagNMHDR* pNMHDR, int* pResult)
     {
-        etx((CCmdTarget*)self);
+        CCmdTarget_BeginWaitCursor((CCmdTarget*)self);
         fAdminListEditEnd((myFileAdmin*)((nint)self + 1384), pNMHDR);
-        etw((CCmdTarget*)self);
+        CCmdTarget_EndWaitCursor((CCmdTarget*)self);
         *(ushort*)((nint)self + 1220) = 0;
         *pResult = 0;
     }
@@ -121,9 +121,9 @@ internal partial class Module1
     
     internal static unsafe void AdminFilesTreeEndEdit(CAdminFiles* self, tagNMHDR* pNMHDR, int* pResult)
     {
-        etx((CCmdTarget*)self);
+        CCmdTarget_BeginWaitCursor((CCmdTarget*)self);
         fAdminTreeEditEnd((myFileAdmin*)((nint)self + 1384), pNMHDR);
-        etw((CCmdTarget*)self);
+        CCmdTarget_EndWaitCursor((CCmdTarget*)self);
         *pResult = 0;
     }
     
@@ -135,7 +135,7 @@ internal partial class Module1
     {
         if (FileAdminOK((myFileAdmin*)((nint)self + 1384)) == 0)
         {
-            etv((CDialog*)self);
+            CDialog_OnOK((CDialog*)self);
         }
 
     }
@@ -147,7 +147,7 @@ internal partial class Module1
     
     internal static unsafe int CreateDialog(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
     {
-        return ckh(self, (ushort)nIDTemplate, pParentWnd);
+        return CDialog_Create(self, (ushort)nIDTemplate, pParentWnd);
     }
     
     internal static unsafe int WndOnNcHitTest(CWnd* self, CPoint point)
@@ -316,7 +316,7 @@ internal partial class Module1
         HWND__* headerHandle;
         CWnd* headerWnd;
         CDlgUserData* list = (CDlgUserData*)((nint)self + 4616);
-        headerWnd = (CWnd*)ety((CListCtrl*)list);
+        headerWnd = (CWnd*)CListCtrl_GetHeaderCtrl((CListCtrl*)list);
         if (headerWnd == null)
         {
             headerHandle = null;
@@ -368,7 +368,7 @@ internal partial class Module1
     {
         if (clickEnvOkBtn((StdEnvData*)((nint)self + 168)) != 0)
         {
-            etv((CDialog*)self);
+            CDialog_OnOK((CDialog*)self);
         }
 
     }
@@ -498,12 +498,12 @@ internal partial class Module1
     
     internal static unsafe CRuntimeClass* GetEngModViewRuntimeClass()
     {
-        return evz();
+        return CFormView_GetThisClass();
     }
     
     internal static unsafe void MyTreeCtrlDestroy(CMyTreeCtrl* self)
     {
-        evw((CTreeCtrl*)self);
+        CTreeCtrl_Destruct((CTreeCtrl*)self);
     }
     
     internal static unsafe AFX_MSGMAP* EngModViewGetMessageMap(CEngModView* self)
@@ -1171,7 +1171,7 @@ internal partial class Module1
     
     internal static unsafe void AppDefaultCommand(CFinglow2000App* self)
     {
-        ewj((CWinApp*)self);
+        CWinApp_OnFileNew((CWinApp*)self);
     }
     
     internal static unsafe void AboutDoDataExchange(CAboutDlg* self, CDataExchange* pDX)
@@ -1276,7 +1276,7 @@ internal partial class Module1
     
     internal static unsafe CRuntimeClass* GetDocRuntimeClass()
     {
-        return ewp();
+        return CDocument_GetThisClass();
     }
     
     internal static unsafe AFX_MSGMAP* DocGetMessageMap(CFinglow2000Doc* self)
@@ -1290,7 +1290,7 @@ internal partial class Module1
     internal static unsafe int DocOnNewDocument(CFinglow2000Doc* self)
     {
         int created;
-        if (ewm((CDocument*)self) != 0)
+        if (CDocument_OnNewDocument((CDocument*)self) != 0)
         {
             created = 1;
         }

@@ -288,7 +288,7 @@ unsafe partial class Module1
         delete(env);
         if (kept != 0)
         {
-            etv((CDialog*)self);
+            CDialog_OnOK((CDialog*)self);
         }
     }
 
