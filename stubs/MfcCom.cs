@@ -44,7 +44,7 @@ internal unsafe partial class Module1
     /// AtlAdvise: connects the sink to the object's connection point for iid and writes the cookie.
     /// E_INVALIDARG for no object, E_NOINTERFACE for an object without connection points.
     /// </summary>
-    internal static int cue(IUnknown* pUnkCP, IUnknown* pUnk, _GUID* iid, uint* pdw)
+    internal static int AtlAdvise(IUnknown* pUnkCP, IUnknown* pUnk, _GUID* iid, uint* pdw)
     {
         if (pUnkCP == null)
         {
@@ -57,15 +57,15 @@ internal unsafe partial class Module1
         return source.Advise(*(Guid*)iid, pUnk, out *pdw);
     }
 
-    // CWnd's Active Accessibility (accHitTest, accLocation, get_accName, get_accChild, get_accChildCount):
-    // reached only through the first commit's FormViewAcc* forwarders, which nothing calls.
-    internal static int euq(CWnd* self, int xLeft, int yTop, tagVARIANT* pvarChild) => 0;
+    // CWnd's Active Accessibility helpers (behind accHitTest, accLocation, get_accName, get_accChild,
+    // get_accChildCount): reached only through the FormViewAcc* forwarders, which nothing calls.
+    internal static int CWnd_GetAccessibilityHitTest(CWnd* self, int xLeft, int yTop, tagVARIANT* pvarChild) => 0;
 
-    internal static int eur(CWnd* self, tagVARIANT varChild, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight) => 0;
+    internal static int CWnd_GetAccessibilityLocation(CWnd* self, tagVARIANT varChild, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight) => 0;
 
-    internal static int eus(CWnd* self, tagVARIANT varChild, char** pszName) => 0;
+    internal static int CWnd_GetAccessibleName(CWnd* self, tagVARIANT varChild, char** pszName) => 0;
 
-    internal static int eut(CWnd* self, tagVARIANT varChild, IDispatch** ppdispChild) => 0;
+    internal static int CWnd_GetAccessibleChild(CWnd* self, tagVARIANT varChild, IDispatch** ppdispChild) => 0;
 
-    internal static int euu(CWnd* self) => 0;
+    internal static int CWnd_GetAccessibleChildCount(CWnd* self) => 0;
 }

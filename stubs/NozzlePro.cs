@@ -88,7 +88,7 @@ internal unsafe partial class Module1
         return server.Run(new ReadOnlySpan<double>(values, count).ToArray());
     }
 
-    /// <summary>AtlUnadvise: the object's connection point for iid drops the cookie, reached as AtlAdvise (cue) reaches it.</summary>
+    /// <summary>AtlUnadvise: the object's connection point for iid drops the cookie, reached as AtlAdvise reaches it.</summary>
     internal static int AtlUnadvise(IUnknown* pUnkCP, _GUID* iid, uint dw)
     {
         if (pUnkCP == null)

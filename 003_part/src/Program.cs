@@ -408,7 +408,7 @@ internal partial class Module1
     
     /// <summary>
     /// The cookie at offset 40 must still hold the unadvised marker 0xFEFEFEFE. Advising a second
-    /// time throws E_FAIL, and nothing is connected. On success, cue writes the real cookie there.
+    /// time throws E_FAIL, and nothing is connected. On success, AtlAdvise writes the real cookie there.
     /// </summary>
     internal static unsafe int DispEventAdvise(ATL._IDispEvent* self, IUnknown* pUnk, _GUID* piid)
     {
@@ -418,7 +418,7 @@ internal partial class Module1
             ThrowComException(-2147467259);
         }
 
-        return cue(pUnk, (IUnknown*)self, piid, (uint*)cookie);
+        return AtlAdvise(pUnk, (IUnknown*)self, piid, (uint*)cookie);
     }
     
     /// <summary>
@@ -809,30 +809,30 @@ internal partial class Module1
     
     internal static unsafe int FormViewAccHitTest(CFormView* self, int xLeft, int yTop, tagVARIANT* pvarChild)
     {
-        return euq((CWnd*)self, xLeft, yTop, pvarChild);
+        return CWnd_GetAccessibilityHitTest((CWnd*)self, xLeft, yTop, pvarChild);
     }
     
     internal static unsafe int FormViewAccLocation(CFormView* self, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, tagVARIANT varChild)
     {
-        return eur((CWnd*)self, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
+        return CWnd_GetAccessibilityLocation((CWnd*)self, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
     }
     
     internal static unsafe int FormViewGetAccName(CFormView* self, tagVARIANT varChild, char** pszName)
     {
-        return eus((CWnd*)self, varChild, pszName);
+        return CWnd_GetAccessibleName((CWnd*)self, varChild, pszName);
     }
     
     internal static unsafe int FormViewGetAccChild(CFormView* self, tagVARIANT varChild, IDispatch** ppdispChild)
     {
-        return eut((CWnd*)self, varChild, ppdispChild);
+        return CWnd_GetAccessibleChild((CWnd*)self, varChild, ppdispChild);
     }
     
     /// <summary>
-    /// Always returns S_OK. The count is whatever euu reports.
+    /// Always returns S_OK. The count is whatever CWnd_GetAccessibleChildCount reports.
     /// </summary>
     internal static unsafe int FormViewGetAccChildCount(CFormView* self, int* pcountChildren)
     {
-        *pcountChildren = euu((CWnd*)self);
+        *pcountChildren = CWnd_GetAccessibleChildCount((CWnd*)self);
         return 0;
     }
     
