@@ -56,16 +56,16 @@ namespace ATL
     /// <summary>+40: m_dwEventCookie, 0xFEFEFEFE while not advised.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 44)] internal struct _IDispEvent { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct _ATL_FUNC_INFO { }
-    /// <summary>The event sink of the engineering view (IDispEventSimpleImpl).</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 44)] internal struct eq { }
-    /// <summary>CComPtr&lt;IConnectionPointContainer&gt;, two more CComPtr, CComPtr&lt;IConnectionPoint&gt;: the pointer at +0.</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct hp { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct hq { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct hs { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ht { }
-    /// <summary>What CComPtr's operator-&gt; returns for the container and the connection point.</summary>
-    internal struct hu { }
-    internal struct hv { }
+    /// <summary>The event sink of the engineering view.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 44)] internal struct IDispEventSimpleImpl { }
+    /// <summary>CComPtrBase&lt;T&gt; (operator&amp;, operator-&gt;) and CComPtr&lt;T&gt; of the container and the connection point: the pointer at +0.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CComPtrBase_IConnectionPointContainer { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CComPtr_IConnectionPointContainer { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CComPtrBase_IConnectionPoint { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CComPtr_IConnectionPoint { }
+    /// <summary>What CComPtrBase's operator-&gt; returns for the container and the connection point.</summary>
+    internal struct _NoAddRefReleaseOnCComPtr_IConnectionPointContainer { }
+    internal struct _NoAddRefReleaseOnCComPtr_IConnectionPoint { }
 }
 
 namespace FEMANAGERLib
@@ -74,8 +74,8 @@ namespace FEMANAGERLib
     internal struct INozzlePRO { }
 }
 
-/// <summary>INozzlePROPtr (_com_ptr_t): the interface pointer at +0.</summary>
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct eo { }
+/// <summary>The smart pointer to Nozzle PRO (_com_ptr_t): the interface pointer at +0.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct INozzlePROPtr { }
 
 /// <summary>A class's run-time information: +0 its index in the stand-in's list of classes.</summary>
 [StructLayout(LayoutKind.Sequential)] internal struct CRuntimeClass { internal int m_index; }

@@ -52,7 +52,7 @@ namespace FEMANAGERLib
 internal unsafe struct AtlSinkEntry
 {
     internal int DispId;
-    internal delegate*<ATL.eq*, int, void> Handler;
+    internal delegate*<ATL.IDispEventSimpleImpl*, int, void> Handler;
 }
 
 internal unsafe partial class Module1
@@ -111,7 +111,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The sink map of an ATL event sink (BEGIN_SINK_MAP … SINK_ENTRY_INFO), with its one entry.</summary>
-    internal static void AtlSetSinkEntry(ATL.eq* sink, int dispId, delegate*<ATL.eq*, int, void> handler)
+    internal static void AtlSetSinkEntry(ATL.IDispEventSimpleImpl* sink, int dispId, delegate*<ATL.IDispEventSimpleImpl*, int, void> handler)
     {
         atlSinkMaps[(int)sink] = new AtlSinkEntry { DispId = dispId, Handler = handler };
     }
@@ -123,7 +123,7 @@ internal unsafe partial class Module1
         {
             return -2147352573;
         }
-        e.Handler((ATL.eq*)sink, arg);
+        e.Handler((ATL.IDispEventSimpleImpl*)sink, arg);
         return 0;
     }
 }

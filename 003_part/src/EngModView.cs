@@ -275,11 +275,11 @@ unsafe partial class Module1
     {
         *(int*)((nint)np + 44) = -16843010;
         *(int*)((nint)np + 48) = (int)view;
-        AtlSetSinkEntry((ATL.eq*)((nint)np + 4), 1, &EngModViewNozProEvent);
+        AtlSetSinkEntry((ATL.IDispEventSimpleImpl*)((nint)np + 4), 1, &EngModViewNozProEvent);
     }
 
     /// <summary>Nozzle PRO's finished event: the view is told (WM_NOZPRO_FINISHED, the result in wParam).</summary>
-    internal static void EngModViewNozProEvent(ATL.eq* sink, int result)
+    internal static void EngModViewNozProEvent(ATL.IDispEventSimpleImpl* sink, int result)
     {
         CEngModView* view = (CEngModView*)*(int*)((nint)sink + 44);
         PostMessageA(AfxHandle((CWnd*)view), WM_NOZPRO_FINISHED, (uint)result, 0);
@@ -292,7 +292,7 @@ unsafe partial class Module1
     /// </summary>
     internal static void StartNozPro(MyNozPro* np)
     {
-        eo* ptr = (eo*)np;
+        INozzlePROPtr* ptr = (INozzlePROPtr*)np;
         Guid clsid = FEMANAGERLib.NozzlePro.Clsid, iid = FEMANAGERLib.NozzlePro.Iid, events = FEMANAGERLib.NozzlePro.EventsIid;
         if (!NozzlePtrNotEqualsNull(ptr, 0))
         {
@@ -313,7 +313,7 @@ unsafe partial class Module1
     internal static void FinishNozPro(MyNozPro* np, uint wParam)
     {
         Guid events = FEMANAGERLib.NozzlePro.EventsIid;
-        CheckHResult(DispEventUnadvise((ATL._IDispEvent*)((nint)np + 4), (IUnknown*)NozzlePtrGet((eo*)np), (_GUID*)&events));
+        CheckHResult(DispEventUnadvise((ATL._IDispEvent*)((nint)np + 4), (IUnknown*)NozzlePtrGet((INozzlePROPtr*)np), (_GUID*)&events));
         *(uint*)((nint)np + 52) = wParam;
     }
 }

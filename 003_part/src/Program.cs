@@ -456,7 +456,7 @@ internal partial class Module1
         return self;
     }
     
-    internal static unsafe eo* InitNozzlePtr(eo* self)
+    internal static unsafe INozzlePROPtr* InitNozzlePtr(INozzlePROPtr* self)
     {
         *(int*)self = 0;
         return self;
@@ -744,22 +744,22 @@ internal partial class Module1
     /// All four IDispatch entry points of this event sink return E_NOTIMPL. Callers get no type
     /// information or name lookup from it.
     /// </summary>
-    internal static unsafe int EventGetFuncInfoFromId(ATL.eq* self, _GUID* iid, int dispid, uint lcid, ATL._ATL_FUNC_INFO* info)
+    internal static unsafe int EventGetFuncInfoFromId(ATL.IDispEventSimpleImpl* self, _GUID* iid, int dispid, uint lcid, ATL._ATL_FUNC_INFO* info)
     {
         return -2147467263;
     }
     
-    internal static unsafe int EventGetIDsOfNames(ATL.eq* self, _GUID* riid, char** names, uint cNames, uint lcid, int* dispIds)
+    internal static unsafe int EventGetIDsOfNames(ATL.IDispEventSimpleImpl* self, _GUID* riid, char** names, uint cNames, uint lcid, int* dispIds)
     {
         return -2147467263;
     }
     
-    internal static unsafe int EventGetTypeInfo(ATL.eq* self, uint index, uint lcid, ITypeInfo** typeInfo)
+    internal static unsafe int EventGetTypeInfo(ATL.IDispEventSimpleImpl* self, uint index, uint lcid, ITypeInfo** typeInfo)
     {
         return -2147467263;
     }
     
-    internal static unsafe int EventGetTypeInfoCount(ATL.eq* self, uint* count)
+    internal static unsafe int EventGetTypeInfoCount(ATL.IDispEventSimpleImpl* self, uint* count)
     {
         return -2147467263;
     }
@@ -768,12 +768,12 @@ internal partial class Module1
     /// AddRef and Release always return 1 and count nothing. The sink's lifetime is never governed
     /// by its connections, so it must outlive any advise.
     /// </summary>
-    internal static unsafe uint EventAddRef(ATL.eq* self)
+    internal static unsafe uint EventAddRef(ATL.IDispEventSimpleImpl* self)
     {
         return 1U;
     }
     
-    internal static unsafe uint EventRelease(ATL.eq* self)
+    internal static unsafe uint EventRelease(ATL.IDispEventSimpleImpl* self)
     {
         return 1U;
     }
@@ -783,7 +783,7 @@ internal partial class Module1
     /// the pointer is looked at. Returns true when the stored interface pointer is non-zero.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool NozzlePtrNotEqualsNull(eo* self, int @null)
+    internal static unsafe bool NozzlePtrNotEqualsNull(INozzlePROPtr* self, int @null)
     {
         if (@null != 0)
         {
@@ -802,7 +802,7 @@ internal partial class Module1
         return (byte)notNull != 0;
     }
     
-    internal static unsafe FEMANAGERLib.INozzlePRO* NozzlePtrGet(eo* self)
+    internal static unsafe FEMANAGERLib.INozzlePRO* NozzlePtrGet(INozzlePROPtr* self)
     {
         return (FEMANAGERLib.INozzlePRO*)*(int*)self;
     }
@@ -1068,48 +1068,48 @@ internal partial class Module1
         return self;
     }
     
-    internal static unsafe ATL.hp* InitComPtr(ATL.hp* self)
+    internal static unsafe ATL.CComPtrBase_IConnectionPointContainer* InitComPtr(ATL.CComPtrBase_IConnectionPointContainer* self)
     {
         *(int*)self = 0;
         return self;
     }
     
-    internal static unsafe ATL.hq* InitComPtr(ATL.hq* self)
+    internal static unsafe ATL.CComPtr_IConnectionPointContainer* InitComPtr(ATL.CComPtr_IConnectionPointContainer* self)
     {
         *(int*)self = 0;
         return self;
     }
     
-    internal static unsafe ATL.hs* InitComPtr(ATL.hs* self)
+    internal static unsafe ATL.CComPtrBase_IConnectionPoint* InitComPtr(ATL.CComPtrBase_IConnectionPoint* self)
     {
         *(int*)self = 0;
         return self;
     }
     
-    internal static unsafe ATL.ht* InitComPtr(ATL.ht* self)
+    internal static unsafe ATL.CComPtr_IConnectionPoint* InitComPtr(ATL.CComPtr_IConnectionPoint* self)
     {
         *(int*)self = 0;
         return self;
     }
     
-    internal static unsafe IConnectionPointContainer** ContainerPtrAddress(ATL.hp* self)
+    internal static unsafe IConnectionPointContainer** ContainerPtrAddress(ATL.CComPtrBase_IConnectionPointContainer* self)
     {
         return (IConnectionPointContainer**)self;
     }
     
-    internal static unsafe ATL.hu* ContainerPtrGet(ATL.hp* self)
+    internal static unsafe ATL._NoAddRefReleaseOnCComPtr_IConnectionPointContainer* ContainerPtrGet(ATL.CComPtrBase_IConnectionPointContainer* self)
     {
-        return (ATL.hu*)*(int*)self;
+        return (ATL._NoAddRefReleaseOnCComPtr_IConnectionPointContainer*)*(int*)self;
     }
     
-    internal static unsafe IConnectionPoint** ConnectionPointPtrAddress(ATL.hs* self)
+    internal static unsafe IConnectionPoint** ConnectionPointPtrAddress(ATL.CComPtrBase_IConnectionPoint* self)
     {
         return (IConnectionPoint**)self;
     }
     
-    internal static unsafe ATL.hv* ConnectionPointPtrGet(ATL.hs* self)
+    internal static unsafe ATL._NoAddRefReleaseOnCComPtr_IConnectionPoint* ConnectionPointPtrGet(ATL.CComPtrBase_IConnectionPoint* self)
     {
-        return (ATL.hv*)*(int*)self;
+        return (ATL._NoAddRefReleaseOnCComPtr_IConnectionPoint*)*(int*)self;
     }
     
     internal static unsafe void ComBstrFree(ATL.CComBSTR* self)

@@ -19,7 +19,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 144)] internal struct CMyTreeCtrl { }
 /// <summary>The engineering view (a form view): counters +336…+346, format +748, the grid's controls +1776…+38640, MyNozPro +39992.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 50928)] internal struct CEngModView { }
-/// <summary>The Nozzle PRO run of the view: +0 the INozzlePROPtr, +4 the event sink (ATL.eq, cookie at +44), +48 the view, +52 the last run's result.</summary>
+/// <summary>The Nozzle PRO run of the view: +0 the INozzlePROPtr, +4 the event sink (ATL.IDispEventSimpleImpl, cookie at +44), +48 the view, +52 the last run's result.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 56)] internal struct MyNozPro { }
 /// <summary>The warnings page (a modeless dialog; m_hWnd at +32).</summary>
 [StructLayout(LayoutKind.Sequential, Size = 168)] internal struct CWarnPage { }

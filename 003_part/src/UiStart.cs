@@ -47,7 +47,7 @@ unsafe partial class Module1
     internal static CEngModView* cnz(CEngModView* self)
     {
         AfxSetClass(self, EngModViewGetThisClass());
-        InitNozzlePtr((eo*)InitNozPro((MyNozPro*)((nint)self + 39992)));
+        InitNozzlePtr((INozzlePROPtr*)InitNozPro((MyNozPro*)((nint)self + 39992)));
         NozProInit((MyNozPro*)((nint)self + 39992), self);
         return self;
     }
