@@ -25,7 +25,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* AdminFilesGetMessageMap(CAdminFiles* self)
     {
-        return cjm();
+        return AdminFilesGetThisMessageMap();
     }
     
     /// <summary>
@@ -302,7 +302,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* UserDataGetMessageMap(CDlgUserData* self)
     {
-        return cln();
+        return UserDataGetThisMessageMap();
     }
     
     /// <summary>
@@ -357,7 +357,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* EditEnvGetMessageMap(CEditEnvDlg* self)
     {
-        return cmg();
+        return EditEnvGetThisMessageMap();
     }
     
     /// <summary>
@@ -383,7 +383,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* EditPropsGetMessageMap(CEditProps* self)
     {
-        return cmq();
+        return EditPropsGetThisMessageMap();
     }
     
     internal static unsafe int ComboGetCurSel(CComboBox* self)
@@ -508,7 +508,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* EngModViewGetMessageMap(CEngModView* self)
     {
-        return cof();
+        return EngModViewGetThisMessageMap();
     }
     
     /// <summary>
@@ -1166,7 +1166,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* AppGetMessageMap(CFinglow2000App* self)
     {
-        return cuj();
+        return AppGetThisMessageMap();
     }
     
     internal static unsafe void AppDefaultCommand(CFinglow2000App* self)
@@ -1184,7 +1184,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* AboutGetMessageMap(CAboutDlg* self)
     {
-        return cuz();
+        return AboutGetThisMessageMap();
     }
     
     internal static unsafe uint AppGetTimeout(CWinApp* self)
@@ -1281,7 +1281,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* DocGetMessageMap(CFinglow2000Doc* self)
     {
-        return cvr();
+        return DocGetThisMessageMap();
     }
     
     /// <summary>

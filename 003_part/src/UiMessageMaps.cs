@@ -96,7 +96,7 @@ unsafe partial class Module1
     /// CAdminFiles: the tree (1651) and the list (1652) notify clicks, selection and label edits; the
     /// buttons delete (1679), rename (1671) and help (1268); OK and the action button (1752) accept.
     /// </summary>
-    internal static AFX_MSGMAP* cjm() => adminFilesMap != null ? adminFilesMap : adminFilesMap = AfxMessageMap(&AfxDialogMessageMap,
+    internal static AFX_MSGMAP* AdminFilesGetThisMessageMap() => adminFilesMap != null ? adminFilesMap : adminFilesMap = AfxMessageMap(&AfxDialogMessageMap,
         AfxOnNotify(-2, 1652, (delegate*<CAdminFiles*, tagNMHDR*, int*, void>)&AdminFilesListClick),
         AfxOnNotify(-3, 1652, (delegate*<CAdminFiles*, tagNMHDR*, int*, void>)&AdminFilesListDoubleClick),
         AfxOnNotify(-402, 1651, (delegate*<CAdminFiles*, tagNMHDR*, int*, void>)&AdminFilesTreeSelChanged),
@@ -112,21 +112,21 @@ unsafe partial class Module1
         AfxOnCommand(1268, (delegate*<CAdminFiles*, void>)&AdminFilesHelp));
 
     /// <summary>CDlgUserData: its image list goes with the window (WM_DESTROY).</summary>
-    internal static AFX_MSGMAP* cln() => userDataMap != null ? userDataMap : userDataMap = AfxMessageMap(&AfxDialogMessageMap,
+    internal static AFX_MSGMAP* UserDataGetThisMessageMap() => userDataMap != null ? userDataMap : userDataMap = AfxMessageMap(&AfxDialogMessageMap,
         AfxOnWindowMessage(2, (delegate*<CDlgUserData*, void>)&UserDataOnDestroy));
 
     /// <summary>CEditEnvDlg: OK applies the settings.</summary>
-    internal static AFX_MSGMAP* cmg() => editEnvMap != null ? editEnvMap : editEnvMap = AfxMessageMap(&AfxDialogMessageMap,
+    internal static AFX_MSGMAP* EditEnvGetThisMessageMap() => editEnvMap != null ? editEnvMap : editEnvMap = AfxMessageMap(&AfxDialogMessageMap,
         AfxOnCommand(1, (delegate*<CEditEnvDlg*, void>)&EditEnvOk));
 
     /// <summary>CEditProps: OK keeps the title and the folder.</summary>
-    internal static AFX_MSGMAP* cmq() => editPropsMap != null ? editPropsMap : editPropsMap = AfxMessageMap(&AfxDialogMessageMap,
+    internal static AFX_MSGMAP* EditPropsGetThisMessageMap() => editPropsMap != null ? editPropsMap : editPropsMap = AfxMessageMap(&AfxDialogMessageMap,
         AfxOnCommand(1, (delegate*<CEditProps*, void>)&EditPropsOk));
 
-    internal static AFX_MSGMAP* cuz() => aboutMap != null ? aboutMap : aboutMap = AfxMessageMap(&AfxDialogMessageMap);
+    internal static AFX_MSGMAP* AboutGetThisMessageMap() => aboutMap != null ? aboutMap : aboutMap = AfxMessageMap(&AfxDialogMessageMap);
 
     /// <summary>CEngModView: the Nozzle PRO messages, the output format, the view's commands and its menu commands.</summary>
-    internal static AFX_MSGMAP* cof() => engModViewMap != null ? engModViewMap : engModViewMap = AfxMessageMap(&AfxWndMessageMap,
+    internal static AFX_MSGMAP* EngModViewGetThisMessageMap() => engModViewMap != null ? engModViewMap : engModViewMap = AfxMessageMap(&AfxWndMessageMap,
         AfxOnMessage(WM_NOZPRO_FINISHED, (delegate*<CEngModView*, uint, int, int>)&EngModViewNozProFinished),
         AfxOnMessage(WM_NOZPRO_START, (delegate*<CEngModView*, uint, int, int>)&EngModViewNozProStart),
         AfxOnCommandRange(ID_ENG_FIRST, ID_ENG_LAST, (delegate*<CEngModView*, uint, void>)&EngModViewHandleCommand),
@@ -138,8 +138,8 @@ unsafe partial class Module1
         AfxOnCommand(ID_VIEW_WARNINGS, (delegate*<CEngModView*, void>)&EngModViewToggleWarnings));
 
     /// <summary>CFinglow2000App: File New.</summary>
-    internal static AFX_MSGMAP* cuj() => appMap != null ? appMap : appMap = AfxMessageMap(&AfxWndMessageMap,
+    internal static AFX_MSGMAP* AppGetThisMessageMap() => appMap != null ? appMap : appMap = AfxMessageMap(&AfxWndMessageMap,
         AfxOnCommand(ID_FILE_NEW, (delegate*<CFinglow2000App*, void>)&AppDefaultCommand));
 
-    internal static AFX_MSGMAP* cvr() => docMap != null ? docMap : docMap = AfxMessageMap(&AfxWndMessageMap);
+    internal static AFX_MSGMAP* DocGetThisMessageMap() => docMap != null ? docMap : docMap = AfxMessageMap(&AfxWndMessageMap);
 }
