@@ -476,7 +476,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                view = cnz(memory);
+                view = EngModViewConstruct(memory);
                 constructed = true;
             }
             else
@@ -1254,7 +1254,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                document = cvs(memory);
+                document = DocConstruct(memory);
                 constructed = true;
             }
             else

@@ -37,14 +37,14 @@ unsafe partial class Module1
     }
 
     /// <summary>The document's constructor.</summary>
-    internal static CFinglow2000Doc* cvs(CFinglow2000Doc* self)
+    internal static CFinglow2000Doc* DocConstruct(CFinglow2000Doc* self)
     {
         AfxSetClass(self, DocGetThisClass());
         return self;
     }
 
     /// <summary>The view's constructor: a form view whose Nozzle PRO run starts empty.</summary>
-    internal static CEngModView* cnz(CEngModView* self)
+    internal static CEngModView* EngModViewConstruct(CEngModView* self)
     {
         AfxSetClass(self, EngModViewGetThisClass());
         InitNozzlePtr((INozzlePROPtr*)InitNozPro((MyNozPro*)((nint)self + 39992)));
