@@ -18,7 +18,7 @@ namespace Finglow.Tests
             Module1.engUnits = 0;
             Module1.EngSetModule(module);
             Module1.SetDefaults();
-            Module1.cpm(View);
+            Module1.EngModViewReload(View);
             *(ushort*)((nint)View + 340) = 0;
             return View;
         }

@@ -65,7 +65,7 @@ unsafe partial class Module1
     /// lines; the shown lines (+346) and columns (+344) are counted down, then up, to the page's lines
     /// and the engine's columns in use. Shown lines and cells are visible, the others hidden.
     /// </summary>
-    internal static void cpn(CEngModView* view)
+    internal static void EngModViewLayOut(CEngModView* view)
     {
         if (engPages == null)
         {
@@ -105,7 +105,7 @@ unsafe partial class Module1
     /// Fills the shown lines from the engine: the line's text, its unit in the current units, and its
     /// value in each column (blank while unset); with redisplay the cells are redrawn.
     /// </summary>
-    internal static void cpb(CEngModView* view, int redisplay)
+    internal static void EngModViewShowValues(CEngModView* view, int redisplay)
     {
         for (ushort line = 0; line < *EngModViewLineQty(view); line++)
         {
@@ -129,7 +129,7 @@ unsafe partial class Module1
     /// that holds no number it stops, makes that line the current one, reports it (StatusFylNFG) and
     /// returns 0 (a unit conversion is then refused); a store that succeeds clears the report.
     /// </summary>
-    internal static int cps(CEngModView* view)
+    internal static int EngModViewStoreValues(CEngModView* view)
     {
         for (ushort line = 0; line < *EngModViewLineQty(view); line++)
         {
@@ -161,7 +161,7 @@ unsafe partial class Module1
     /// current line (+340); a column is added or dropped on the engine's page; a module of the table
     /// becomes the current one.
     /// </summary>
-    internal static void cpj(CEngModView* view, uint id)
+    internal static void EngModViewOnCommand(CEngModView* view, uint id)
     {
         if (UiOpenDialog(view, id) != 0)
         {
@@ -169,7 +169,7 @@ unsafe partial class Module1
         }
         ushort line = *EngModViewLine(view);
         ushort colQty = EngPageGetInpColQty(0, engPages);
-        if (cps(view) == 0)
+        if (EngModViewStoreValues(view) == 0)
         {
             return;
         }
@@ -201,42 +201,42 @@ unsafe partial class Module1
         }
         if (id >= ID_ENG_MODULE && id < ID_ENG_MODULE + 16 && EngSetModule((ushort)(id - ID_ENG_MODULE)) != 0)
         {
-            cpm(view);
+            EngModViewReload(view);
         }
     }
 
     /// <summary>Reloads the view from the engine: the lines' open editors are closed, the grid laid out and filled.</summary>
-    internal static void cpm(CEngModView* view)
+    internal static void EngModViewReload(CEngModView* view)
     {
         for (ushort line = 0; line < *EngModViewLineQty(view); line++)
         {
             EngModViewCloseOpenEditor(view, line);
         }
-        cpn(view);
-        cpb(view, 1);
+        EngModViewLayOut(view);
+        EngModViewShowValues(view, 1);
     }
 
     /// <summary>The view's action: with its cells stored, the module's run goes to Nozzle PRO.</summary>
-    internal static void cpw(CEngModView* view)
+    internal static void EngModViewStartRun(CEngModView* view)
     {
-        if (cps(view) != 0)
+        if (EngModViewStoreValues(view) != 0)
         {
             PostMessageA(AfxHandle((CWnd*)view), WM_NOZPRO_START, 0, 0);
         }
     }
 
     /// <summary>After a Nozzle PRO run the warnings page and the values are shown again.</summary>
-    internal static void cql(CEngModView* view, int finished)
+    internal static void EngModViewRunFinished(CEngModView* view, int finished)
     {
-        erk(nWarnPage, 0, 1);
-        cpb(view, finished);
+        WarnPageShowWarnings(nWarnPage, 0, 1);
+        EngModViewShowValues(view, finished);
     }
 
     /// <summary>
     /// Lists the warnings of a condition slot (0: the current ones) on the warnings page, one static
     /// line each ("Warning n"), in place of those it listed; with redraw the page is redrawn.
     /// </summary>
-    internal static void erk(CWarnPage* page, int slot, int redraw)
+    internal static void WarnPageShowWarnings(CWarnPage* page, int slot, int redraw)
     {
         HWND__* hPage = AfxHandle((CWnd*)page);
         for (HWND__* old; (old = GetDlgItem(hPage, IDC_WARN_LINE)) != null;)

@@ -512,13 +512,13 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Completes the nozzle run with wParam, then calls cql with 1. Returning 0 is the message
+    /// Completes the nozzle run with wParam, then calls EngModViewRunFinished with 1. Returning 0 is the message
     /// result.
     /// </summary>
     internal static unsafe int EngModViewNozProFinished(CEngModView* self, uint wParam, int lParam)
     {
         FinishNozPro((MyNozPro*)((nint)self + 39992), wParam);
-        cql(self, 1);
+        EngModViewRunFinished(self, 1);
         return 0;
     }
     
@@ -530,7 +530,7 @@ internal partial class Module1
     
     internal static unsafe void EngModViewHandleCommand(CEngModView* self, uint wParam)
     {
-        cpj(self, wParam);
+        EngModViewOnCommand(self, wParam);
     }
     
     /// <summary>
@@ -682,37 +682,37 @@ internal partial class Module1
     
     internal static unsafe void EngModViewRefresh(CEngModView* self)
     {
-        cpn(self);
-        cpb(self, 1);
+        EngModViewLayOut(self);
+        EngModViewShowValues(self, 1);
     }
     
     /// <summary>
-    /// cpb runs only when cps succeeds and ConvertEngReals reports a change. The &amp;&amp; order
-    /// means ConvertEngReals is never reached when cps returns 0.
+    /// EngModViewShowValues runs only when EngModViewStoreValues succeeds and ConvertEngReals reports a change. The &amp;&amp; order
+    /// means ConvertEngReals is never reached when EngModViewStoreValues returns 0.
     /// </summary>
     internal static unsafe void EngModViewConvertReals(CEngModView* self)
     {
-        if (cps(self) != 0 && ConvertEngReals() != 0)
+        if (EngModViewStoreValues(self) != 0 && ConvertEngReals() != 0)
         {
             SetStatusAndMenuF2D(15u, 0);
-            cpb(self, 1);
+            EngModViewShowValues(self, 1);
         }
 
     }
     
     /// <summary>
-    /// SetDefaults runs first, so the warning page update and cpm both see the new defaults.
+    /// SetDefaults runs first, so the warning page update and EngModViewReload both see the new defaults.
     /// </summary>
     internal static unsafe void EngModViewSetDefaults(CEngModView* self)
     {
         SetDefaults();
-        erk(nWarnPage, 0, 1);
-        cpm(self);
+        WarnPageShowWarnings(nWarnPage, 0, 1);
+        EngModViewReload(self);
     }
     
     internal static unsafe void EngModViewInvokeAction(CEngModView* self)
     {
-        cpw(self);
+        EngModViewStartRun(self);
     }
     
     /// <summary>

@@ -12,7 +12,7 @@ unsafe partial class Module1
     internal const uint ID_ENG_CONVERT = 32773;
     internal const uint ID_VIEW_REFRESH = 32774;
     internal const uint ID_ENG_ACTION = 32775;
-    /// <summary>The view's own command range, handled by cpj.</summary>
+    /// <summary>The view's own command range, handled by EngModViewOnCommand.</summary>
     internal const uint ID_ENG_FIRST = 32800;
     internal const uint ID_ENG_LAST = 32899;
     /// <summary>WM_USER + 100…102: a Nozzle PRO run starts or has finished; the output format (wParam) is set.</summary>
