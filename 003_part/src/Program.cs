@@ -496,7 +496,7 @@ internal partial class Module1
         return (CObject*)view;
     }
     
-    internal static unsafe CRuntimeClass* GetEngModViewRuntimeClass()
+    internal static unsafe CRuntimeClass* EngModViewGetBaseClass()
     {
         return CFormView_GetThisClass();
     }
@@ -1169,7 +1169,7 @@ internal partial class Module1
         return AppGetThisMessageMap();
     }
     
-    internal static unsafe void AppDefaultCommand(CFinglow2000App* self)
+    internal static unsafe void AppOnFileNew(CFinglow2000App* self)
     {
         CWinApp_OnFileNew((CWinApp*)self);
     }
@@ -1274,7 +1274,7 @@ internal partial class Module1
         return (CObject*)document;
     }
     
-    internal static unsafe CRuntimeClass* GetDocRuntimeClass()
+    internal static unsafe CRuntimeClass* DocGetBaseClass()
     {
         return CDocument_GetThisClass();
     }

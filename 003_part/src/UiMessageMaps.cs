@@ -26,7 +26,7 @@ unsafe partial class Module1
 
     internal static CRuntimeClass* EngModViewGetThisClass() => engModViewClass != null ? engModViewClass : engModViewClass = AfxDeclareClass(new AfxClass
     {
-        Name = "CEngModView", BaseClass = GetEngModViewRuntimeClass(), CreateObject = &CreateEngModView,
+        Name = "CEngModView", BaseClass = EngModViewGetBaseClass(), CreateObject = &CreateEngModView,
         GetMessageMap = (delegate*<void*, AFX_MSGMAP*>)(delegate*<CEngModView*, AFX_MSGMAP*>)&EngModViewGetMessageMap,
         WindowProc = (delegate*<void*, uint, uint, int, int>)(delegate*<CEngModView*, uint, uint, int, int>)&EngModViewWindowProc,
         OnInitialUpdate = (delegate*<void*, void>)(delegate*<CEngModView*, void>)&EngModViewOnInitialUpdate,
@@ -34,7 +34,7 @@ unsafe partial class Module1
 
     internal static CRuntimeClass* DocGetThisClass() => docClass != null ? docClass : docClass = AfxDeclareClass(new AfxClass
     {
-        Name = "CFinglow2000Doc", BaseClass = GetDocRuntimeClass(), CreateObject = &CreateDoc,
+        Name = "CFinglow2000Doc", BaseClass = DocGetBaseClass(), CreateObject = &CreateDoc,
         GetMessageMap = (delegate*<void*, AFX_MSGMAP*>)(delegate*<CFinglow2000Doc*, AFX_MSGMAP*>)&DocGetMessageMap,
         OnNewDocument = (delegate*<void*, int>)(delegate*<CFinglow2000Doc*, int>)&DocOnNewDocument,
     });
@@ -139,7 +139,7 @@ unsafe partial class Module1
 
     /// <summary>CFinglow2000App: File New.</summary>
     internal static AFX_MSGMAP* AppGetThisMessageMap() => appMap != null ? appMap : appMap = AfxMessageMap(&AfxWndMessageMap,
-        AfxOnCommand(ID_FILE_NEW, (delegate*<CFinglow2000App*, void>)&AppDefaultCommand));
+        AfxOnCommand(ID_FILE_NEW, (delegate*<CFinglow2000App*, void>)&AppOnFileNew));
 
     internal static AFX_MSGMAP* DocGetThisMessageMap() => docMap != null ? docMap : docMap = AfxMessageMap(&AfxWndMessageMap);
 }
