@@ -211,7 +211,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    // Called only by the first commit's wrappers, which nothing calls.
+    // Called only by the program's MFC wrappers (WndInvalidateRect, RectPtInRect, …), which nothing calls.
     internal static int InvalidateRect(HWND__* hWnd, tagRECT* lpRect, int bErase) => 0;
 
     internal static int PtInRect(tagRECT* lprc, tagPOINT pt) => 0;
