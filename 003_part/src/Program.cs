@@ -46,20 +46,20 @@ internal partial class Module1
     {
         // The file-admin state is embedded at offset 1384 in the dialog. Every handler here
         // forwards to that sub-object rather than to the dialog itself.
-        CAdminFiles* admin = (CAdminFiles*)((nint)self + 1384);
-        ClickList((myFileAdmin*)admin);
-        SetControls((myFileAdmin*)admin);
+        myFileAdmin* admin = (myFileAdmin*)((nint)self + 1384);
+        ClickList(admin);
+        SetControls(admin);
         *pResult = 0;
     }
     
     internal static unsafe void AdminFilesListDoubleClick(CAdminFiles* self, tagNMHDR* pNMHDR, int* pResult)
     {
-        CAdminFiles* admin = (CAdminFiles*)((nint)self + 1384);
-        ClickList((myFileAdmin*)admin);
-        SetControls((myFileAdmin*)admin);
+        myFileAdmin* admin = (myFileAdmin*)((nint)self + 1384);
+        ClickList(admin);
+        SetControls(admin);
         // A double-click repeats the single-click work and then may also confirm the dialog. The
         // && short-circuits, so SetActionBtn is only called when the flag at 1392 is non-zero.
-        if (*(ushort*)((nint)self + 1392) != 0 && SetActionBtn((myFileAdmin*)admin) != 0)
+        if (*(ushort*)((nint)self + 1392) != 0 && SetActionBtn(admin) != 0)
         {
             AdminFilesOk(self);
         }
@@ -312,11 +312,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void UserDataInitHeader(CDlgUserData* self)
     {
-        CDlgUserData* header;
+        HeaderData* header;
         HWND__* headerHandle;
         CWnd* headerWnd;
-        CDlgUserData* list = (CDlgUserData*)((nint)self + 4616);
-        headerWnd = (CWnd*)CListCtrl_GetHeaderCtrl((CListCtrl*)list);
+        CListCtrl* list = (CListCtrl*)((nint)self + 4616);
+        headerWnd = (CWnd*)CListCtrl_GetHeaderCtrl(list);
         if (headerWnd == null)
         {
             headerHandle = null;
@@ -327,9 +327,9 @@ internal partial class Module1
         }
 
         CWnd_SubclassWindow((CWnd*)((nint)self + 6024), headerHandle);
-        header = (CDlgUserData*)((nint)self + 6152);
-        SetHeaderInit((HeaderData*)header, (CListCtrl*)list, 0, 0, 0);
-        SetHeaderOwnerDraw((HeaderData*)header);
+        header = (HeaderData*)((nint)self + 6152);
+        SetHeaderInit(header, list, 0, 0, 0);
+        SetHeaderOwnerDraw(header);
     }
     
     /// <summary>
@@ -489,7 +489,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&DeleteObjectMemory), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&DeleteObjectMemory), memory);
             }
         }
 
@@ -620,9 +620,9 @@ internal partial class Module1
         ushort column = 0;
         do
         {
-            CEngModView* rect = (CEngModView*)((nint)self + (column + 13) * 16);
-            GetWindowRect((HWND__*)*(int*)((nint)self + column * 128 + 14096), (tagRECT*)rect);
-            CWnd_ScreenToClient((CWnd*)self, (tagRECT*)rect);
+            tagRECT* rect = (tagRECT*)((nint)self + (column + 13) * 16);
+            GetWindowRect((HWND__*)*(int*)((nint)self + column * 128 + 14096), rect);
+            CWnd_ScreenToClient((CWnd*)self, rect);
             column = (ushort)(column + 1U);
         }
         while (column < 8U);
@@ -731,8 +731,7 @@ internal partial class Module1
             showState = 0;
         }
 
-        int command = showState;
-        CWnd_ShowWindow((CWnd*)nWarnPage, command);
+        CWnd_ShowWindow((CWnd*)nWarnPage, showState);
     }
     
     internal static unsafe int EngModViewWindowProc(CEngModView* self, uint message, uint wParam, int lParam)
@@ -1044,7 +1043,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
     {
-        return memcmp((void*)rguid1, (void*)rguid2, 16U) == 0 ? 1 : 0;
+        return memcmp(rguid1, rguid2, 16U) == 0 ? 1 : 0;
     }
     
     internal static unsafe int ComVariantClear(ATL.CComVariant* self)
@@ -1063,7 +1062,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ATL.CComVariant* ComVariantInit(ATL.CComVariant* self)
     {
-        memset((void*)self, 0, 16U);
+        memset(self, 0, 16U);
         VariantInit((tagVARIANT*)self);
         return self;
     }
@@ -1194,7 +1193,7 @@ internal partial class Module1
     
     internal static unsafe void* AppGetDefaultPointer(CWinApp* self)
     {
-        return (void*)(nuint)0;
+        return null;
     }
     
     internal static unsafe uint AppGetDefaultFlags(CWinApp* self)
@@ -1267,7 +1266,7 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&DeleteObjectMemory), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&DeleteObjectMemory), memory);
             }
         }
 
