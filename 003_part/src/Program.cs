@@ -1186,51 +1186,51 @@ internal partial class Module1
         return AboutGetThisMessageMap();
     }
     
-    internal static unsafe uint AppGetTimeout(CWinApp* self)
+    internal static unsafe uint AppGetApplicationRecoveryPingInterval(CWinApp* self)
     {
         return 5000U;
     }
     
-    internal static unsafe void* AppGetDefaultPointer(CWinApp* self)
+    internal static unsafe void* AppGetApplicationRecoveryParameter(CWinApp* self)
     {
         return null;
     }
     
-    internal static unsafe uint AppGetDefaultFlags(CWinApp* self)
+    internal static unsafe uint AppGetApplicationRestartFlags(CWinApp* self)
     {
         return 0U;
     }
     
     /// <summary>
-    /// Each AppFlagBit method returns the masked bit value itself, not 0 or 1. For example, bit 5
+    /// Each restart-manager test (the flags at +172) returns the masked bit value itself, not 0 or 1. For example, bit 5
     /// set returns 32. Test these results for non-zero, never against 1.
     /// </summary>
-    internal static unsafe int AppFlagBit5(CWinApp* self)
+    internal static unsafe int AppRestoreAutosavedFilesAtRestart(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 32;
     }
     
-    internal static unsafe int AppFlagBit4(CWinApp* self)
+    internal static unsafe int AppReopenPreviousFilesAtRestart(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 16;
     }
     
-    internal static unsafe int AppFlagBit3(CWinApp* self)
+    internal static unsafe int AppSupportsAutosaveAtInterval(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 8;
     }
     
-    internal static unsafe int AppFlagBit2(CWinApp* self)
+    internal static unsafe int AppSupportsAutosaveAtRestart(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 4;
     }
     
-    internal static unsafe int AppFlagBit1(CWinApp* self)
+    internal static unsafe int AppSupportsApplicationRecovery(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 2;
     }
     
-    internal static unsafe int AppFlagBit0(CWinApp* self)
+    internal static unsafe int AppSupportsRestartManager(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 1;
     }
