@@ -271,7 +271,7 @@ unsafe partial class Module1
     /// The view's Nozzle PRO run is constructed with it: its event sink (+4, unadvised) calls
     /// EngModViewNozProEvent for the finished event (dispid 1); +48 holds the view.
     /// </summary>
-    internal static void NozProInit(MyNozPro* np, CEngModView* view)
+    internal static void NozProConstruct(MyNozPro* np, CEngModView* view)
     {
         *(int*)((nint)np + 44) = -16843010;
         *(int*)((nint)np + 48) = (int)view;

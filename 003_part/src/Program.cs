@@ -501,7 +501,7 @@ internal partial class Module1
         return CFormView_GetThisClass();
     }
     
-    internal static unsafe void MyTreeCtrlDestroy(CMyTreeCtrl* self)
+    internal static unsafe void MyTreeCtrlDestruct(CMyTreeCtrl* self)
     {
         CTreeCtrl_Destruct((CTreeCtrl*)self);
     }

@@ -48,7 +48,7 @@ unsafe partial class Module1
     {
         AfxSetClass(self, EngModViewGetThisClass());
         InitNozzlePtr((INozzlePROPtr*)InitNozPro((MyNozPro*)((nint)self + 39992)));
-        NozProInit((MyNozPro*)((nint)self + 39992), self);
+        NozProConstruct((MyNozPro*)((nint)self + 39992), self);
         return self;
     }
 
