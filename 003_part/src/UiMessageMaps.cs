@@ -1,6 +1,6 @@
 /// <summary>
 /// The user interface's classes (run-time class and virtual functions) and message maps: each handler
-/// of Program.cs bound to the command, control notification or message that its name and the dialog's
+/// of UiClassMembers.cs bound to the command, control notification or message that its name and the dialog's
 /// controls give it.
 /// </summary>
 unsafe partial class Module1
