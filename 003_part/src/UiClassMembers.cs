@@ -25,7 +25,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* AdminFilesGetMessageMap(CAdminFiles* self)
     {
-        return cjm();
+        return AdminFilesGetThisMessageMap();
     }
     
     /// <summary>
@@ -39,27 +39,27 @@ internal partial class Module1
             ExpandMyTree((myFileAdmin*)((nint)self + 1384), lParam);
         }
 
-        return eug((CWnd*)self, message, wParam, lParam);
+        return CWnd_WindowProc((CWnd*)self, message, wParam, lParam);
     }
     
     internal static unsafe void AdminFilesListClick(CAdminFiles* self, tagNMHDR* pNMHDR, int* pResult)
     {
         // The file-admin state is embedded at offset 1384 in the dialog. Every handler here
         // forwards to that sub-object rather than to the dialog itself.
-        CAdminFiles* admin = (CAdminFiles*)((nint)self + 1384);
-        ClickList((myFileAdmin*)admin);
-        SetControls((myFileAdmin*)admin);
+        myFileAdmin* admin = (myFileAdmin*)((nint)self + 1384);
+        ClickList(admin);
+        SetControls(admin);
         *pResult = 0;
     }
     
     internal static unsafe void AdminFilesListDoubleClick(CAdminFiles* self, tagNMHDR* pNMHDR, int* pResult)
     {
-        CAdminFiles* admin = (CAdminFiles*)((nint)self + 1384);
-        ClickList((myFileAdmin*)admin);
-        SetControls((myFileAdmin*)admin);
+        myFileAdmin* admin = (myFileAdmin*)((nint)self + 1384);
+        ClickList(admin);
+        SetControls(admin);
         // A double-click repeats the single-click work and then may also confirm the dialog. The
         // && short-circuits, so SetActionBtn is only called when the flag at 1392 is non-zero.
-        if (*(ushort*)((nint)self + 1392) != 0 && SetActionBtn((myFileAdmin*)admin) != 0)
+        if (*(ushort*)((nint)self + 1392) != 0 && SetActionBtn(admin) != 0)
         {
             AdminFilesOk(self);
         }
@@ -80,14 +80,14 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// etx and etw bracket the change to the stored files. The same pair wraps both edit-end
+    /// BeginWaitCursor and EndWaitCursor bracket the change to the stored files. The same pair wraps both edit-end
     /// handlers, so keep them matched when adding steps.
     /// </summary>
     internal static unsafe void AdminFilesDelete(CAdminFiles* self)
     {
-        etx((CCmdTarget*)self);
+        CCmdTarget_BeginWaitCursor((CCmdTarget*)self);
         fAIndexDelete((myFileAdmin*)((nint)self + 1384));
-        etw((CCmdTarget*)self);
+        CCmdTarget_EndWaitCursor((CCmdTarget*)self);
     }
     
     internal static unsafe void AdminFilesRename(CAdminFiles* self)
@@ -107,9 +107,9 @@ internal partial class Module1
     
     internal static unsafe void AdminFilesListEndEdit(CAdminFiles* self, tagNMHDR* pNMHDR, int* pResult)
     {
-        etx((CCmdTarget*)self);
+        CCmdTarget_BeginWaitCursor((CCmdTarget*)self);
         fAdminListEditEnd((myFileAdmin*)((nint)self + 1384), pNMHDR);
-        etw((CCmdTarget*)self);
+        CCmdTarget_EndWaitCursor((CCmdTarget*)self);
         *(ushort*)((nint)self + 1220) = 0;
         *pResult = 0;
     }
@@ -121,9 +121,9 @@ internal partial class Module1
     
     internal static unsafe void AdminFilesTreeEndEdit(CAdminFiles* self, tagNMHDR* pNMHDR, int* pResult)
     {
-        etx((CCmdTarget*)self);
+        CCmdTarget_BeginWaitCursor((CCmdTarget*)self);
         fAdminTreeEditEnd((myFileAdmin*)((nint)self + 1384), pNMHDR);
-        etw((CCmdTarget*)self);
+        CCmdTarget_EndWaitCursor((CCmdTarget*)self);
         *pResult = 0;
     }
     
@@ -135,7 +135,7 @@ internal partial class Module1
     {
         if (FileAdminOK((myFileAdmin*)((nint)self + 1384)) == 0)
         {
-            etv((CDialog*)self);
+            CDialog_OnOK((CDialog*)self);
         }
 
     }
@@ -147,12 +147,12 @@ internal partial class Module1
     
     internal static unsafe int CreateDialog(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
     {
-        return ckh(self, (ushort)nIDTemplate, pParentWnd);
+        return CDialog_Create(self, (ushort)nIDTemplate, pParentWnd);
     }
     
     internal static unsafe int WndOnNcHitTest(CWnd* self, CPoint point)
     {
-        return ett(self);
+        return CWnd_Default(self);
     }
     
     internal static unsafe int RectPtInRect(CRect* self, tagPOINT point)
@@ -177,12 +177,12 @@ internal partial class Module1
     
     internal static unsafe int WndOnEraseBkgnd(CWnd* self, CDC* pDC)
     {
-        return ett(self);
+        return CWnd_Default(self);
     }
     
     internal static unsafe void WndOnSize(CWnd* self, uint nType, int cx, int cy)
     {
-        ett(self);
+        CWnd_Default(self);
     }
     
     internal static unsafe void WndInvalidateRect(CWnd* self, tagRECT* lpRect, int bErase)
@@ -302,7 +302,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* UserDataGetMessageMap(CDlgUserData* self)
     {
-        return cln();
+        return UserDataGetThisMessageMap();
     }
     
     /// <summary>
@@ -312,11 +312,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void UserDataInitHeader(CDlgUserData* self)
     {
-        CDlgUserData* header;
+        HeaderData* header;
         HWND__* headerHandle;
         CWnd* headerWnd;
-        CDlgUserData* list = (CDlgUserData*)((nint)self + 4616);
-        headerWnd = (CWnd*)ety((CListCtrl*)list);
+        CListCtrl* list = (CListCtrl*)((nint)self + 4616);
+        headerWnd = (CWnd*)CListCtrl_GetHeaderCtrl(list);
         if (headerWnd == null)
         {
             headerHandle = null;
@@ -326,10 +326,10 @@ internal partial class Module1
             headerHandle = (HWND__*)*(int*)((nint)headerWnd + 32);
         }
 
-        etz((CWnd*)((nint)self + 6024), headerHandle);
-        header = (CDlgUserData*)((nint)self + 6152);
-        SetHeaderInit((HeaderData*)header, (CListCtrl*)list, 0, 0, 0);
-        SetHeaderOwnerDraw((HeaderData*)header);
+        CWnd_SubclassWindow((CWnd*)((nint)self + 6024), headerHandle);
+        header = (HeaderData*)((nint)self + 6152);
+        SetHeaderInit(header, list, 0, 0, 0);
+        SetHeaderOwnerDraw(header);
     }
     
     /// <summary>
@@ -338,7 +338,7 @@ internal partial class Module1
     internal static unsafe void UserDataOnDestroy(CDlgUserData* self)
     {
         ListCtrlImageListDel(*(int*)((nint)self + 168));
-        eul((CWnd*)self);
+        CWnd_OnDestroy((CWnd*)self);
     }
     
     internal static unsafe void EditEnvDoDataExchange(CEditEnvDlg* self, CDataExchange* pDX)
@@ -357,7 +357,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* EditEnvGetMessageMap(CEditEnvDlg* self)
     {
-        return cmg();
+        return EditEnvGetThisMessageMap();
     }
     
     /// <summary>
@@ -368,7 +368,7 @@ internal partial class Module1
     {
         if (clickEnvOkBtn((StdEnvData*)((nint)self + 168)) != 0)
         {
-            etv((CDialog*)self);
+            CDialog_OnOK((CDialog*)self);
         }
 
     }
@@ -383,7 +383,7 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* EditPropsGetMessageMap(CEditProps* self)
     {
-        return cmq();
+        return EditPropsGetThisMessageMap();
     }
     
     internal static unsafe int ComboGetCurSel(CComboBox* self)
@@ -408,7 +408,7 @@ internal partial class Module1
     
     /// <summary>
     /// The cookie at offset 40 must still hold the unadvised marker 0xFEFEFEFE. Advising a second
-    /// time throws E_FAIL, and nothing is connected. On success, cue writes the real cookie there.
+    /// time throws E_FAIL, and nothing is connected. On success, AtlAdvise writes the real cookie there.
     /// </summary>
     internal static unsafe int DispEventAdvise(ATL._IDispEvent* self, IUnknown* pUnk, _GUID* piid)
     {
@@ -418,7 +418,7 @@ internal partial class Module1
             ThrowComException(-2147467259);
         }
 
-        return cue(pUnk, (IUnknown*)self, piid, (uint*)cookie);
+        return AtlAdvise(pUnk, (IUnknown*)self, piid, (uint*)cookie);
     }
     
     /// <summary>
@@ -456,7 +456,7 @@ internal partial class Module1
         return self;
     }
     
-    internal static unsafe eo* InitNozzlePtr(eo* self)
+    internal static unsafe INozzlePROPtr* InitNozzlePtr(INozzlePROPtr* self)
     {
         *(int*)self = 0;
         return self;
@@ -476,7 +476,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                view = cnz(memory);
+                view = EngModViewConstruct(memory);
                 constructed = true;
             }
             else
@@ -489,36 +489,36 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&DeleteObjectMemory), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&DeleteObjectMemory), memory);
             }
         }
 
         return (CObject*)view;
     }
     
-    internal static unsafe CRuntimeClass* GetEngModViewRuntimeClass()
+    internal static unsafe CRuntimeClass* EngModViewGetBaseClass()
     {
-        return evz();
+        return CFormView_GetThisClass();
     }
     
-    internal static unsafe void MyTreeCtrlDestroy(CMyTreeCtrl* self)
+    internal static unsafe void MyTreeCtrlDestruct(CMyTreeCtrl* self)
     {
-        evw((CTreeCtrl*)self);
+        CTreeCtrl_Destruct((CTreeCtrl*)self);
     }
     
     internal static unsafe AFX_MSGMAP* EngModViewGetMessageMap(CEngModView* self)
     {
-        return cof();
+        return EngModViewGetThisMessageMap();
     }
     
     /// <summary>
-    /// Completes the nozzle run with wParam, then calls cql with 1. Returning 0 is the message
+    /// Completes the nozzle run with wParam, then calls EngModViewRunFinished with 1. Returning 0 is the message
     /// result.
     /// </summary>
     internal static unsafe int EngModViewNozProFinished(CEngModView* self, uint wParam, int lParam)
     {
         FinishNozPro((MyNozPro*)((nint)self + 39992), wParam);
-        cql(self, 1);
+        EngModViewRunFinished(self, 1);
         return 0;
     }
     
@@ -530,7 +530,7 @@ internal partial class Module1
     
     internal static unsafe void EngModViewHandleCommand(CEngModView* self, uint wParam)
     {
-        cpj(self, wParam);
+        EngModViewOnCommand(self, wParam);
     }
     
     /// <summary>
@@ -557,7 +557,7 @@ internal partial class Module1
         CEngModView* line = (CEngModView*)((nint)self + nLineNo * 1024);
         if (IsWindowVisible((HWND__*)*(int*)((nint)line + 14096)) != 0)
         {
-            evo((CWnd*)((nint)line + 14064));
+            CWnd_DestroyWindow((CWnd*)((nint)line + 14064));
             noneOpen = 0;
         }
         else
@@ -565,12 +565,12 @@ internal partial class Module1
             row = (CEngModView*)((nint)self + nLineNo * 128);
             if (IsWindowVisible((HWND__*)*(int*)((nint)row + 11024)) != 0)
             {
-                evo((CWnd*)((nint)row + 10992));
+                CWnd_DestroyWindow((CWnd*)((nint)row + 10992));
                 noneOpen = 0;
             }
             else if (IsWindowVisible((HWND__*)*(int*)((nint)row + 7952)) != 0)
             {
-                evo((CWnd*)((nint)row + 7920));
+                CWnd_DestroyWindow((CWnd*)((nint)row + 7920));
                 noneOpen = 0;
             }
         }
@@ -620,9 +620,9 @@ internal partial class Module1
         ushort column = 0;
         do
         {
-            CEngModView* rect = (CEngModView*)((nint)self + (column + 13) * 16);
-            GetWindowRect((HWND__*)*(int*)((nint)self + column * 128 + 14096), (tagRECT*)rect);
-            ckk((CWnd*)self, (tagRECT*)rect);
+            tagRECT* rect = (tagRECT*)((nint)self + (column + 13) * 16);
+            GetWindowRect((HWND__*)*(int*)((nint)self + column * 128 + 14096), rect);
+            CWnd_ScreenToClient((CWnd*)self, rect);
             column = (ushort)(column + 1U);
         }
         while (column < 8U);
@@ -682,37 +682,37 @@ internal partial class Module1
     
     internal static unsafe void EngModViewRefresh(CEngModView* self)
     {
-        cpn(self);
-        cpb(self, 1);
+        EngModViewLayOut(self);
+        EngModViewShowValues(self, 1);
     }
     
     /// <summary>
-    /// cpb runs only when cps succeeds and ConvertEngReals reports a change. The &amp;&amp; order
-    /// means ConvertEngReals is never reached when cps returns 0.
+    /// EngModViewShowValues runs only when EngModViewStoreValues succeeds and ConvertEngReals reports a change. The &amp;&amp; order
+    /// means ConvertEngReals is never reached when EngModViewStoreValues returns 0.
     /// </summary>
     internal static unsafe void EngModViewConvertReals(CEngModView* self)
     {
-        if (cps(self) != 0 && ConvertEngReals() != 0)
+        if (EngModViewStoreValues(self) != 0 && ConvertEngReals() != 0)
         {
             SetStatusAndMenuF2D(15u, 0);
-            cpb(self, 1);
+            EngModViewShowValues(self, 1);
         }
 
     }
     
     /// <summary>
-    /// SetDefaults runs first, so the warning page update and cpm both see the new defaults.
+    /// SetDefaults runs first, so the warning page update and EngModViewReload both see the new defaults.
     /// </summary>
     internal static unsafe void EngModViewSetDefaults(CEngModView* self)
     {
         SetDefaults();
-        erk(nWarnPage, 0, 1);
-        cpm(self);
+        WarnPageShowWarnings(nWarnPage, 0, 1);
+        EngModViewReload(self);
     }
     
     internal static unsafe void EngModViewInvokeAction(CEngModView* self)
     {
-        cpw(self);
+        EngModViewStartRun(self);
     }
     
     /// <summary>
@@ -731,35 +731,34 @@ internal partial class Module1
             showState = 0;
         }
 
-        int command = showState;
-        evl((CWnd*)nWarnPage, command);
+        CWnd_ShowWindow((CWnd*)nWarnPage, showState);
     }
     
     internal static unsafe int EngModViewWindowProc(CEngModView* self, uint message, uint wParam, int lParam)
     {
-        return eug((CWnd*)self, message, wParam, lParam);
+        return CWnd_WindowProc((CWnd*)self, message, wParam, lParam);
     }
     
     /// <summary>
     /// All four IDispatch entry points of this event sink return E_NOTIMPL. Callers get no type
     /// information or name lookup from it.
     /// </summary>
-    internal static unsafe int EventGetFuncInfoFromId(ATL.eq* self, _GUID* iid, int dispid, uint lcid, ATL._ATL_FUNC_INFO* info)
+    internal static unsafe int EventGetFuncInfoFromId(ATL.IDispEventSimpleImpl* self, _GUID* iid, int dispid, uint lcid, ATL._ATL_FUNC_INFO* info)
     {
         return -2147467263;
     }
     
-    internal static unsafe int EventGetIDsOfNames(ATL.eq* self, _GUID* riid, char** names, uint cNames, uint lcid, int* dispIds)
+    internal static unsafe int EventGetIDsOfNames(ATL.IDispEventSimpleImpl* self, _GUID* riid, char** names, uint cNames, uint lcid, int* dispIds)
     {
         return -2147467263;
     }
     
-    internal static unsafe int EventGetTypeInfo(ATL.eq* self, uint index, uint lcid, ITypeInfo** typeInfo)
+    internal static unsafe int EventGetTypeInfo(ATL.IDispEventSimpleImpl* self, uint index, uint lcid, ITypeInfo** typeInfo)
     {
         return -2147467263;
     }
     
-    internal static unsafe int EventGetTypeInfoCount(ATL.eq* self, uint* count)
+    internal static unsafe int EventGetTypeInfoCount(ATL.IDispEventSimpleImpl* self, uint* count)
     {
         return -2147467263;
     }
@@ -768,12 +767,12 @@ internal partial class Module1
     /// AddRef and Release always return 1 and count nothing. The sink's lifetime is never governed
     /// by its connections, so it must outlive any advise.
     /// </summary>
-    internal static unsafe uint EventAddRef(ATL.eq* self)
+    internal static unsafe uint EventAddRef(ATL.IDispEventSimpleImpl* self)
     {
         return 1U;
     }
     
-    internal static unsafe uint EventRelease(ATL.eq* self)
+    internal static unsafe uint EventRelease(ATL.IDispEventSimpleImpl* self)
     {
         return 1U;
     }
@@ -783,7 +782,7 @@ internal partial class Module1
     /// the pointer is looked at. Returns true when the stored interface pointer is non-zero.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool NozzlePtrNotEqualsNull(eo* self, int @null)
+    internal static unsafe bool NozzlePtrNotEqualsNull(INozzlePROPtr* self, int @null)
     {
         if (@null != 0)
         {
@@ -802,37 +801,37 @@ internal partial class Module1
         return (byte)notNull != 0;
     }
     
-    internal static unsafe FEMANAGERLib.INozzlePRO* NozzlePtrGet(eo* self)
+    internal static unsafe FEMANAGERLib.INozzlePRO* NozzlePtrGet(INozzlePROPtr* self)
     {
         return (FEMANAGERLib.INozzlePRO*)*(int*)self;
     }
     
     internal static unsafe int FormViewAccHitTest(CFormView* self, int xLeft, int yTop, tagVARIANT* pvarChild)
     {
-        return euq((CWnd*)self, xLeft, yTop, pvarChild);
+        return CWnd_GetAccessibilityHitTest((CWnd*)self, xLeft, yTop, pvarChild);
     }
     
     internal static unsafe int FormViewAccLocation(CFormView* self, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, tagVARIANT varChild)
     {
-        return eur((CWnd*)self, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
+        return CWnd_GetAccessibilityLocation((CWnd*)self, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
     }
     
     internal static unsafe int FormViewGetAccName(CFormView* self, tagVARIANT varChild, char** pszName)
     {
-        return eus((CWnd*)self, varChild, pszName);
+        return CWnd_GetAccessibleName((CWnd*)self, varChild, pszName);
     }
     
     internal static unsafe int FormViewGetAccChild(CFormView* self, tagVARIANT varChild, IDispatch** ppdispChild)
     {
-        return eut((CWnd*)self, varChild, ppdispChild);
+        return CWnd_GetAccessibleChild((CWnd*)self, varChild, ppdispChild);
     }
     
     /// <summary>
-    /// Always returns S_OK. The count is whatever euu reports.
+    /// Always returns S_OK. The count is whatever CWnd_GetAccessibleChildCount reports.
     /// </summary>
     internal static unsafe int FormViewGetAccChildCount(CFormView* self, int* pcountChildren)
     {
-        *pcountChildren = euu((CWnd*)self);
+        *pcountChildren = CWnd_GetAccessibleChildCount((CWnd*)self);
         return 0;
     }
     
@@ -847,7 +846,7 @@ internal partial class Module1
     
     internal static unsafe void WndOnMouseDefault(CWnd* self, uint nFlags, CPoint point)
     {
-        ett(self);
+        CWnd_Default(self);
     }
     
     internal static unsafe int WndReleaseDC(CWnd* self, CDC* pDC)
@@ -857,7 +856,7 @@ internal partial class Module1
     
     internal static unsafe void WndOnButtonDefault(CWnd* self, uint nFlags, CPoint point)
     {
-        ett(self);
+        CWnd_Default(self);
     }
     
     internal static unsafe HICON__* AppLoadCursor(CWinApp* self, uint nIDResource)
@@ -868,7 +867,7 @@ internal partial class Module1
     
     internal static unsafe CWnd* WndSetCapture(CWnd* self)
     {
-        return evf(SetCapture((HWND__*)*(int*)((nint)self + 32)));
+        return CWnd_FromHandle(SetCapture((HWND__*)*(int*)((nint)self + 32)));
     }
     
     /// <summary>
@@ -1044,7 +1043,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
     {
-        return memcmp((void*)rguid1, (void*)rguid2, 16U) == 0 ? 1 : 0;
+        return memcmp(rguid1, rguid2, 16U) == 0 ? 1 : 0;
     }
     
     internal static unsafe int ComVariantClear(ATL.CComVariant* self)
@@ -1063,53 +1062,53 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ATL.CComVariant* ComVariantInit(ATL.CComVariant* self)
     {
-        memset((void*)self, 0, 16U);
+        memset(self, 0, 16U);
         VariantInit((tagVARIANT*)self);
         return self;
     }
     
-    internal static unsafe ATL.hp* InitComPtr(ATL.hp* self)
+    internal static unsafe ATL.CComPtrBase_IConnectionPointContainer* InitComPtr(ATL.CComPtrBase_IConnectionPointContainer* self)
     {
         *(int*)self = 0;
         return self;
     }
     
-    internal static unsafe ATL.hq* InitComPtr(ATL.hq* self)
+    internal static unsafe ATL.CComPtr_IConnectionPointContainer* InitComPtr(ATL.CComPtr_IConnectionPointContainer* self)
     {
         *(int*)self = 0;
         return self;
     }
     
-    internal static unsafe ATL.hs* InitComPtr(ATL.hs* self)
+    internal static unsafe ATL.CComPtrBase_IConnectionPoint* InitComPtr(ATL.CComPtrBase_IConnectionPoint* self)
     {
         *(int*)self = 0;
         return self;
     }
     
-    internal static unsafe ATL.ht* InitComPtr(ATL.ht* self)
+    internal static unsafe ATL.CComPtr_IConnectionPoint* InitComPtr(ATL.CComPtr_IConnectionPoint* self)
     {
         *(int*)self = 0;
         return self;
     }
     
-    internal static unsafe IConnectionPointContainer** ContainerPtrAddress(ATL.hp* self)
+    internal static unsafe IConnectionPointContainer** ContainerPtrAddress(ATL.CComPtrBase_IConnectionPointContainer* self)
     {
         return (IConnectionPointContainer**)self;
     }
     
-    internal static unsafe ATL.hu* ContainerPtrGet(ATL.hp* self)
+    internal static unsafe ATL._NoAddRefReleaseOnCComPtr_IConnectionPointContainer* ContainerPtrGet(ATL.CComPtrBase_IConnectionPointContainer* self)
     {
-        return (ATL.hu*)*(int*)self;
+        return (ATL._NoAddRefReleaseOnCComPtr_IConnectionPointContainer*)*(int*)self;
     }
     
-    internal static unsafe IConnectionPoint** ConnectionPointPtrAddress(ATL.hs* self)
+    internal static unsafe IConnectionPoint** ConnectionPointPtrAddress(ATL.CComPtrBase_IConnectionPoint* self)
     {
         return (IConnectionPoint**)self;
     }
     
-    internal static unsafe ATL.hv* ConnectionPointPtrGet(ATL.hs* self)
+    internal static unsafe ATL._NoAddRefReleaseOnCComPtr_IConnectionPoint* ConnectionPointPtrGet(ATL.CComPtrBase_IConnectionPoint* self)
     {
-        return (ATL.hv*)*(int*)self;
+        return (ATL._NoAddRefReleaseOnCComPtr_IConnectionPoint*)*(int*)self;
     }
     
     internal static unsafe void ComBstrFree(ATL.CComBSTR* self)
@@ -1166,12 +1165,12 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* AppGetMessageMap(CFinglow2000App* self)
     {
-        return cuj();
+        return AppGetThisMessageMap();
     }
     
-    internal static unsafe void AppDefaultCommand(CFinglow2000App* self)
+    internal static unsafe void AppOnFileNew(CFinglow2000App* self)
     {
-        ewj((CWinApp*)self);
+        CWinApp_OnFileNew((CWinApp*)self);
     }
     
     internal static unsafe void AboutDoDataExchange(CAboutDlg* self, CDataExchange* pDX)
@@ -1184,54 +1183,54 @@ internal partial class Module1
     
     internal static unsafe AFX_MSGMAP* AboutGetMessageMap(CAboutDlg* self)
     {
-        return cuz();
+        return AboutGetThisMessageMap();
     }
     
-    internal static unsafe uint AppGetTimeout(CWinApp* self)
+    internal static unsafe uint AppGetApplicationRecoveryPingInterval(CWinApp* self)
     {
         return 5000U;
     }
     
-    internal static unsafe void* AppGetDefaultPointer(CWinApp* self)
+    internal static unsafe void* AppGetApplicationRecoveryParameter(CWinApp* self)
     {
-        return (void*)(nuint)0;
+        return null;
     }
     
-    internal static unsafe uint AppGetDefaultFlags(CWinApp* self)
+    internal static unsafe uint AppGetApplicationRestartFlags(CWinApp* self)
     {
         return 0U;
     }
     
     /// <summary>
-    /// Each AppFlagBit method returns the masked bit value itself, not 0 or 1. For example, bit 5
+    /// Each restart-manager test (the flags at +172) returns the masked bit value itself, not 0 or 1. For example, bit 5
     /// set returns 32. Test these results for non-zero, never against 1.
     /// </summary>
-    internal static unsafe int AppFlagBit5(CWinApp* self)
+    internal static unsafe int AppRestoreAutosavedFilesAtRestart(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 32;
     }
     
-    internal static unsafe int AppFlagBit4(CWinApp* self)
+    internal static unsafe int AppReopenPreviousFilesAtRestart(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 16;
     }
     
-    internal static unsafe int AppFlagBit3(CWinApp* self)
+    internal static unsafe int AppSupportsAutosaveAtInterval(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 8;
     }
     
-    internal static unsafe int AppFlagBit2(CWinApp* self)
+    internal static unsafe int AppSupportsAutosaveAtRestart(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 4;
     }
     
-    internal static unsafe int AppFlagBit1(CWinApp* self)
+    internal static unsafe int AppSupportsApplicationRecovery(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 2;
     }
     
-    internal static unsafe int AppFlagBit0(CWinApp* self)
+    internal static unsafe int AppSupportsRestartManager(CWinApp* self)
     {
         return *(int*)((nint)self + 172) & 1;
     }
@@ -1254,7 +1253,7 @@ internal partial class Module1
         {
             if (memory != null)
             {
-                document = cvs(memory);
+                document = DocConstruct(memory);
                 constructed = true;
             }
             else
@@ -1267,21 +1266,21 @@ internal partial class Module1
         {
             if (!constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&DeleteObjectMemory), (void*)memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&DeleteObjectMemory), memory);
             }
         }
 
         return (CObject*)document;
     }
     
-    internal static unsafe CRuntimeClass* GetDocRuntimeClass()
+    internal static unsafe CRuntimeClass* DocGetBaseClass()
     {
-        return ewp();
+        return CDocument_GetThisClass();
     }
     
     internal static unsafe AFX_MSGMAP* DocGetMessageMap(CFinglow2000Doc* self)
     {
-        return cvr();
+        return DocGetThisMessageMap();
     }
     
     /// <summary>
@@ -1290,7 +1289,7 @@ internal partial class Module1
     internal static unsafe int DocOnNewDocument(CFinglow2000Doc* self)
     {
         int created;
-        if (ewm((CDocument*)self) != 0)
+        if (CDocument_OnNewDocument((CDocument*)self) != 0)
         {
             created = 1;
         }
