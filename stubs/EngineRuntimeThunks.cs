@@ -4,8 +4,11 @@ using System;
 
 internal unsafe partial class Module1
 {
-    /// <summary>The managed string manager needs no set-up.</summary>
-    internal static void aid()
+    /// <summary>
+    /// ATL's CAtlStringMgr::GetInstance, which sets the string manager up on first use; the
+    /// managed one needs no set-up, and the callers drop the instance.
+    /// </summary>
+    internal static void CAtlStringMgr_GetInstance()
     {
     }
 
@@ -15,8 +18,11 @@ internal unsafe partial class Module1
         *member = default;
     }
 
-    /// <summary>Releases the managed class factories at exit: there are none.</summary>
-    internal static void ahv()
+    /// <summary>
+    /// The destructor of ATL's CAtlReleaseManagedClassFactories object, run at exit; it releases
+    /// the managed class factories: there are none.
+    /// </summary>
+    internal static void CAtlReleaseManagedClassFactories_Destroy()
     {
     }
 

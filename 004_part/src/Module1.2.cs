@@ -107,8 +107,8 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe void RegisterReleaseManagedClassFactories() {
-        // ahv runs at process exit through _atexit_m.
-        _atexit_m((delegate*<void>)(&ahv));
+        // CAtlReleaseManagedClassFactories_Destroy runs at process exit through _atexit_m.
+        _atexit_m((delegate*<void>)(&CAtlReleaseManagedClassFactories_Destroy));
     }
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CRegKey* CRegKey_MoveConstruct(ATL.CRegKey* target, ATL.CRegKey* key) {
@@ -158,14 +158,14 @@ internal partial class Module1 {
         return (ATL.IAtlStringMgr*)self;
     }
     internal static unsafe ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* CAtlStringMgrStaticInitializer_Construct(ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* self) {
-        aid();
+        CAtlStringMgr_GetInstance();
         return self;
     }
     internal static unsafe void* CAtlStringMgrStaticInitializer_Address(ATL.ATLImplementationDetails.CAtlStringMgrStaticInitializer* self) {
         return (void*)self;
     }
     internal static unsafe void InitializeStringManager() {
-        aid();
+        CAtlStringMgr_GetInstance();
     }
     internal static unsafe void StringDispId_Destroy(ATL.CComTypeInfoHolder.stringdispid* self) {
         SysFreeString((char*)*(int*)self);

@@ -115,7 +115,7 @@ internal partial class Module1
 
     internal unsafe static void RegisterAtExit()
     {
-        _atexit_m(&ahv);
+        _atexit_m(&CAtlReleaseManagedClassFactories_Destroy);
     }
 
     /// <summary>
@@ -185,7 +185,7 @@ internal partial class Module1
 
     internal unsafe static ATLImplementationDetails.CAtlStringMgrStaticInitializer* StringMgrStaticInitializerInit(ATLImplementationDetails.CAtlStringMgrStaticInitializer* self)
     {
-        aid();
+        CAtlStringMgr_GetInstance();
         return self;
     }
 
@@ -196,7 +196,7 @@ internal partial class Module1
 
     internal unsafe static void StringMgrStaticInitialize()
     {
-        aid();
+        CAtlStringMgr_GetInstance();
     }
 
     internal unsafe static void StringDispIdFree(CComTypeInfoHolder.stringdispid* self)
