@@ -20,8 +20,12 @@ namespace ATL
     [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct CWin32Heap { }
     internal struct CAtlComModule { }
     internal static class ATLImplementationDetails { internal struct CAtlStringMgrStaticInitializer { } }
-    internal struct cm { }
-    internal struct cg { }
+    /// <summary>
+    /// MFC's CString (ATL::CStringT), e.g. CArchive::m_strFileName at +20. CStringT_Construct
+    /// makes it empty; the atl.dll imports CStringT_NativeConstruct and CStringNativeConstruct are
+    /// the same constructor.
+    /// </summary>
+    internal struct CStringT { }
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct _RTL_CRITICAL_SECTION { }

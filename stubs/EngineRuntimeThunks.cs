@@ -12,8 +12,8 @@ internal unsafe partial class Module1
     {
     }
 
-    /// <summary>Constructs the member at CArchive+20 empty.</summary>
-    internal static void amu(ATL.cm* member)
+    /// <summary>The CString constructor: the member at CArchive+20 starts empty.</summary>
+    internal static void CStringT_Construct(ATL.CStringT* member)
     {
         *member = default;
     }

@@ -77,7 +77,7 @@ internal partial class Module1 {
     }
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe CArchive* CArchive_CopyConstruct(CArchive* target, CArchive* arSrc) {
-        amu((ATL.cm*)((nint)target + 20));
+        CStringT_Construct((ATL.CStringT*)((nint)target + 20));
         return target;
     }
     [System.Runtime.CompilerServices.SpecialName]

@@ -59,7 +59,7 @@ internal partial class Module1
 
 	[DllImport("atl.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern cm* CmConstruct(cm* p0);
+	internal unsafe static extern CStringT* CStringT_NativeConstruct(CStringT* p0);
 
 	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]

@@ -75,7 +75,7 @@ internal partial class Module1
 
     internal unsafe static CArchive* ArchiveCopy(CArchive* self, CArchive* arSrc)
     {
-        amu((cm*)((nint)self + 20));
+        CStringT_Construct((CStringT*)((nint)self + 20));
         return self;
     }
 

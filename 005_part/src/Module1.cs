@@ -226,11 +226,11 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern void ComModuleTerm(ATL.CAtlComModule* p0);
 
-    /// Return Type: cg*
-    ///p0: cg*
+    /// Return Type: CStringT*
+    ///p0: CStringT*
     [System.Runtime.InteropServices.DllImportAttribute("atl.dll", CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError=true)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    internal static extern ATL.cg* CgConstruct(ATL.cg* p0);
+    internal static extern ATL.CStringT* CStringNativeConstruct(ATL.CStringT* p0);
 
     /// Return Type: size_t->unsigned int
     ///p0: void*
