@@ -14,9 +14,8 @@ internal struct _iobuf
 /// <summary>Argument of _matherr.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct _exception { }
 
-/// <summary>Start-up state of the C++/CLI runtime; 004 names it o.Progress, 005 k.Progress.</summary>
-internal class k { internal enum Progress { } }
-internal class o : k { }
+/// <summary>Start-up state of the C++/CLI runtime (its &lt;CrtImplementationDetails&gt;::Progress).</summary>
+internal class CrtImplementationDetails { internal enum Progress { } }
 
 internal unsafe partial class Module1
 {

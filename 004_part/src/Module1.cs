@@ -22,25 +22,25 @@ internal partial class Module1
 	internal static uint __exit_list_size_app_domain;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static o.Progress firstProgress;
+	internal static CrtImplementationDetails.Progress firstProgress;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static int firstProgressValue;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static o.Progress secondProgress;
+	internal static CrtImplementationDetails.Progress secondProgress;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static int secondProgressValue;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static o.Progress thirdProgress;
+	internal static CrtImplementationDetails.Progress thirdProgress;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static bool progressFlag;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static o.Progress fourthProgress;
+	internal static CrtImplementationDetails.Progress fourthProgress;
 
 	[DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]

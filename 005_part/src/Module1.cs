@@ -26,7 +26,7 @@ internal unsafe partial class Module1
     internal static delegate*<void>* __onexitbegin_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static k.Progress progressA;
+    internal static CrtImplementationDetails.Progress progressA;
 
     /// <summary>
     /// progressAGuard is declared beside progressA. Keep each tracker and its guard or flag
@@ -36,13 +36,13 @@ internal unsafe partial class Module1
     internal static int progressAGuard;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static k.Progress progressB;
+    internal static CrtImplementationDetails.Progress progressB;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int progressBGuard;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static k.Progress progressC;
+    internal static CrtImplementationDetails.Progress progressC;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static bool progressCInitialized;
@@ -51,7 +51,7 @@ internal unsafe partial class Module1
     /// Unlike progressA, progressB and progressC, this tracker has no guard or flag beside it.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static k.Progress progressD;
+    internal static CrtImplementationDetails.Progress progressD;
 
     /// <summary>
     /// EncodePointer and DecodePointer work as a pair. A value stored in encoded form must go
