@@ -636,7 +636,7 @@ internal partial class Module1
 		returnValue = new string(myChar);
 		return returnValue;
 	}
-	internal static unsafe F23FSEData* aiu(F23FSEData* a)
+	internal static unsafe F23FSEData* F23FSEData_Construct(F23FSEData* a)
 	{
 		return a;
 	}
