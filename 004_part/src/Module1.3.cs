@@ -123,8 +123,8 @@ internal partial class Module1
         ushort i = 0;
         do
         {
-            int num = i + 2;
-            *(double*)((byte*)mRing + num * 8) = E2kGetEngReal(*(ushort*)((byte*)mRing + num * 2));
+            int slot = i + 2;
+            *(double*)((byte*)mRing + slot * 8) = E2kGetEngReal(*(ushort*)((byte*)mRing + slot * 2));
             i = (ushort)(i + 1);
         }
         while (i < 2);
@@ -138,9 +138,9 @@ internal partial class Module1
     /// </summary>
     internal unsafe static double CylZmod(F23DGeometryShell* cyl)
     {
-        double num = CylImod(cyl);
-        double num2 = *(double*)((UIntPtr*)((long)cyl + 24L)) * 0.5;
-        return num / num2;
+        double imod = CylImod(cyl);
+        double halfDia = *(double*)((byte*)cyl + 24) * 0.5;
+        return imod / halfDia;
     }
 
     /// <summary>
@@ -168,10 +168,10 @@ internal partial class Module1
 
     internal unsafe static ushort F2kMathOpSqrt(F2kMathsData* m)
     {
-        double num = *(double*)((byte*)m + 8);
-        if (num >= 0.0)
+        double operand = *(double*)((byte*)m + 8);
+        if (operand >= 0.0)
         {
-            *(double*)((byte*)m + 24) = Math.Sqrt(num);
+            *(double*)((byte*)m + 24) = Math.Sqrt(operand);
             return 1;
         }
         return F2kMathOpFail(m);
@@ -207,9 +207,7 @@ internal partial class Module1
 
     internal static double EngMaxAbsReal(double s1, double s2)
     {
-        double num = fabs(s1);
-        double num2 = fabs(s2);
-        return EngMaxReal(num, num2);
+        return EngMaxReal(fabs(s1), fabs(s2));
     }
 
     /// <summary>
@@ -244,8 +242,8 @@ internal partial class Module1
     /// </summary>
     internal unsafe static ushort D2LowAlloySteel(matl_data* m)
     {
-        ushort num = ((ushort*)m)[28];
-        if ((num < 1 || num > 5) && num != 11)
+        ushort classCode = ((ushort*)m)[28];
+        if ((classCode < 1 || classCode > 5) && classCode != 11)
         {
             return 0;
         }
@@ -278,11 +276,11 @@ internal partial class Module1
         ushort i = 0;
         do
         {
-            MultiJointEff* ptr = (MultiJointEff*)((byte*)j + i * 2 + 22);
-            double engReal = E2kGetEngReal(*(ushort*)ptr);
+            ushort* effHandle = (ushort*)((byte*)j + i * 2 + 22);
+            double engReal = E2kGetEngReal(*effHandle);
             if (CompareReal(engReal, 1, 0.0) != 0 || CompareReal(*(double*)((byte*)j + i * 8 + 48), 4, engReal) != 0)
             {
-                E2kSetEngReal(*(ushort*)ptr, *(double*)((byte*)j + i * 8 + 48));
+                E2kSetEngReal(*effHandle, *(double*)((byte*)j + i * 8 + 48));
             }
             i = (ushort)(i + 1);
         }
@@ -322,16 +320,16 @@ internal partial class Module1
     /// </summary>
     internal static double DS_ASME1(ushort test_case, int p_re20, int p_fT)
     {
-        double num;
+        double stress;
         if (test_case != 0)
         {
-            num = E2kGetEngRealPos(unchecked((ushort)p_re20)) * 0.9;
+            stress = E2kGetEngRealPos(unchecked((ushort)p_re20)) * 0.9;
         }
         else
         {
-            num = E2kGetEngRealPos(unchecked((ushort)p_fT));
+            stress = E2kGetEngRealPos(unchecked((ushort)p_fT));
         }
-        return num;
+        return stress;
     }
 
     /// <summary>
@@ -353,26 +351,26 @@ internal partial class Module1
     {
         *max_comp = 0.0;
         *max_tens = 0.0;
-        double* ptr;
+        double* stress;
         do
         {
             count = unchecked((ushort)(count - 1));
-            ptr = (double*)((byte*)vals + count * 8);
-            if (CompareReal(*ptr, 2, *max_tens) != 0)
+            stress = (double*)((byte*)vals + count * 8);
+            if (CompareReal(*stress, 2, *max_tens) != 0)
             {
-                *max_tens = *ptr;
+                *max_tens = *stress;
             }
-            else if (CompareReal(*ptr, 4, *max_comp) != 0)
+            else if (CompareReal(*stress, 4, *max_comp) != 0)
             {
-                *max_comp = *ptr;
+                *max_comp = *stress;
             }
         }
         while (count != 0);
         // max_comp is returned as a magnitude, so callers never see the sign of the compressive
         // value.
-        double num2 = fabs(*max_comp);
-        *max_comp = num2;
-        return EngMaxReal(*max_tens, num2);
+        double compMagnitude = fabs(*max_comp);
+        *max_comp = compMagnitude;
+        return EngMaxReal(*max_tens, compMagnitude);
     }
 
     /// <summary>
@@ -383,9 +381,9 @@ internal partial class Module1
     internal static double calc_exp(ushort i, double sigma_s, double temp_s, double sigma_t, double temp_t, double length)
     {
         double roomTemp = GetRoomTemp(1);
-        double num = (temp_s - roomTemp) * sigma_s - (temp_t - roomTemp) * sigma_t;
-        E2kSetEngRealPlus(755, i, num * length);
-        return num;
+        double diffExp = (temp_s - roomTemp) * sigma_s - (temp_t - roomTemp) * sigma_t;
+        E2kSetEngRealPlus(755, i, diffExp * length);
+        return diffExp;
     }
 
     /// <summary>
