@@ -87,14 +87,14 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int MultiplyChecked(uint* piResult, uint iLeft, uint iRight)
 	{
-		ulong num = (ulong)iLeft * (ulong)iRight;
+		ulong product = (ulong)iLeft * (ulong)iRight;
 		// On overflow an error code is returned and *piResult is never written, so callers must
 		// not read it unless the result is 0.
-		if (num > uint.MaxValue)
+		if (product > uint.MaxValue)
 		{
 			return -2147024362;
 		}
-		*(int*)piResult = (int)num;
+		*(int*)piResult = (int)product;
 		return 0;
 	}
 
@@ -104,12 +104,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int MultiplyCheckedSize(uint* piResult, uint iLeft, uint iRight)
 	{
-		ulong num = (ulong)iLeft * (ulong)iRight;
-		if (num > uint.MaxValue)
+		ulong product = (ulong)iLeft * (ulong)iRight;
+		if (product > uint.MaxValue)
 		{
 			return -2147024362;
 		}
-		*(int*)piResult = (int)num;
+		*(int*)piResult = (int)product;
 		return 0;
 	}
 
@@ -126,17 +126,17 @@ internal partial class Module1
 		{
 			// The error must be read right after the failed call, before any other call can
 			// overwrite it.
-			uint num = GetLastError();
-			uint num2;
-			if ((int)num <= 0)
+			uint error = GetLastError();
+			uint hr;
+			if ((int)error <= 0)
 			{
-				num2 = num;
+				hr = error;
 			}
 			else
 			{
-				num2 = (num & 0xFFFFu) | 0x80070000u;
+				hr = (error & 0xFFFFu) | 0x80070000u;
 			}
-			result = (int)num2;
+			result = (int)hr;
 		}
 		return result;
 	}
