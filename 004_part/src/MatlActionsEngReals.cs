@@ -29,14 +29,14 @@ internal partial class Module1
 	internal static unsafe ushort GetMatlActionEnGrp(matl_data* mDat, double* maxTemp)
 	{
 		ushort returnValue = default;
-		ushort x = *(ushort*)((byte*)mDat + ElementTypeOffset);
+		ushort elementType = *(ushort*)((byte*)mDat + ElementTypeOffset);
 		// Element types 1..4 are handled in the else branch; every other type is classified by
 		// subtype first, then element type, then subtype again. maxTemp is left untouched when the
 		// result is 0.
-		if (x < 1U || x > 4U)
+		if (elementType < 1U || elementType > 4U)
 		{
-			ushort s = *(ushort*)((byte*)mDat + SubTypeOffset);
-			switch (s)
+			ushort subType = *(ushort*)((byte*)mDat + SubTypeOffset);
+			switch (subType)
 			{
 				case 51:
 				case 52:
@@ -49,7 +49,7 @@ internal partial class Module1
 					returnValue = 2;
 					break;
 				default:
-					switch (x)
+					switch (elementType)
 					{
 						case 6:
 						case 7:
@@ -57,7 +57,7 @@ internal partial class Module1
 							returnValue = 2;
 							break;
 						default:
-							switch (s)
+							switch (subType)
 							{
 								case 81:
 								case 82:
