@@ -222,9 +222,9 @@ internal partial class Module1 {
         if (*(ushort*)((nint)weld + 4) != 0) {
             diaLimit = SelectVal(*(ushort*)weld, 10.75, 267d);
             thkLimit = SelectVal(*(ushort*)weld, 1.125, 29d);
-            if (CompareReal(*(double*)((nint)weld + 16), 5, diaLimit) != 0) {
+            if (CompareReal(*(double*)((nint)weld + 16), RelOps.LE, diaLimit) != 0) {
                 ushort keepCheck;
-                if (CompareReal(*(double*)((nint)weld + 24), 5, thkLimit) == 0) {
+                if (CompareReal(*(double*)((nint)weld + 24), RelOps.LE, thkLimit) == 0) {
                     keepCheck = chkCircXray;
                 } else {
                     keepCheck = 0;
@@ -241,7 +241,7 @@ internal partial class Module1 {
             break;
         case 1:
         case 2:
-            if (*(ushort*)((nint)weld + 6) != 0 && CompareReal(*(double*)((nint)weld + 24), 2, xrayThk) != 0) {
+            if (*(ushort*)((nint)weld + 6) != 0 && CompareReal(*(double*)((nint)weld + 24), RelOps.GT, xrayThk) != 0) {
                 warnings = 1;
             }
             break;
@@ -253,7 +253,7 @@ internal partial class Module1 {
         default:
             return 32;
         }
-        if (CompareReal(*(double*)((nint)weld + 24), 2, thkLimit) != 0) {
+        if (CompareReal(*(double*)((nint)weld + 24), RelOps.GT, thkLimit) != 0) {
             warnings = (ushort)(warnings | 2);
         }
         // Both limits are reset so the long seam's limit cannot leak into the circumferential
@@ -265,14 +265,14 @@ internal partial class Module1 {
             break;
         case 1:
         case 2:
-            if (*(ushort*)((nint)weld + 10) != 0 && CompareReal(*(double*)((nint)weld + 24), 2, xrayThk) != 0) {
+            if (*(ushort*)((nint)weld + 10) != 0 && CompareReal(*(double*)((nint)weld + 24), RelOps.GT, xrayThk) != 0) {
                 warnings = (ushort)(warnings | 8);
             }
             break;
         case 3:
             diaLimit = SelectVal(*(ushort*)weld, 24d, 600d);
             thkLimit = SelectVal(*(ushort*)weld, 0.625, 16d);
-            if (*(ushort*)((nint)weld + 10) != 0 && CompareReal(*(double*)((nint)weld + 24), 2, xrayThk) != 0) {
+            if (*(ushort*)((nint)weld + 10) != 0 && CompareReal(*(double*)((nint)weld + 24), RelOps.GT, xrayThk) != 0) {
                 warnings = (ushort)(warnings | 8);
             }
             break;
@@ -290,10 +290,10 @@ internal partial class Module1 {
         default:
             return 32;
         }
-        if (CompareReal(*(double*)((nint)weld + 16), 2, diaLimit) != 0) {
+        if (CompareReal(*(double*)((nint)weld + 16), RelOps.GT, diaLimit) != 0) {
             warnings = (ushort)(warnings | 4);
         }
-        if (CompareReal(*(double*)((nint)weld + 24), 2, thkLimit) != 0) {
+        if (CompareReal(*(double*)((nint)weld + 24), RelOps.GT, thkLimit) != 0) {
             warnings = (ushort)(warnings | 16);
         }
         // A missing long seam takes the circumferential radiography code. A long seam with no
@@ -318,7 +318,7 @@ internal partial class Module1 {
         }
         // With the flag at +2 set, the long efficiency is replaced by the circumferential one when
         // the comparison holds. This runs only after both lookups succeed.
-        if (*(ushort*)((nint)weld + 2) != 0 && CompareReal(*(double*)((nint)weld + 32), 2, *(double*)((nint)weld + 40)) != 0) {
+        if (*(ushort*)((nint)weld + 2) != 0 && CompareReal(*(double*)((nint)weld + 32), RelOps.GT, *(double*)((nint)weld + 40)) != 0) {
             *(double*)((nint)weld + 32) = *(double*)((nint)weld + 40);
         }
         return warnings;
@@ -345,7 +345,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe double ASME1setPval(ushort getIntP, ushort amHead, double* E, double* Ec, StandardPressureAsme1* p) {
         double pval = fabs(*(double*)((nint)p + 264));
-        if (CompareReal(*(double*)((nint)p + 264), 4, 0d) != 0) {
+        if (CompareReal(*(double*)((nint)p + 264), RelOps.LT, 0d) != 0) {
             if (getIntP != 0) {
                 if (amHead != 0) {
                     pval = fabs(*(double*)((nint)p + 264)) * 1.67;
@@ -388,7 +388,7 @@ internal partial class Module1 {
         outPtr0 = E2kPtrOffset1(*(ushort*)((nint)p + 1326), *(ushort*)((nint)p + 1324));
         outPtr3 = E2kPtrOffset1(*(ushort*)((nint)p + 1332), *(ushort*)((nint)p + 1324));
         outPtr4 = E2kPtrOffset1(*(ushort*)((nint)p + 1334), *(ushort*)((nint)p + 1324));
-        if (CompareReal(*(double*)((nint)p + 1496), 4, extPreqd) != 0) {
+        if (CompareReal(*(double*)((nint)p + 1496), RelOps.LT, extPreqd) != 0) {
             WarnAndBlink(*(ushort*)((nint)p + 24), *(ushort*)p, outPtr1, outPtr2, outPtr0, -1);
         }
         if ((*(ushort*)((nint)p + 1320) & 2) != 0) {
@@ -439,7 +439,7 @@ internal partial class Module1 {
         double extraLoad = 0d;
         if (*(int*)((nint)mBolt + 72) == 2) {
             preLoad = *(double*)((nint)mBolt + 144) * *(double*)((nint)mBolt + 128);
-            if (CompareReal(preLoad, 2, mBoltLoad) != 0) {
+            if (CompareReal(preLoad, RelOps.GT, mBoltLoad) != 0) {
                 extraLoad = preLoad - mBoltLoad;
             } else {
                 warning_message(wBoltLoad);

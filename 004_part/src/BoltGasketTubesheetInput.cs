@@ -7,7 +7,7 @@ internal partial class Module1
     {
         // Values that fail the comparison with zero come back unchanged. For example, 6.0 is
         // returned as 3.0 when halved.
-        if (CompareReal(val, 2, 0.0) != 0)
+        if (CompareReal(val, RelOps.GT, 0.0) != 0)
         {
             val = val * 0.5;
         }
@@ -33,7 +33,7 @@ internal partial class Module1
         // The hole must lie between Clearance and Clearance plus a unit-selected margin of 0.25 or
         // 6.0. For example, Clearance 1.5 with 6.0 selected gives a range of 1.5 to 7.5.
         hmax = SelectVal((*v).GeometryUnit, 0.25, 6.0) + hmin;
-        if (CompareReal((*b).BoltHole, 5, hmin) == 0 && CompareReal((*b).BoltHole, 2, hmax) == 0)
+        if (CompareReal((*b).BoltHole, RelOps.LE, hmin) == 0 && CompareReal((*b).BoltHole, RelOps.GT, hmax) == 0)
         {
             return 0;
         }
@@ -48,7 +48,7 @@ internal partial class Module1
     /// ============================================+
     internal static unsafe void SetBoltPcdMax(F23Dbolt* aBolt, double maxPCD)
     {
-        if (CompareReal(maxPCD, 4, (*aBolt).PcdMax) != 0)
+        if (CompareReal(maxPCD, RelOps.LT, (*aBolt).PcdMax) != 0)
         {
             (*aBolt).PcdMax = maxPCD;
         }
@@ -228,7 +228,7 @@ internal partial class Module1
         ushort cond = 0;
         double td, tw;
         (*aGask).ann.Est.Nseg = 3;
-        if(GasketIsFlatType(aGask) != 0 && CompareReal((*aGask).ann.W, 5, 0.0) != 0)
+        if(GasketIsFlatType(aGask) != 0 && CompareReal((*aGask).ann.W, RelOps.LE, 0.0) != 0)
         {
             return 24;
         }
@@ -253,7 +253,7 @@ internal partial class Module1
                 (*aGask).ann.W = tw;
             } else
             {
-                if(CompareReal((*aGask).OdOff, 5, 0.0) != 0)
+                if(CompareReal((*aGask).OdOff, RelOps.LE, 0.0) != 0)
                 {
                     return 25;
                 }
@@ -269,7 +269,7 @@ internal partial class Module1
                     return cond;
                 }
             }
-            else if(CompareReal((*aGask).ann.T, 5, 0.0) != 0)
+            else if(CompareReal((*aGask).ann.T, RelOps.LE, 0.0) != 0)
             {
                 return 25;
             }
@@ -320,7 +320,7 @@ internal partial class Module1
             {
                 case 0:
                 (*aGask).ID1.T = 0.0;
-                if(CompareReal((*aGask).ID2.T, 5, 0.0) != 0)
+                if(CompareReal((*aGask).ID2.T, RelOps.LE, 0.0) != 0)
                 {
                     return 25;
                 }
@@ -330,11 +330,11 @@ internal partial class Module1
                 (*aGask).ID2.T = 0.0;
                 break;
                 case 2:
-                if(CompareReal((*aGask).ID2.T, 5, 0.0) != 0)
+                if(CompareReal((*aGask).ID2.T, RelOps.LE, 0.0) != 0)
                 {
                     return 25;
                 }
-                if(CompareReal((*aGask).ID1.T, 5, 0.0) != 0)
+                if(CompareReal((*aGask).ID1.T, RelOps.LE, 0.0) != 0)
                 {
                     return 25;
                 }
@@ -430,12 +430,12 @@ internal partial class Module1
         // The else belongs to the inner if. Non-welded shells or SkOutIn other than 0 return 0
         // without any check.
         if(ShellIsWelded(TS) != 0 && (*TS).SkOutIn == 0)
-            if (CompareReal((*AdjSh).T, 2, (*MidSh).T) != 0)    /* tubesheet junct must be a step */
+            if (CompareReal((*AdjSh).T, RelOps.GT, (*MidSh).T) != 0)    /* tubesheet junct must be a step */
             {
                 // The thickness step is scaled by 4 before comparing with DeltaRTS. For example, T
                 // 20 against 12 gives dm 32.
                 double dm = ((*AdjSh).T - (*MidSh).T) * 4.0;
-                if (CompareReal(dm, 2, (*AdjSh).DeltaRTS) != 0)
+                if (CompareReal(dm, RelOps.GT, (*AdjSh).DeltaRTS) != 0)
                 {
                     return 15;
                 }
@@ -511,7 +511,7 @@ internal partial class Module1
         // The bundle length left after subtracting the tubesheet thicknesses. For example, Ds
         // 6000, To 50 and two sheets give 5900.
         diff = (*bundle).Ds - (*bundle).To * cnt;
-        if(CompareReal(diff, 5, 0.0) != 0)
+        if(CompareReal(diff, RelOps.LE, 0.0) != 0)
         {
             return 15;
         }
@@ -527,7 +527,7 @@ internal partial class Module1
             return ret;
         }
         // Checked only after Tadj is sized from Ds, because Tadj.Di is filled by those calls.
-        if(CompareReal((*bundle).Ps, 5, (*bundle).Tadj.Di) != 0 || CompareReal((*bundle).Tts, 5, (*bundle).Ps) != 0)
+        if(CompareReal((*bundle).Ps, RelOps.LE, (*bundle).Tadj.Di) != 0 || CompareReal((*bundle).Tts, RelOps.LE, (*bundle).Ps) != 0)
         {
             return 6;
         }
@@ -551,7 +551,7 @@ internal partial class Module1
         // *len holds the result even when 15 is returned.
         ul = (*bundle).Tl - eadd;
         *len = ul;
-        return (CompareReal(ul, 5, 0.0) != 0) ? (ushort)15 : (ushort)0;
+        return (CompareReal(ul, RelOps.LE, 0.0) != 0) ? (ushort)15 : (ushort)0;
     }
 
 
@@ -569,7 +569,7 @@ internal partial class Module1
         // Both ends are deducted. For example, Tl 3000 and To 20 with no projection give 2960.
         ul = (*bundle).Tl - eadd * 2.0;
         *len = ul;
-        return (CompareReal(ul, 5, 0.0) != 0) ? (ushort)15 : (ushort)0;
+        return (CompareReal(ul, RelOps.LE, 0.0) != 0) ? (ushort)15 : (ushort)0;
     }
 
     internal static unsafe ushort LengthInsideTS(F23DtubeBundle* bundle, F23Dtubesheet* TS, double* len)
@@ -584,6 +584,6 @@ internal partial class Module1
         // Removes the ring projection at both ends. For example, 2960 - 2 × 5 = 2950.
         ul = *len - (*TS).TubewallExtRingOut * 2.0;
         *len = ul;
-        return (CompareReal(ul, 5, 0.0) != 0) ? (ushort)15 : (ushort)0;
+        return (CompareReal(ul, RelOps.LE, 0.0) != 0) ? (ushort)15 : (ushort)0;
     }
 }

@@ -9,19 +9,19 @@ unsafe partial class Module1
     /// </summary>
     internal static ushort F23DGeometryDisk(F23DGeometryData* v, F23DGeometryAnnulus* ann)
     {
-        if (CompareReal((*ann).W, 5, 0.0) != 0)
+        if (CompareReal((*ann).W, RelOps.LE, 0.0) != 0)
         {
             return 24;
         }
-        if (CompareReal((*ann).T, 5, 0.0) != 0)
+        if (CompareReal((*ann).T, RelOps.LE, 0.0) != 0)
         {
             return 25;
         }
-        ushort hasDo = CompareReal((*ann).Do, 2, 0.0);
-        ushort hasDi = CompareReal((*ann).Di, 2, 0.0);
+        ushort hasDo = CompareReal((*ann).Do, RelOps.GT, 0.0);
+        ushort hasDi = CompareReal((*ann).Di, RelOps.GT, 0.0);
         if (hasDo != 0 && hasDi != 0)
         {
-            if (CompareReal(((*ann).Do - (*ann).Di) * 0.5, 1, (*ann).W) == 0)
+            if (CompareReal(((*ann).Do - (*ann).Di) * 0.5, RelOps.EQ, (*ann).W) == 0)
             {
                 return 18;
             }
@@ -38,7 +38,7 @@ unsafe partial class Module1
         {
             return 25;
         }
-        if (CompareReal((*ann).Do, 2, (*ann).Di) == 0 || CompareReal((*ann).Di, 4, 0.0) != 0)
+        if (CompareReal((*ann).Do, RelOps.GT, (*ann).Di) == 0 || CompareReal((*ann).Di, RelOps.LT, 0.0) != 0)
         {
             return 25;
         }

@@ -278,7 +278,7 @@ internal partial class Module1
         {
             ushort* effHandle = (ushort*)((byte*)j + i * 2 + 22);
             double engReal = E2kGetEngReal(*effHandle);
-            if (CompareReal(engReal, 1, 0.0) != 0 || CompareReal(*(double*)((byte*)j + i * 8 + 48), 4, engReal) != 0)
+            if (CompareReal(engReal, RelOps.EQ, 0.0) != 0 || CompareReal(*(double*)((byte*)j + i * 8 + 48), RelOps.LT, engReal) != 0)
             {
                 E2kSetEngReal(*effHandle, *(double*)((byte*)j + i * 8 + 48));
             }
@@ -356,11 +356,11 @@ internal partial class Module1
         {
             count = unchecked((ushort)(count - 1));
             stress = (double*)((byte*)vals + count * 8);
-            if (CompareReal(*stress, 2, *max_tens) != 0)
+            if (CompareReal(*stress, RelOps.GT, *max_tens) != 0)
             {
                 *max_tens = *stress;
             }
-            else if (CompareReal(*stress, 4, *max_comp) != 0)
+            else if (CompareReal(*stress, RelOps.LT, *max_comp) != 0)
             {
                 *max_comp = *stress;
             }

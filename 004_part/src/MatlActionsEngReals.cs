@@ -315,7 +315,7 @@ internal partial class Module1
 			// Names mean the bit pair order, not physical max and min: the check fails when the
 			// first-listed value is not below 0.9 times the second, for example a yield over 0.9
 			// of tensile. It is skipped when the divisor is zero.
-			if (CompareReal(minSi, 2, 0.0) != 0 && CompareReal(maxSi / minSi, 4, 0.9) != 0)
+			if (CompareReal(minSi, RelOps.GT, 0.0) != 0 && CompareReal(maxSi / minSi, RelOps.LT, 0.9) != 0)
 			{
 				fatal_error(1292, max, min, -1);
 			}
@@ -462,9 +462,8 @@ internal partial class Module1
 	{
 		double returnValue, value = default;
 		value = E2kGetEngRealValue(0, ptr);
-		// Uses CompareReal with mode 5 against zero; a nonzero result is fatal error 27 and
-		// reports the pointer.
-		if (CompareReal(value, 5, 0.0) != 0)
+		// A value not above zero is fatal error 27, which reports the pointer.
+		if (CompareReal(value, RelOps.LE, 0.0) != 0)
 		{
 			fatal_error(27, ptr, -1);
 		}

@@ -39,7 +39,7 @@ unsafe partial class Module1
         p->S = *(double*)(m + sOff);
         p->Sy = *(double*)(m + (amHot != 0 ? 176 : 160));
         p->Ey = *(double*)(m + (amHot != 0 ? 216 : 208));
-        if (CompareReal(p->S, 5, 0.0) != 0)
+        if (CompareReal(p->S, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, *(ushort*)(m + (amHot != 0 ? 252 : 250)), -1);
         }
@@ -60,7 +60,7 @@ unsafe partial class Module1
     /// </summary>
     static void D2Corroded(F23DGeometryShell* sh, StandardPressureAsme2* p, double* D, double* t)
     {
-        if (CompareReal(sh->Di, 5, 0.0) != 0)
+        if (CompareReal(sh->Di, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, sh->DiId, -1);
         }
@@ -94,7 +94,7 @@ unsafe partial class Module1
         {
             fatal_error(27, -1);
         }
-        if (CompareReal(cone->alpha, 2, 60.0) != 0)
+        if (CompareReal(cone->alpha, RelOps.GT, 60.0) != 0)
         {
             WarnAndBlinkOpt(p->limitMsg, p->pId, -1);
         }
@@ -116,7 +116,7 @@ unsafe partial class Module1
         double rS = (cone->DiSmall + 2.0 * p->corr) / 2.0;
         p->coneLenMin = ConeASME1_Len(rL / cos(a), t) + ConeASME1_Len(rS / cos(a), t);
         E2kSetEngRealPlus(p->coneLenId, p->am, p->coneLenMin);
-        if (CompareReal((rL - rS) / sin(a), 4, p->coneLenMin) != 0)
+        if (CompareReal((rL - rS) / sin(a), RelOps.LT, p->coneLenMin) != 0)
         {
             WarnAndBlinkOpt(p->coneLenMsg, p->coneLenId, -1);
         }
@@ -142,7 +142,7 @@ unsafe partial class Module1
     {
         F23DGeometryHead* hd = (F23DGeometryHead*)D2Linked(p, 332);
         double k = hd->crown;
-        if (CompareReal(k, 5, 0.0) != 0)
+        if (CompareReal(k, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, hd->ratioId, -1);
         }
@@ -170,7 +170,7 @@ unsafe partial class Module1
             *L = hd->crown + p->corr;
             *r = hd->knuckle + p->corr;
         }
-        if (CompareReal(*L, 5, 0.0) != 0 || CompareReal(*r, 5, 0.0) != 0)
+        if (CompareReal(*L, RelOps.LE, 0.0) != 0 || CompareReal(*r, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, hd->ratioId, hd->knuckleId, -1);
         }
@@ -245,7 +245,7 @@ unsafe partial class Module1
         F23DGeometryHead* hd = (F23DGeometryHead*)D2Linked(p, 332);
         D2Corroded(&hd->shell, p, &D, &t);
         D2ToriRadii(p, hd, &L, &r);
-        if (RealInRange(1, 0.7, L / D, 1.0) == 0 || CompareReal(r / D, 4, 0.06) != 0 || t <= 0.0 || RealInRange(1, 20.0, L / t, 2000.0) == 0)
+        if (RealInRange(1, 0.7, L / D, 1.0) == 0 || CompareReal(r / D, RelOps.LT, 0.06) != 0 || t <= 0.0 || RealInRange(1, 20.0, L / t, 2000.0) == 0)
         {
             WarnAndBlinkOpt(p->limitMsg, hd->ratioId, hd->knuckleId, hd->shell.TId, -1);
         }
@@ -262,7 +262,7 @@ unsafe partial class Module1
         F23DGeometryHead* hd = (F23DGeometryHead*)D2Linked(p, 332);
         D2Corroded(&hd->shell, p, &D, &t);
         D2ToriRadii(p, hd, &L, &r);
-        if (CompareReal(t, 5, 0.0) != 0)
+        if (CompareReal(t, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, hd->shell.TId, -1);
         }
@@ -290,11 +290,11 @@ unsafe partial class Module1
     static void D2CheckMatl(ushort needE, StandardPressureAsme2* p)
     {
         byte* m = (byte*)&p->matl;
-        if (CompareReal(p->Sy, 5, 0.0) != 0)
+        if (CompareReal(p->Sy, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, *(ushort*)(m + 242), *(ushort*)(m + 246), -1);
         }
-        if (needE != 0 && CompareReal(p->Ey, 5, 0.0) != 0)
+        if (needE != 0 && CompareReal(p->Ey, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, *(ushort*)(m + 254), *(ushort*)(m + 256), -1);
         }
@@ -309,8 +309,8 @@ unsafe partial class Module1
         F23DGeometryShell* sh = (F23DGeometryShell*)D2Linked(p, 324);
         *Do = sh->Do;
         *t = sh->T - p->corr;
-        *L = CompareReal(p->Lext, 2, 0.0) != 0 ? p->Lext : sh->Length;
-        if (CompareReal(*Do, 5, 0.0) != 0 || CompareReal(*t, 5, 0.0) != 0 || CompareReal(*L, 5, 0.0) != 0)
+        *L = CompareReal(p->Lext, RelOps.GT, 0.0) != 0 ? p->Lext : sh->Length;
+        if (CompareReal(*Do, RelOps.LE, 0.0) != 0 || CompareReal(*t, RelOps.LE, 0.0) != 0 || CompareReal(*L, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, sh->DoId, sh->TId, -1);
         }
@@ -325,7 +325,7 @@ unsafe partial class Module1
     {
         double Do, t, L;
         F23DGeometryShell* sh = D2ExtCyl(p, &Do, &t, &L);
-        if (CompareReal(Do / t, 2, 2000.0) != 0)
+        if (CompareReal(Do / t, RelOps.GT, 2000.0) != 0)
         {
             WarnAndBlinkOpt(p->limitMsg, sh->DoId, sh->TId, -1);
         }
@@ -404,7 +404,7 @@ unsafe partial class Module1
         p->tExt = D2SolveThk(x => D2CylPa(x, d, l, Sy, Ey), P, 0.5 * Do);
         E2kSetEngRealPlus(p->paExtId, p->am, p->PaExt);
         E2kSetEngRealPlus(p->tExtId, p->am, p->tExt);
-        if (CompareReal(p->PaExt, 4, P) != 0)
+        if (CompareReal(p->PaExt, RelOps.LT, P) != 0)
         {
             WarnAndBlinkOpt(p->extMsg, p->paExtId, sh->TId, -1);
         }

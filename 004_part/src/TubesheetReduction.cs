@@ -135,11 +135,11 @@ internal partial class Module1
 
 		// Result 3 means the bending thickness fails the check; 4 means only the EF or NEF reduced
 		// thickness fails; 0 means all pass.
-		if (CompareReal(TS->t, 5, 0) != 0)
+		if (CompareReal(TS->t, RelOps.LE, 0) != 0)
 		{
 			return 3;
 		}
-		else if ((CompareReal(TS->reducThkEF, 5, 0) == 0) && (CompareReal(TS->reducThkNEF, 5, 0) == 0))
+		else if ((CompareReal(TS->reducThkEF, RelOps.LE, 0) == 0) && (CompareReal(TS->reducThkNEF, RelOps.LE, 0) == 0))
 		{
 			return 0;
 		}
@@ -190,11 +190,11 @@ internal partial class Module1
 		// Detube comes off both faces, so twice its value is taken from material below the OTL.
 		TS->MatBelowOtl -= Detube * 2;
 
-		if (CompareReal(TS->t, 5, 0) != 0)
+		if (CompareReal(TS->t, RelOps.LE, 0) != 0)
 		{
 			return 3;
 		}
-		else if ((CompareReal(TS->reducThkEF, 5, 0) == 0) && (CompareReal(TS->reducThkNEF, 5, 0) == 0))
+		else if ((CompareReal(TS->reducThkEF, RelOps.LE, 0) == 0) && (CompareReal(TS->reducThkNEF, RelOps.LE, 0) == 0))
 		{
 			return 0;
 		}
@@ -380,7 +380,7 @@ internal partial class Module1
 				cell = imat * 12 + tub;
 				// Copies an entry down only when it holds data (code 2) and the slot below is
 				// marked for filling (code 1); any other pair stays as it is.
-				if (CompareReal(g->colMulOD_EN[cell], 2, 0) != 0 && CompareReal(g->colMulOD_EN[cell - 1], 1, 0) != 0)
+				if (CompareReal(g->colMulOD_EN[cell], RelOps.GT, 0) != 0 && CompareReal(g->colMulOD_EN[cell - 1], RelOps.EQ, 0) != 0)
 				{
 					g->colMulOD_EN[cell - 1] = g->colMulOD_EN[cell];
 				}
@@ -390,7 +390,7 @@ internal partial class Module1
 					// rows per tube; stepping back 32 moves to the previous tube with plate and
 					// shell kept, e.g. tub=2, imat=1, jmat=3 gives idx 75 and 43.
 					idx = (tub * 4 + imat) * 8 + jmat;
-					if (CompareReal(g->prothruThkOD_EN[idx], 2, 0) != 0 && CompareReal(g->prothruThkOD_EN[idx - 32], 1, 0) != 0)
+					if (CompareReal(g->prothruThkOD_EN[idx], RelOps.GT, 0) != 0 && CompareReal(g->prothruThkOD_EN[idx - 32], RelOps.EQ, 0) != 0)
 					{
 						g->prothruThkOD_EN[idx - 32] = g->prothruThkOD_EN[idx];
 					}
@@ -405,7 +405,7 @@ internal partial class Module1
 			for (tub = 0; tub < g->numTubeOD; tub++)
 			{
 				cell = imat * 12 + tub;
-				if (CompareReal(g->colMulOD_EN[cell], 2, 0) != 0 && CompareReal(g->colMulOD_EN[cell - 12], 1, 0) != 0)
+				if (CompareReal(g->colMulOD_EN[cell], RelOps.GT, 0) != 0 && CompareReal(g->colMulOD_EN[cell - 12], RelOps.EQ, 0) != 0)
 				{
 					g->colMulOD_EN[cell - 12] = g->colMulOD_EN[cell];
 				}
@@ -414,7 +414,7 @@ internal partial class Module1
 					idx = (tub * 4 + imat) * 8 + jmat;
 					// In the 3D table the plate stride is 8, so idx-8 is the previous plate
 					// material at the same tube and shell slot.
-					if (CompareReal(g->prothruThkOD_EN[idx], 2, 0) != 0 && CompareReal(g->prothruThkOD_EN[idx - 8], 1, 0) != 0)
+					if (CompareReal(g->prothruThkOD_EN[idx], RelOps.GT, 0) != 0 && CompareReal(g->prothruThkOD_EN[idx - 8], RelOps.EQ, 0) != 0)
 					{
 						g->prothruThkOD_EN[idx - 8] = g->prothruThkOD_EN[idx];
 					}
@@ -424,33 +424,33 @@ internal partial class Module1
 
 		for (imat = g->numBoltDiams - 1; imat >= 1; imat--)
 		{
-			if (CompareReal(g->colMulTube_EN_TS[imat], 2, 0) != 0)
+			if (CompareReal(g->colMulTube_EN_TS[imat], RelOps.GT, 0) != 0)
 			{
-				if (CompareReal(g->colMulTube_EN_TS[imat - 1], 1, 0) != 0)
+				if (CompareReal(g->colMulTube_EN_TS[imat - 1], RelOps.EQ, 0) != 0)
 				{
 					g->colMulTube_EN_TS[imat - 1] = g->colMulTube_EN_TS[imat];
 				}
 			}
 
-			if (CompareReal(g->prothruThkShell[imat], 2, 0) != 0)
+			if (CompareReal(g->prothruThkShell[imat], RelOps.GT, 0) != 0)
 			{
-				if (CompareReal(g->prothruThkShell[imat - 1], 1, 0) != 0)
+				if (CompareReal(g->prothruThkShell[imat - 1], RelOps.EQ, 0) != 0)
 				{
 					g->prothruThkShell[imat - 1] = g->prothruThkShell[imat];
 				}
 			}
 
-			if (CompareReal(g->prothruThkTube[imat], 2, 0) != 0)
+			if (CompareReal(g->prothruThkTube[imat], RelOps.GT, 0) != 0)
 			{
-				if (CompareReal(g->prothruThkTube[imat - 1], 1, 0) != 0)
+				if (CompareReal(g->prothruThkTube[imat - 1], RelOps.EQ, 0) != 0)
 				{
 					g->prothruThkTube[imat - 1] = g->prothruThkTube[imat];
 				}
 			}
 
-			if (CompareReal(g->colMulCHTS_EN_TS[imat], 2, 0) != 0)
+			if (CompareReal(g->colMulCHTS_EN_TS[imat], RelOps.GT, 0) != 0)
 			{
-				if (CompareReal(g->colMulCHTS_EN_TS[imat - 1], 1, 0) != 0)
+				if (CompareReal(g->colMulCHTS_EN_TS[imat - 1], RelOps.EQ, 0) != 0)
 				{
 					g->colMulCHTS_EN_TS[imat - 1] = g->colMulCHTS_EN_TS[imat];
 				}
@@ -464,9 +464,9 @@ internal partial class Module1
 			for (imat = 0; imat < g->numTotBoltQty; imat++)
 			{
 				cell = jmat * 5 + imat;
-				if (CompareReal(g->colMulCHBL_EN_TS[cell], 2, 0) != 0)
+				if (CompareReal(g->colMulCHBL_EN_TS[cell], RelOps.GT, 0) != 0)
 				{
-					if (CompareReal(g->colMulCHBL_EN_TS[cell - 5], 1, 0) != 0)
+					if (CompareReal(g->colMulCHBL_EN_TS[cell - 5], RelOps.EQ, 0) != 0)
 					{
 						g->colMulCHBL_EN_TS[cell - 5] = g->colMulCHBL_EN_TS[cell];
 					}
@@ -481,9 +481,9 @@ internal partial class Module1
 				cell = jmat * 5 + imat;
 				// Filling along bolt quantity takes source cells tested with code 6, not the code
 				// 2 used in the other passes.
-				if (CompareReal(g->colMulCHBL_EN_TS[cell], 6, 0) != 0)
+				if (CompareReal(g->colMulCHBL_EN_TS[cell], RelOps.NE, 0) != 0)
 				{
-					if (CompareReal(g->colMulCHBL_EN_TS[cell - 1], 1, 0) != 0)
+					if (CompareReal(g->colMulCHBL_EN_TS[cell - 1], RelOps.EQ, 0) != 0)
 					{
 						g->colMulCHBL_EN_TS[cell - 1] = g->colMulCHBL_EN_TS[cell];
 					}
