@@ -23,29 +23,29 @@ internal unsafe partial class Module1
     private static readonly List<FileStream> crtFiles = new List<FileStream>();
 
     /// Return Type: void*
-    ///p0: void*
-    ///p1: int
-    ///p2: size_t->unsigned int
-    internal static void* memset(void* p0, int p1, uint p2)
+    ///dest: void*
+    ///c: int
+    ///count: size_t->unsigned int
+    internal static void* memset(void* dest, int c, uint count)
     {
-        NativeMemory.Fill(p0, p2, (byte)p1);
-        return p0;
+        NativeMemory.Fill(dest, count, (byte)c);
+        return dest;
     }
 
     /// Return Type: errno_t->int
-    ///p0: int*
-    ///p1: char*
-    ///p2: int
-    ///p3: int
-    ///p4: int
-    internal static int _sopen_s(int* p0, sbyte* p1, int p2, int p3, int p4)
+    ///pfh: int*
+    ///filename: char*
+    ///oflag: int
+    ///shflag: int
+    ///pmode: int
+    internal static int _sopen_s(int* pfh, sbyte* filename, int oflag, int shflag, int pmode)
     {
-        *p0 = -1;
+        *pfh = -1;
         FileStream fs;
         try
         {
-            // The low two bits of p2 are _O_RDONLY/_O_WRONLY/_O_RDWR; p3 is _SH_DENYRW 0x10 ... _SH_DENYNO 0x40.
-            fs = new FileStream(Marshal.PtrToStringUTF8((nint)p1), FileMode.Open, (FileAccess)((p2 & 3) + 1), (FileShare)((p3 >> 4) - 1));
+            // The low two bits of oflag are _O_RDONLY/_O_WRONLY/_O_RDWR; shflag is _SH_DENYRW 0x10 ... _SH_DENYNO 0x40.
+            fs = new FileStream(Marshal.PtrToStringUTF8((nint)filename), FileMode.Open, (FileAccess)((oflag & 3) + 1), (FileShare)((shflag >> 4) - 1));
         }
         catch (Exception e) when (e is FileNotFoundException || e is DirectoryNotFoundException)
         {
@@ -57,13 +57,13 @@ internal unsafe partial class Module1
         }
         lock (crtFiles)
         {
-            *p0 = crtFiles.IndexOf(null);
-            if (*p0 < 0)
+            *pfh = crtFiles.IndexOf(null);
+            if (*pfh < 0)
             {
-                *p0 = crtFiles.Count;
+                *pfh = crtFiles.Count;
                 crtFiles.Add(null);
             }
-            crtFiles[*p0] = fs;
+            crtFiles[*pfh] = fs;
         }
         return 0;
     }
@@ -77,30 +77,30 @@ internal unsafe partial class Module1
     }
 
     /// Return Type: int
-    ///p0: int
-    ///p1: void*
-    ///p2: unsigned int
-    internal static int _read(int p0, void* p1, uint p2)
+    ///fd: int
+    ///buffer: void*
+    ///count: unsigned int
+    internal static int _read(int fd, void* buffer, uint count)
     {
-        FileStream fs = CrtFile(p0);
-        return fs == null ? -1 : fs.ReadAtLeast(new Span<byte>(p1, (int)p2), (int)p2, false);
+        FileStream fs = CrtFile(fd);
+        return fs == null ? -1 : fs.ReadAtLeast(new Span<byte>(buffer, (int)count), (int)count, false);
     }
 
     /// Return Type: long->int
-    ///p0: int
-    ///p1: long->int
-    ///p2: int
-    internal static int _lseek(int p0, int p1, int p2)
+    ///fd: int
+    ///offset: long->int
+    ///origin: int
+    internal static int _lseek(int fd, int offset, int origin)
     {
-        FileStream fs = CrtFile(p0);
-        return fs == null ? -1 : (int)fs.Seek(p1, (SeekOrigin)p2);
+        FileStream fs = CrtFile(fd);
+        return fs == null ? -1 : (int)fs.Seek(offset, (SeekOrigin)origin);
     }
 
     /// Return Type: long->int
-    ///p0: long->int
-    internal static int _close(int p0)
+    ///fd: long->int
+    internal static int _close(int fd)
     {
-        FileStream fs = CrtFile(p0);
+        FileStream fs = CrtFile(fd);
         if (fs == null)
         {
             return -1;
@@ -108,23 +108,23 @@ internal unsafe partial class Module1
         fs.Dispose();
         lock (crtFiles)
         {
-            crtFiles[p0] = null;
+            crtFiles[fd] = null;
         }
         return 0;
     }
 
     /// Return Type: int
-    ///p0: _iobuf*
-    internal static int fclose(_iobuf* p0)
+    ///stream: _iobuf*
+    internal static int fclose(_iobuf* stream)
     {
-        return _close(p0->_file);
+        return _close(stream->_file);
     }
 
     /// Return Type: void
-    ///p0: void*
-    ///p1: unsigned int
-    internal static void delete(void* p0, uint p1 = 0)
+    ///ptr: void*
+    ///size: unsigned int
+    internal static void delete(void* ptr, uint size = 0)
     {
-        HeapFree(null, 0, p0);
+        HeapFree(null, 0, ptr);
     }
 }

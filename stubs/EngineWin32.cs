@@ -26,16 +26,16 @@ internal unsafe partial class Module1
     /// Blocks lie below 2 GiB, since the engine keeps addresses in 32-bit int slots; each begins
     /// with a 16-byte header holding the size asked for. Flag 8 (HEAP_ZERO_MEMORY) zeroes it.
     /// </summary>
-    internal static void* HeapAlloc(void* p0, uint p1, uint p2)
+    internal static void* HeapAlloc(void* hHeap, uint dwFlags, uint dwBytes)
     {
-        nuint len = HeapBlockLength(p2);
+        nuint len = HeapBlockLength(dwBytes);
         nint block;
         lock (heapFreeBlocks)
         {
             if (heapFreeBlocks.TryGetValue(len, out Stack<nint> free) && free.Count > 0)
             {
                 block = free.Pop();
-                if ((p1 & 8) != 0)
+                if ((dwFlags & 8) != 0)
                 {
                     NativeMemory.Clear((void*)block, len);
                 }
@@ -56,18 +56,18 @@ internal unsafe partial class Module1
                 heapNext = block + (nint)len;
             }
         }
-        *(uint*)block = p2;
+        *(uint*)block = dwBytes;
         return (void*)(block + 16);
     }
 
     /// <summary>
     /// This returns zero on failure. HeapRelease ignores that return value.
     /// </summary>
-    internal static int HeapFree(void* p0, uint p1, void* p2)
+    internal static int HeapFree(void* hHeap, uint dwFlags, void* lpMem)
     {
-        if (p2 != null)
+        if (lpMem != null)
         {
-            nint block = (nint)p2 - 16;
+            nint block = (nint)lpMem - 16;
             nuint len = HeapBlockLength(*(uint*)block);
             lock (heapFreeBlocks)
             {
@@ -82,29 +82,29 @@ internal unsafe partial class Module1
     }
 
     /// Return Type: size_t->unsigned int
-    ///p0: void*
-    ///p1: unsigned int
-    ///p2: void*
-    internal static uint HeapSize(void* p0, uint p1, void* p2)
+    ///hHeap: void*
+    ///dwFlags: unsigned int
+    ///lpMem: void*
+    internal static uint HeapSize(void* hHeap, uint dwFlags, void* lpMem)
     {
-        return *(uint*)((nint)p2 - 16);
+        return *(uint*)((nint)lpMem - 16);
     }
 
     /// <summary>
     /// Success is a nonzero return. The last error holds the reason on failure.
     /// The section holds a handle to its lock object in its first slot.
     /// </summary>
-    internal static int InitializeCriticalSectionEx(_RTL_CRITICAL_SECTION* p0, uint p1, uint p2)
+    internal static int InitializeCriticalSectionEx(_RTL_CRITICAL_SECTION* lpCriticalSection, uint dwSpinCount, uint Flags)
     {
-        *(nint*)p0 = GCHandle.ToIntPtr(GCHandle.Alloc(new object()));
+        *(nint*)lpCriticalSection = GCHandle.ToIntPtr(GCHandle.Alloc(new object()));
         return 1;
     }
 
     /// Return Type: void
-    ///p0: _RTL_CRITICAL_SECTION*
-    internal static void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0)
+    ///lpCriticalSection: _RTL_CRITICAL_SECTION*
+    internal static void DeleteCriticalSection(_RTL_CRITICAL_SECTION* lpCriticalSection)
     {
-        GCHandle.FromIntPtr(*(nint*)p0).Free();
+        GCHandle.FromIntPtr(*(nint*)lpCriticalSection).Free();
     }
 
     /// Return Type: DWORD->unsigned int
@@ -117,39 +117,39 @@ internal unsafe partial class Module1
     /// A BSTR is a 4-byte byte count, the bytes and two zero bytes, from the heap above.
     /// </summary>
     /// Return Type: unsigned short*
-    ///p0: char*
-    ///p1: unsigned int
-    internal static char* SysAllocStringByteLen(sbyte* p0, uint p1)
+    ///psz: char*
+    ///len: unsigned int
+    internal static char* SysAllocStringByteLen(sbyte* psz, uint len)
     {
-        byte* b = (byte*)HeapAlloc(null, 0, p1 + 6);
+        byte* b = (byte*)HeapAlloc(null, 0, len + 6);
         if (b == null)
         {
             return null;
         }
-        *(uint*)b = p1;
-        if (p0 != null)
+        *(uint*)b = len;
+        if (psz != null)
         {
-            Buffer.MemoryCopy(p0, b + 4, p1, p1);
+            Buffer.MemoryCopy(psz, b + 4, len, len);
         }
-        b[4 + p1] = 0;
-        b[5 + p1] = 0;
+        b[4 + len] = 0;
+        b[5 + len] = 0;
         return (char*)(b + 4);
     }
 
     /// Return Type: unsigned int
-    ///p0: unsigned short*
-    internal static uint SysStringByteLen(char* p0)
+    ///bstr: unsigned short*
+    internal static uint SysStringByteLen(char* bstr)
     {
-        return p0 == null ? 0 : *(uint*)((byte*)p0 - 4);
+        return bstr == null ? 0 : *(uint*)((byte*)bstr - 4);
     }
 
     /// Return Type: void
-    ///p0: unsigned short*
-    internal static void SysFreeString(char* p0)
+    ///bstrString: unsigned short*
+    internal static void SysFreeString(char* bstrString)
     {
-        if (p0 != null)
+        if (bstrString != null)
         {
-            HeapFree(null, 0, (byte*)p0 - 4);
+            HeapFree(null, 0, (byte*)bstrString - 4);
         }
     }
 
@@ -158,25 +158,25 @@ internal unsafe partial class Module1
     /// address in the 32-bit slot at +8) is duplicated.
     /// </summary>
     /// Return Type: HRESULT->int
-    ///p0: VARIANTARG*
-    ///p1: VARIANTARG*
-    internal static int VariantCopy(tagVARIANT* p0, tagVARIANT* p1)
+    ///pvargDest: VARIANTARG*
+    ///pvargSrc: VARIANTARG*
+    internal static int VariantCopy(tagVARIANT* pvargDest, tagVARIANT* pvargSrc)
     {
-        if (*(ushort*)p0 == 8)
+        if (*(ushort*)pvargDest == 8)
         {
-            SysFreeString((char*)*(uint*)((byte*)p0 + 8));
+            SysFreeString((char*)*(uint*)((byte*)pvargDest + 8));
         }
-        Buffer.MemoryCopy(p1, p0, 16, 16);
-        if (*(ushort*)p1 == 8)
+        Buffer.MemoryCopy(pvargSrc, pvargDest, 16, 16);
+        if (*(ushort*)pvargSrc == 8)
         {
-            char* s = (char*)*(uint*)((byte*)p1 + 8);
+            char* s = (char*)*(uint*)((byte*)pvargSrc + 8);
             char* copy = s == null ? null : SysAllocStringByteLen((sbyte*)s, SysStringByteLen(s));
             if (s != null && copy == null)
             {
-                *(ushort*)p0 = 0;
+                *(ushort*)pvargDest = 0;
                 return -2147024882;
             }
-            *(uint*)((byte*)p0 + 8) = (uint)copy;
+            *(uint*)((byte*)pvargDest + 8) = (uint)copy;
         }
         return 0;
     }
@@ -188,9 +188,9 @@ internal unsafe partial class Module1
     }
 
     /// Return Type: void
-    ///p0: HRESULT->int
-    internal static void AfxThrowOleException(int p0)
+    ///sc: HRESULT->int
+    internal static void AfxThrowOleException(int sc)
     {
-        throw new COMException(null, p0);
+        throw new COMException(null, sc);
     }
 }
