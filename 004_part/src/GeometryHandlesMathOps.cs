@@ -195,8 +195,8 @@ internal partial class Module1
                 *(double*)((byte*)m + 24) = 0.0;
                 return 1;
             }
-            double val = *(double*)((byte*)m + 32) - *(double*)((byte*)m + 40);
-            if (fabs(val) < 36.0)
+            double decades = *(double*)((byte*)m + 32) - *(double*)((byte*)m + 40);
+            if (fabs(decades) < 36.0)
             {
                 *(double*)((byte*)m + 24) = *(double*)((byte*)m + 8) / *(double*)((byte*)m + 16);
                 return 1;
@@ -277,8 +277,8 @@ internal partial class Module1
         do
         {
             ushort* effHandle = (ushort*)((byte*)j + i * 2 + 22);
-            double engReal = E2kGetEngReal(*effHandle);
-            if (CompareReal(engReal, RelOps.EQ, 0.0) != 0 || CompareReal(*(double*)((byte*)j + i * 8 + 48), RelOps.LT, engReal) != 0)
+            double storedEff = E2kGetEngReal(*effHandle);
+            if (CompareReal(storedEff, RelOps.EQ, 0.0) != 0 || CompareReal(*(double*)((byte*)j + i * 8 + 48), RelOps.LT, storedEff) != 0)
             {
                 E2kSetEngReal(*effHandle, *(double*)((byte*)j + i * 8 + 48));
             }
