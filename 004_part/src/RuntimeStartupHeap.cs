@@ -22,25 +22,25 @@ internal partial class Module1
 	internal static uint __exit_list_size_app_domain;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static o.Progress firstProgress;
+	internal static CrtImplementationDetails.Progress firstProgress;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static int firstProgressValue;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static o.Progress secondProgress;
+	internal static CrtImplementationDetails.Progress secondProgress;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static int secondProgressValue;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static o.Progress thirdProgress;
+	internal static CrtImplementationDetails.Progress thirdProgress;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
 	internal static bool progressFlag;
 
 	[System.Runtime.CompilerServices.FixedAddressValueType]
-	internal static o.Progress fourthProgress;
+	internal static CrtImplementationDetails.Progress fourthProgress;
 
 	[DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -59,7 +59,7 @@ internal partial class Module1
 
 	[DllImport("atl.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern cm* CmConstruct(cm* p0);
+	internal unsafe static extern CStringT* CStringT_NativeConstruct(CStringT* p0);
 
 	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -87,14 +87,14 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int MultiplyChecked(uint* piResult, uint iLeft, uint iRight)
 	{
-		ulong num = (ulong)iLeft * (ulong)iRight;
+		ulong product = (ulong)iLeft * (ulong)iRight;
 		// On overflow an error code is returned and *piResult is never written, so callers must
 		// not read it unless the result is 0.
-		if (num > uint.MaxValue)
+		if (product > uint.MaxValue)
 		{
 			return -2147024362;
 		}
-		*(int*)piResult = (int)num;
+		*(int*)piResult = (int)product;
 		return 0;
 	}
 
@@ -104,12 +104,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int MultiplyCheckedSize(uint* piResult, uint iLeft, uint iRight)
 	{
-		ulong num = (ulong)iLeft * (ulong)iRight;
-		if (num > uint.MaxValue)
+		ulong product = (ulong)iLeft * (ulong)iRight;
+		if (product > uint.MaxValue)
 		{
 			return -2147024362;
 		}
-		*(int*)piResult = (int)num;
+		*(int*)piResult = (int)product;
 		return 0;
 	}
 
@@ -126,17 +126,17 @@ internal partial class Module1
 		{
 			// The error must be read right after the failed call, before any other call can
 			// overwrite it.
-			uint num = GetLastError();
-			uint num2;
-			if ((int)num <= 0)
+			uint error = GetLastError();
+			uint hr;
+			if ((int)error <= 0)
 			{
-				num2 = num;
+				hr = error;
 			}
 			else
 			{
-				num2 = (num & 0xFFFFu) | 0x80070000u;
+				hr = (error & 0xFFFFu) | 0x80070000u;
 			}
-			result = (int)num2;
+			result = (int)hr;
 		}
 		return result;
 	}

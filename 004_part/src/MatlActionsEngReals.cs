@@ -29,14 +29,14 @@ internal partial class Module1
 	internal static unsafe ushort GetMatlActionEnGrp(matl_data* mDat, double* maxTemp)
 	{
 		ushort returnValue = default;
-		ushort x = *(ushort*)((byte*)mDat + ElementTypeOffset);
+		ushort elementType = *(ushort*)((byte*)mDat + ElementTypeOffset);
 		// Element types 1..4 are handled in the else branch; every other type is classified by
 		// subtype first, then element type, then subtype again. maxTemp is left untouched when the
 		// result is 0.
-		if (x < 1U || x > 4U)
+		if (elementType < 1U || elementType > 4U)
 		{
-			ushort s = *(ushort*)((byte*)mDat + SubTypeOffset);
-			switch (s)
+			ushort subType = *(ushort*)((byte*)mDat + SubTypeOffset);
+			switch (subType)
 			{
 				case 51:
 				case 52:
@@ -49,7 +49,7 @@ internal partial class Module1
 					returnValue = 2;
 					break;
 				default:
-					switch (x)
+					switch (elementType)
 					{
 						case 6:
 						case 7:
@@ -57,7 +57,7 @@ internal partial class Module1
 							returnValue = 2;
 							break;
 						default:
-							switch (s)
+							switch (subType)
 							{
 								case 81:
 								case 82:
@@ -315,7 +315,7 @@ internal partial class Module1
 			// Names mean the bit pair order, not physical max and min: the check fails when the
 			// first-listed value is not below 0.9 times the second, for example a yield over 0.9
 			// of tensile. It is skipped when the divisor is zero.
-			if (CompareReal(minSi, 2, 0.0) != 0 && CompareReal(maxSi / minSi, 4, 0.9) != 0)
+			if (CompareReal(minSi, RelOps.GT, 0.0) != 0 && CompareReal(maxSi / minSi, RelOps.LT, 0.9) != 0)
 			{
 				fatal_error(1292, max, min, -1);
 			}
@@ -462,9 +462,8 @@ internal partial class Module1
 	{
 		double returnValue, value = default;
 		value = E2kGetEngRealValue(0, ptr);
-		// Uses CompareReal with mode 5 against zero; a nonzero result is fatal error 27 and
-		// reports the pointer.
-		if (CompareReal(value, 5, 0.0) != 0)
+		// A value not above zero is fatal error 27, which reports the pointer.
+		if (CompareReal(value, RelOps.LE, 0.0) != 0)
 		{
 			fatal_error(27, ptr, -1);
 		}
@@ -636,7 +635,7 @@ internal partial class Module1
 		returnValue = new string(myChar);
 		return returnValue;
 	}
-	internal static unsafe F23FSEData* aiu(F23FSEData* a)
+	internal static unsafe F23FSEData* F23FSEData_Construct(F23FSEData* a)
 	{
 		return a;
 	}
