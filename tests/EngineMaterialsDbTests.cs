@@ -4,7 +4,7 @@ using Xunit;
 namespace Finglow.Tests
 {
     /// <summary>
-    /// Materials from the shipped materials database (005_part/data, written by make_matl_db.py):
+    /// Materials from the shipped materials database (Finglow2000/data, written by make_matl_db.py):
     /// record 0 carbon steel plate (P265GH / SA-516 70), 1 austenitic plate (X5CrNi18-10 /
     /// SA-240 304), 2 bolting steel (42CrMo4 / SA-193 B7); group record 0 P-No. 1 carbon steel.
     /// </summary>

@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Writes the plainest materials database that ships with the engine (005_part/data/dbNN.dat).
+"""Writes the plainest materials database that ships with the engine (Finglow2000/data/dbNN.dat).
 
 Run once from the repository root: python3 tests/make_matl_db.py. The files are committed.
 Every file: 8-byte header (u16 version, u16 record count, u32 stamp), then fixed-length records,
@@ -194,7 +194,7 @@ for db in (spec, group, tables[5], tables[6], tables[7]):
     for f in db.fields:
         dict_recs.append(struct.pack('<5H', db.num, *f) + struct.pack('<I', STAMP))
 
-folder = os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', '005_part', 'data')
+folder = os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', 'Finglow2000', 'data')
 os.makedirs(folder, exist_ok=True)
 fields.write(folder, dict_recs)
 for db in (spec, group, tables[5], tables[6], tables[7]):
