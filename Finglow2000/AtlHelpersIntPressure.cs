@@ -415,7 +415,7 @@ internal partial class Module1
             double numerator = E2kGetEngRealPos(*(ushort*)((nint)p + 36));
             double factor = E2kGetEngRealPos(*(ushort*)((nint)p + 38));
             double minThk = sqrt(numerator / (*(double*)((nint)p + 120) * 3.0)) * factor;
-            if (CompareReal(minThk, 2, *(double*)((nint)p + 592)) != 0)
+            if (CompareReal(minThk, RelOps.GT, *(double*)((nint)p + 592)) != 0)
             {
                 WarnAndBlinkOpt(*(ushort*)((nint)p + 14), *(ushort*)((nint)p + 56), -1);
                 *(double*)((nint)p + 592) = minThk;
@@ -464,7 +464,7 @@ internal partial class Module1
     internal unsafe static ushort ptr2Index(ushort* warn, ushort ndxSize, ushort minFlag, ushort maxFlag, double* iVal, double* ndxList)
     {
         ushort result = 0;
-        if (CompareReal(*iVal, 4, *ndxList) != 0)
+        if (CompareReal(*iVal, RelOps.LT, *ndxList) != 0)
         {
             *iVal = *ndxList;
             *(short*)warn = (short)(*warn | minFlag);
@@ -473,9 +473,9 @@ internal partial class Module1
         {
             // Points at the last table entry, ndxSize - 1.
             double* last = (double*)(ndxSize * 8 + (nint)ndxList - 8);
-            if (CompareReal(*iVal, 3, *last) != 0)
+            if (CompareReal(*iVal, RelOps.GE, *last) != 0)
             {
-                if (CompareReal(*iVal, 2, *last) != 0)
+                if (CompareReal(*iVal, RelOps.GT, *last) != 0)
                 {
                     *(short*)warn = (short)(*warn | maxFlag);
                 }
@@ -484,14 +484,14 @@ internal partial class Module1
                 result = (ushort)(ndxSize - 2);
                 *iVal = *last;
             }
-            else if (CompareReal(*iVal, 3, *(double*)((nint)ndxList + 8)) != 0)
+            else if (CompareReal(*iVal, RelOps.GE, *(double*)((nint)ndxList + 8)) != 0)
             {
                 // A linear scan that stops at the first entry strictly above *iVal. The end-point
                 // test above keeps the scan from running past the table.
                 do
                 {
                     result = (ushort)(result + 1);
-                } while (CompareReal(*iVal, 3, *(double*)(result * 8 + (nint)ndxList + 8)) != 0);
+                } while (CompareReal(*iVal, RelOps.GE, *(double*)(result * 8 + (nint)ndxList + 8)) != 0);
             }
         }
         return result;

@@ -62,8 +62,8 @@ internal partial class Module1
 
     internal static unsafe void SetBoltPcdMin(F23Dbolt* aBolt, double minPCD)
     {
-        // This is the mirror of SetBoltPcdMax for the minimum at +96, using mode 2.
-        if (CompareReal(minPCD, 2, *(double*)(((nint)aBolt) + 96)) != 0) { *(double*)(((nint)aBolt) + 96) = minPCD; }
+        // This is the mirror of SetBoltPcdMax for the minimum at +96, using RelOps.GT.
+        if (CompareReal(minPCD, RelOps.GT, *(double*)(((nint)aBolt) + 96)) != 0) { *(double*)(((nint)aBolt) + 96) = minPCD; }
     }
 
     internal static unsafe ushort BoltPcdIsValid(F23Dbolt* aBolt)
@@ -78,7 +78,7 @@ internal partial class Module1
         F23Dfacing* faceIdDia = (F23Dfacing*)(((nint)face) + 104);
         // The outer gasket value at +120 must pass against the first inner facing diameter before
         // any type-specific check is made.
-        if (CompareReal(*(double*)(((nint)aGask) + 120), 2, *(double*)faceIdDia) != 0)
+        if (CompareReal(*(double*)(((nint)aGask) + 120), RelOps.GT, *(double*)faceIdDia) != 0)
         {
             return 6; // fail
         }
@@ -90,8 +90,8 @@ internal partial class Module1
             {
                 // If face is Male and diameters don't match OR
                 // if conf and diameters don't match
-                if ((*(ushort*)(((nint)face) + 0) == 2 && CompareReal(*(double*)(((nint)aGask) + 112), 2, *(double*)faceIdDia) != 0)
-                    || (IsThisTheInternConfFace(face, aGask) != 0 && CompareReal(*(double*)(((nint)aGask) + 120), 4, *(double*)(((nint)face) + 112)) != 0))
+                if ((*(ushort*)(((nint)face) + 0) == 2 && CompareReal(*(double*)(((nint)aGask) + 112), RelOps.GT, *(double*)faceIdDia) != 0)
+                    || (IsThisTheInternConfFace(face, aGask) != 0 && CompareReal(*(double*)(((nint)aGask) + 120), RelOps.LT, *(double*)(((nint)face) + 112)) != 0))
                 {
                     return 6;
                 }
@@ -106,16 +106,16 @@ internal partial class Module1
             {
                 if (*(ushort*)(((nint)face) + 0) == 0) // FACE_FEMALE
                 {
-                    if (CompareReal(*(double*)(((nint)aGask) + 112), 4, *(double*)faceIdDia) != 0
-                        || CompareReal(*(double*)(((nint)face) + 112), 4, *(double*)(((nint)aGask) + 120)) != 0)
+                    if (CompareReal(*(double*)(((nint)aGask) + 112), RelOps.LT, *(double*)faceIdDia) != 0
+                        || CompareReal(*(double*)(((nint)face) + 112), RelOps.LT, *(double*)(((nint)aGask) + 120)) != 0)
                     {
                         return 6;
                     }
                 }
                 else
                 {
-                    if (CompareReal(*(double*)(((nint)aGask) + 112), 2, *(double*)faceIdDia) != 0
-                        || CompareReal(*(double*)(((nint)aGask) + 120), 4, *(double*)(((nint)face) + 112)) != 0)
+                    if (CompareReal(*(double*)(((nint)aGask) + 112), RelOps.GT, *(double*)faceIdDia) != 0
+                        || CompareReal(*(double*)(((nint)aGask) + 120), RelOps.LT, *(double*)(((nint)face) + 112)) != 0)
                     {
                         return 6;
                     }
@@ -125,8 +125,8 @@ internal partial class Module1
             }
             case 3: // Flat
             {
-                if (CompareReal(*(double*)(((nint)aGask) + 112), 4, *(double*)faceIdDia) != 0
-                    || CompareReal(*(double*)(((nint)face) + 112), 4, *(double*)(((nint)aGask) + 120)) != 0)
+                if (CompareReal(*(double*)(((nint)aGask) + 112), RelOps.LT, *(double*)faceIdDia) != 0
+                    || CompareReal(*(double*)(((nint)face) + 112), RelOps.LT, *(double*)(((nint)aGask) + 120)) != 0)
                 {
                     return 6;
                 }
@@ -136,8 +136,8 @@ internal partial class Module1
             case 6: // IntGasOuterRing
             case 7: // IntGasInnerRing
             {
-                if (CompareReal(*(double*)(((nint)aGask) + 112), 2, *(double*)faceIdDia) != 0
-                    || CompareReal(*(double*)(((nint)aGask) + 120), 4, *(double*)(((nint)face) + 112)) != 0)
+                if (CompareReal(*(double*)(((nint)aGask) + 112), RelOps.GT, *(double*)faceIdDia) != 0
+                    || CompareReal(*(double*)(((nint)aGask) + 120), RelOps.LT, *(double*)(((nint)face) + 112)) != 0)
                 {
                     return 6;
                 }
@@ -158,10 +158,10 @@ internal partial class Module1
         }
         // After the per-type checks, the gasket limits at +80 and +88 are widened by the facing
         // mean pair and by the gasket's own pair. The limits must then still pass CompareReal with
-        // mode 5 against each other.
+        // RelOps.LE against each other.
         GasketFacingValidDias2(aGask, (double*)(((nint)face) + 16));
         GasketFacingValidDias2(aGask, (double*)(((nint)aGask) + 112));
-        if (CompareReal(*(double*)(((nint)aGask) + 80), 5, *(double*)(((nint)aGask) + 88)) == 0)
+        if (CompareReal(*(double*)(((nint)aGask) + 80), RelOps.LE, *(double*)(((nint)aGask) + 88)) == 0)
         {
             return 0;
         }
@@ -203,22 +203,22 @@ internal partial class Module1
                     {
                         if (IsGasketInternallyConfined(aGask) != 0)
                         {
-                            if (CompareReal(*(double*)(((nint)aFaceP) + 104), 4, *(double*)(((nint)aFaceX) + 112)) != 0
-                                || (*(ushort*)(((nint)aFaceX) + 0) == 0 && CompareReal(*(double*)(((nint)aFaceP) + 104), 4, *(double*)(((nint)aFaceX) + 104)) != 0))
+                            if (CompareReal(*(double*)(((nint)aFaceP) + 104), RelOps.LT, *(double*)(((nint)aFaceX) + 112)) != 0
+                                || (*(ushort*)(((nint)aFaceX) + 0) == 0 && CompareReal(*(double*)(((nint)aFaceP) + 104), RelOps.LT, *(double*)(((nint)aFaceX) + 104)) != 0))
                             {
                                 ok = 6;
                             }
                         }
-                        else if (CompareReal(*(double*)(((nint)aFaceP) + 104), 4, *(double*)(((nint)aFaceX) + 104)) != 0)
+                        else if (CompareReal(*(double*)(((nint)aFaceP) + 104), RelOps.LT, *(double*)(((nint)aFaceX) + 104)) != 0)
                         {
                             ok = 6;
                         }
                     }
                     else if (GasketIsTandGtype(aGask) != 0)
                     {
-                        if (CompareReal(*(double*)(((nint)aFaceP) + 104), 4, *(double*)(((nint)aFaceX) + 104)) != 0
-                            || CompareReal(*(double*)(((nint)aFaceP) + 112), 2, *(double*)(((nint)aFaceX) + 112)) != 0
-                            || CompareReal(*(double*)(((nint)aFaceX) + 104), 5, *(double*)(((nint)aFaceX) + 112)) != 0)
+                        if (CompareReal(*(double*)(((nint)aFaceP) + 104), RelOps.LT, *(double*)(((nint)aFaceX) + 104)) != 0
+                            || CompareReal(*(double*)(((nint)aFaceP) + 112), RelOps.GT, *(double*)(((nint)aFaceX) + 112)) != 0
+                            || CompareReal(*(double*)(((nint)aFaceX) + 104), RelOps.LE, *(double*)(((nint)aFaceX) + 112)) != 0)
                         {
                             ok = 6;
                         }
@@ -233,9 +233,9 @@ internal partial class Module1
     {
         // The inner and outer diameters at +104 and +112 must be ordered and must lie inside the
         // mean range at +16 and +24. Any failure gives 6.
-        if (CompareReal(*(double*)(((nint)face) + 104), 2, *(double*)(((nint)face) + 16)) == 0
-            && CompareReal(*(double*)(((nint)face) + 104), 5, *(double*)(((nint)face) + 112)) == 0
-            && CompareReal(*(double*)(((nint)face) + 112), 4, *(double*)(((nint)face) + 24)) == 0)
+        if (CompareReal(*(double*)(((nint)face) + 104), RelOps.GT, *(double*)(((nint)face) + 16)) == 0
+            && CompareReal(*(double*)(((nint)face) + 104), RelOps.LE, *(double*)(((nint)face) + 112)) == 0
+            && CompareReal(*(double*)(((nint)face) + 112), RelOps.LT, *(double*)(((nint)face) + 24)) == 0)
         {
             return 0;
         }
@@ -247,7 +247,7 @@ internal partial class Module1
     {
         // The internally confined face must carry a value at +40 that passes CompareReal with mode
         // 5 against 0.0. Otherwise the status is 10.
-        if (IsThisTheInternConfFace(face, aGask) != 0 && CompareReal(*(double*)(((nint)face) + 40), 5, 0.0) != 0) { return 10; }
+        if (IsThisTheInternConfFace(face, aGask) != 0 && CompareReal(*(double*)(((nint)face) + 40), RelOps.LE, 0.0) != 0) { return 10; }
         // Only a face of type 1 gets a height of zero. Other faces either get the unit default,
         // for gasket types 2 and 3, or must already hold a height that passes the check.
         if (*(ushort*)(((nint)face) + 0) != 1) // FACE_MALE
@@ -262,7 +262,7 @@ internal partial class Module1
                 }
                 default:
                 {
-                    if (CompareReal(*(double*)(((nint)face) + 128), 5, 0.0) != 0) { return 10; }
+                    if (CompareReal(*(double*)(((nint)face) + 128), RelOps.LE, 0.0) != 0) { return 10; }
                     break;
                 }
             }
@@ -357,7 +357,7 @@ internal partial class Module1
                         // A gasket without a pass, when bit 16 is clear, must already hold a pass
                         // value at +72, or the status is 15. A gasket with a pass has that value
                         // cleared.
-                        if (CompareReal(*(double*)(((nint)aGask) + 72), 5, 0.0) != 0) { return 15; }
+                        if (CompareReal(*(double*)(((nint)aGask) + 72), RelOps.LE, 0.0) != 0) { return 15; }
                     }
                 }
                 else
@@ -639,8 +639,8 @@ internal partial class Module1
         F23DflangeS* mFlngS_mFlng_large2 = (F23DflangeS*)(((nint)mFlngS_mFlng) + 112);
         // The final check compares the diameters at +312 and +320 and the copies at +104 and +112.
         // Every branch above must therefore leave both pairs filled in.
-        if (CompareReal(*(double*)(((nint)mFlngS_mFlng) + 312), 5, *(double*)(((nint)mFlngS_mFlng) + 320)) == 0
-            && CompareReal(*(double*)mFlngS_mFlng_u2, 5, *(double*)mFlngS_mFlng_large2) == 0)
+        if (CompareReal(*(double*)(((nint)mFlngS_mFlng) + 312), RelOps.LE, *(double*)(((nint)mFlngS_mFlng) + 320)) == 0
+            && CompareReal(*(double*)mFlngS_mFlng_u2, RelOps.LE, *(double*)mFlngS_mFlng_large2) == 0)
         {
             return 0;
         }
@@ -711,7 +711,7 @@ internal partial class Module1
             // and must pass. When the bit is set, +424 is overwritten by that value instead.
             if ((ushort)(*(ushort*)(((nint)flngS) + 6) & 4) == 0)
             {
-                if (CompareReal(*(double*)(((nint)mFlngS_mFlng) + 424), 4, *(double*)mFlngS_mFlng_pHub) != 0) { return 6; }
+                if (CompareReal(*(double*)(((nint)mFlngS_mFlng) + 424), RelOps.LT, *(double*)mFlngS_mFlng_pHub) != 0) { return 6; }
             }
             else
             {
@@ -727,9 +727,9 @@ internal partial class Module1
             {
                 ok = ChkHubSlope(0, (F23Dflange*)(((nint)mFlngS_mFlng) + 48)); if (ok != 0) { return ok; }
             }
-            // Whatever the option bits, the pHub value must finally pass CompareReal with mode 5
-            // against the large-end diameter at +320.
-            if (CompareReal(*(double*)mFlngS_mFlng_pHub, 5, *(double*)(((nint)mFlngS_mFlng) + 320)) != 0) { return 6; }
+            // Whatever the option bits, a pHub value at or below the large-end diameter at +320
+            // (RelOps.LE) returns 6.
+            if (CompareReal(*(double*)mFlngS_mFlng_pHub, RelOps.LE, *(double*)(((nint)mFlngS_mFlng) + 320)) != 0) { return 6; }
         }
         else
         {

@@ -76,7 +76,7 @@ unsafe partial class Module1
 
         // Equal a and b would divide by zero, so 1E+35 is returned instead. Option bit 1 takes
         // logs of the x axis and bit 2 of the y axis. The y result is turned back with exp.
-        if (Module1.CompareReal(a, 6, b) != 0)
+        if (Module1.CompareReal(a, RelOps.NE, b) != 0)
         {
             if ((ushort)(Option & 1) != 0)
             {
@@ -111,11 +111,11 @@ unsafe partial class Module1
             // A one-entry table always yields index 0 and only sets the warn bits.
             Size = 0;
 
-            if (Module1.CompareReal(Factor, 4, Index[0]) != 0)
+            if (Module1.CompareReal(Factor, RelOps.LT, Index[0]) != 0)
             {
                 *Warn = (ushort)(*Warn | 1);
             }
-            else if (Module1.CompareReal(Factor, 2, Index[0]) != 0)
+            else if (Module1.CompareReal(Factor, RelOps.GT, Index[0]) != 0)
             {
                 *Warn = (ushort)(*Warn | 2);
             }
@@ -140,11 +140,11 @@ unsafe partial class Module1
                 do
                 {
                     Ptr = Index + i;
-                    if (Module1.CompareReal(Ptr[0], 4, Ptr[1]) != 0)
+                    if (Module1.CompareReal(Ptr[0], RelOps.LT, Ptr[1]) != 0)
                     {
                         Order = (ushort)(Order | 2);
                     }
-                    else if (Module1.CompareReal(Ptr[0], 2, Ptr[1]) != 0)
+                    else if (Module1.CompareReal(Ptr[0], RelOps.GT, Ptr[1]) != 0)
                     {
                         Order = (ushort)(Order | 1);
                     }
@@ -166,11 +166,11 @@ unsafe partial class Module1
             // A factor before the first entry, in the table's direction, clamps to index 0. Warn
             // bit 1 is set unless it equals the first entry. Mode bit 1 keeps the caller's factor
             // instead of snapping it to the table.
-            if ((Module1.CompareReal(Factor[0], 5, Index[0]) != 0 && Order == 2) || (Module1.CompareReal(Factor[0], 3, Index[0]) != 0 && Order == 1))
+            if ((Module1.CompareReal(Factor[0], RelOps.LE, Index[0]) != 0 && Order == 2) || (Module1.CompareReal(Factor[0], RelOps.GE, Index[0]) != 0 && Order == 1))
             {
                 Size = 0;
 
-                if (Module1.CompareReal(Factor[0], 6, Index[0]) != 0)
+                if (Module1.CompareReal(Factor[0], RelOps.NE, Index[0]) != 0)
                 {
                     *Warn = (ushort)(*Warn | 1);
                 }
@@ -188,9 +188,9 @@ unsafe partial class Module1
                 // A factor past the last entry returns the second-to-last index, so the pair
                 // (Size-1, Size) is used. Warn bit 2 is set unless it equals the end. Mode bit 2
                 // keeps the factor.
-                if ((Module1.CompareReal(Factor[0], 3, Ptr[0]) != 0 && Order == 2) || (Module1.CompareReal(Factor[0], 5, Ptr[0]) != 0 && Order == 1))
+                if ((Module1.CompareReal(Factor[0], RelOps.GE, Ptr[0]) != 0 && Order == 2) || (Module1.CompareReal(Factor[0], RelOps.LE, Ptr[0]) != 0 && Order == 1))
                 {
-                    if (Module1.CompareReal(Factor[0], 6, Ptr[0]) != 0)
+                    if (Module1.CompareReal(Factor[0], RelOps.NE, Ptr[0]) != 0)
                     {
                         *Warn = (ushort)(*Warn | 2);
                     }
@@ -215,12 +215,12 @@ unsafe partial class Module1
 
                         if (Order == 2)
                         {
-                            if (Module1.CompareReal(Factor[0], 4, Index[Size]) == 0)
+                            if (Module1.CompareReal(Factor[0], RelOps.LT, Index[Size]) == 0)
                             {
                                 break;
                             }
                         }
-                        else if (Order != 1 || Module1.CompareReal(Factor[0], 2, Index[Size]) == 0)
+                        else if (Order != 1 || Module1.CompareReal(Factor[0], RelOps.GT, Index[Size]) == 0)
                         {
                             break;
                         }

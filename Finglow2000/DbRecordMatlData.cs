@@ -130,7 +130,7 @@ unsafe partial class Module1
         // A value that does not pass the comparison against zero returns 0.0 and leaves the bit
         // set in avail.
         double result = 0.0;
-        if (CompareReal(mDat->specReal, 2, 0.0) != 0)
+        if (CompareReal(mDat->specReal, RelOps.GT, 0.0) != 0)
         {
             // A usable value clears the property's bit from avail, so whatever bits remain in
             // avail afterwards mark the properties that were not found.
@@ -146,9 +146,9 @@ unsafe partial class Module1
     internal static double GetMatlTabData2(double Tdt, double T20, double Tmin, double val20, double valMin)
     {
         double result;
-        if (CompareReal(Tdt, 4, T20) != 0)
+        if (CompareReal(Tdt, RelOps.LT, T20) != 0)
             result = val20;
-        else if (CompareReal(Tdt, 4, Tmin) != 0)
+        else if (CompareReal(Tdt, RelOps.LT, Tmin) != 0)
             result = interpolate(0, Tdt, T20, Tmin, val20, valMin);
         else
             result = valMin;
@@ -264,7 +264,7 @@ unsafe partial class Module1
         // When the value in higherVal passes the comparison with yieldVal, it is copied into
         // yieldVal and also pushed to the engineering field CEItype, so both always end up holding
         // the same number.
-        if (CompareReal(*(higherVal), 2, *(yieldVal)) != 0)
+        if (CompareReal(*(higherVal), RelOps.GT, *(yieldVal)) != 0)
         {
             var data = *(higherVal);
             *(yieldVal) = data;
@@ -307,21 +307,21 @@ unsafe partial class Module1
         ushort result = 0;
         // Above UpLim no reduction is applied and 0 is returned. Otherwise RedRate is taken off
         // once for each ThkInc, or part of one, that the thickness exceeds thkLim.
-        if (CompareReal(myThk, 4, UpLim) != 0)
+        if (CompareReal(myThk, RelOps.LT, UpLim) != 0)
         {
             myThk -= thkLim;
-            if (CompareReal(myThk, 2, 0.0) != 0)
+            if (CompareReal(myThk, RelOps.GT, 0.0) != 0)
             {
                 do
                 {
                     *reduce -= RedRate;
                     myThk -= ThkInc;
                 }
-                while (CompareReal(myThk, 2, 0.0) != 0);
+                while (CompareReal(myThk, RelOps.GT, 0.0) != 0);
             }
 
             // A reduction that has fallen below 0.01 is reported as 0, meaning it is unusable.
-            if (CompareReal(*(reduce), 2, 0.01) == 0)
+            if (CompareReal(*(reduce), RelOps.GT, 0.01) == 0)
                 result = 0;
             else
                 result = 1;
@@ -332,9 +332,9 @@ unsafe partial class Module1
     {
         ushort result = 1;
         // thk1 is tested before thk2, so when both conditions hold, reduce1 is the one used.
-        if (CompareReal(thk, 5, thk1) != 0)
+        if (CompareReal(thk, RelOps.LE, thk1) != 0)
             *myReduction = reduce1;
-        else if (CompareReal(thk, 5, thk2) != 0)
+        else if (CompareReal(thk, RelOps.LE, thk2) != 0)
             *myReduction = reduce2;
         else
             result = 0;

@@ -48,9 +48,9 @@ internal partial class Module1
 			{
 				return result;
 			}
-			// This returns 5 when the value at +424 fails comparison mode 3 against +464. It must
+			// This returns 5 when the value at +424 is at least +464 (RelOps.GE). It must
 			// run after SetHubLength has written +424.
-			if (CompareReal(*(double*)((nint)flange + 424), 3, *(double*)((nint)flange + 464)) != 0)
+			if (CompareReal(*(double*)((nint)flange + 424), RelOps.GE, *(double*)((nint)flange + 464)) != 0)
 			{
 				return 5;
 			}
@@ -62,7 +62,7 @@ internal partial class Module1
 			}
 			// This result is kept and returned unless the check just after it returns 6 first.
 			result = F23DGeometryNoidSet(3, (F23DGeometryShell*)((nint)flange + 432));
-			if (CompareReal(*(double*)((nint)flange + 464), 3, *(double*)((nint)flange + 312)) != 0)
+			if (CompareReal(*(double*)((nint)flange + 464), RelOps.GE, *(double*)((nint)flange + 312)) != 0)
 			{
 				return 6;
 			}
@@ -135,9 +135,8 @@ internal partial class Module1
 		// The slope at +24 must not be zero here; SetMaxHubSlope only ever writes 1/3 or 1.0.
 		minHubLen /= *(double*)((nint)flng + 24);
 		ushort result;
-		// This returns 16 when the length at +448 fails comparison mode 4 against the required
-		// length.
-		if (CompareReal(*(double*)((nint)flng + 448), 4, minHubLen) == 0)
+		// This returns 16 when the length at +448 is below the required length (RelOps.LT).
+		if (CompareReal(*(double*)((nint)flng + 448), RelOps.LT, minHubLen) == 0)
 		{
 			result = 0;
 		}
@@ -167,8 +166,8 @@ internal partial class Module1
 			{
 				*gap = (*(double*)((nint)flngS + 320) - *(double*)((nint)flngS + 1128)) * 0.5;
 			}
-			// This returns 6 when the gap fails comparison mode 4 against zero.
-			result = ((CompareReal(*gap, 4, 0.0) == 0) ? ((ushort)result) : (ushort)6);
+			// This returns 6 when the gap is below zero (RelOps.LT).
+			result = ((CompareReal(*gap, RelOps.LT, 0.0) == 0) ? ((ushort)result) : (ushort)6);
 			break;
 		default:
 			return 1;
@@ -213,19 +212,19 @@ internal partial class Module1
 				radialSpace2 = (*(double*)((nint)flngS + 1128) - ufgDia) * 0.5;
 				hubSpace = (ringLargeEnd - *(double*)((nint)flange + 320)) * 0.5;
 			}
-			// Either radial space failing comparison mode 4 against zero returns 6, before any
+			// Either radial space below zero (RelOps.LT) returns 6, before any
 			// weld sizes are checked.
-			if (CompareReal(radialSpace1, 4, 0.0) != 0 || CompareReal(radialSpace2, 4, 0.0) != 0)
+			if (CompareReal(radialSpace1, RelOps.LT, 0.0) != 0 || CompareReal(radialSpace2, RelOps.LT, 0.0) != 0)
 			{
 				return 6;
 			}
 			// Only type 1 checks the weld size at +8, against both radial spaces. Both types check
 			// the weld size at +16 just below.
-			if (*(ushort*)((nint)flange + 48) == 1 && (CompareReal(*(double*)((nint)flngS + 8), 4, radialSpace1) != 0 || CompareReal(*(double*)((nint)flngS + 8), 2, radialSpace2) != 0))
+			if (*(ushort*)((nint)flange + 48) == 1 && (CompareReal(*(double*)((nint)flngS + 8), RelOps.LT, radialSpace1) != 0 || CompareReal(*(double*)((nint)flngS + 8), RelOps.GT, radialSpace2) != 0))
 			{
 				return 22;
 			}
-			if (CompareReal(*(double*)((nint)flngS + 16), 4, radialSpace1) != 0 || CompareReal(*(double*)((nint)flngS + 16), 2, hubSpace) != 0)
+			if (CompareReal(*(double*)((nint)flngS + 16), RelOps.LT, radialSpace1) != 0 || CompareReal(*(double*)((nint)flngS + 16), RelOps.GT, hubSpace) != 0)
 			{
 				return 22;
 			}
@@ -274,13 +273,13 @@ internal partial class Module1
 		if (*(ushort*)flngS == 1 && mFlng == 0)
 		{
 			*(double*)((nint)flngS + 200) = *(double*)((nint)flngS + 112);
-			// When the value at +216 passes comparison mode 2 against zero, the value at +192 is
+			// When the value at +216 is above zero (RelOps.GT), the value at +192 is
 			// kept and must lie between +200 and +104. Otherwise +192 is reset to +104 and the
 			// flag at +88 is set.
-			if (CompareReal(*(double*)((nint)flngS + 216), 2, 0.0) != 0)
+			if (CompareReal(*(double*)((nint)flngS + 216), RelOps.GT, 0.0) != 0)
 			{
 				*(short*)((nint)flngS + 88) = 0;
-				if (CompareReal(*(double*)((nint)flngS + 192), 5, *(double*)((nint)flngS + 200)) != 0 || CompareReal(*(double*)((nint)flngS + 192), 3, *(double*)((nint)flngS + 104)) != 0)
+				if (CompareReal(*(double*)((nint)flngS + 192), RelOps.LE, *(double*)((nint)flngS + 200)) != 0 || CompareReal(*(double*)((nint)flngS + 192), RelOps.GE, *(double*)((nint)flngS + 104)) != 0)
 				{
 					return 5;
 				}
@@ -474,7 +473,7 @@ internal partial class Module1
 					{
 						if (*(ushort*)((nint)tG + 2) != 0)
 						{
-							if (CompareReal(*(double*)((nint)tG + 216), 2, 0.0) != 0)
+							if (CompareReal(*(double*)((nint)tG + 216), RelOps.GT, 0.0) != 0)
 							{
 								SetRmDtMenu(matl);
 							}

@@ -78,11 +78,11 @@ internal partial class Module1
 
     /// <summary>
     /// Returns the absolute value of the double at offset 40. E is set to 1.0 whenever
-    /// CompareReal(value, 4, 0.0) reports a hit, and otherwise to the stored factor at offset 104.
+    /// CompareReal(value, RelOps.LT, 0.0) reports a hit, and otherwise to the stored factor at offset 104.
     /// </summary>
     internal static unsafe double SetP_ASME2_Data(double* E, StandardPressureAsme2* p)
     {
-        if (CompareReal(*(double*)((nint)p + 40), 4, 0.0) != 0)
+        if (CompareReal(*(double*)((nint)p + 40), RelOps.LT, 0.0) != 0)
         {
             *E = 1.0;
         }
@@ -1029,17 +1029,17 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Warns when CompareReal(mRatio, 2, 1.0) reports a hit. The output is updated, and mRatio
+    /// Warns when CompareReal(mRatio, RelOps.GT, 1.0) reports a hit. The output is updated, and mRatio
     /// returned, only when mRatio passes the same test against prevRatio. This lets a running value
     /// be passed back in across several calls.
     /// </summary>
     internal static double E2kOutputRatioCheck(ushort amStressRatio, ushort pW1, ushort pW2, ushort pAct, ushort pAll, ushort pRat, double mRatio, double prevRatio)
     {
-        if (CompareReal(mRatio, 2, 1.0) != 0)
+        if (CompareReal(mRatio, RelOps.GT, 1.0) != 0)
         {
             WarnAndBlink(pW1, pW2, pAct, pAll, pRat, -1);
         }
-        if (CompareReal(mRatio, 2, prevRatio) != 0)
+        if (CompareReal(mRatio, RelOps.GT, prevRatio) != 0)
         {
             E2kOutputRatio(amStressRatio, pRat, mRatio);
             return mRatio;
@@ -1088,8 +1088,8 @@ internal partial class Module1
     internal static void E2kSetErrMsg(ushort maxReqd, ushort ptr, double rVal)
     {
         double current = E2kGetEngReal(ptr);
-        if ((maxReqd == 1 && CompareReal(rVal, 2, current) != 0) ||
-            (maxReqd == 0 && (CompareReal(current, 1, 0.0) != 0 || CompareReal(rVal, 4, current) != 0)))
+        if ((maxReqd == 1 && CompareReal(rVal, RelOps.GT, current) != 0) ||
+            (maxReqd == 0 && (CompareReal(current, RelOps.EQ, 0.0) != 0 || CompareReal(rVal, RelOps.LT, current) != 0)))
         {
             E2kSetEngReal(ptr, rVal);
         }

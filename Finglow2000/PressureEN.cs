@@ -24,15 +24,15 @@ unsafe partial class Module1
     /// </summary>
     static double EnInputs(F23DGeometryShell* sh, StdIntPressureEN* ip, double* ea)
     {
-        if (CompareReal(ip->P, 5, 0.0) != 0)
+        if (CompareReal(ip->P, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, ip->pId, -1);
         }
-        if (CompareReal(ip->f, 5, 0.0) != 0 || CompareReal(ip->z, 5, 0.0) != 0)
+        if (CompareReal(ip->f, RelOps.LE, 0.0) != 0 || CompareReal(ip->z, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, ip->fId, -1);
         }
-        if (CompareReal(sh->Di, 5, 0.0) != 0)
+        if (CompareReal(sh->Di, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, sh->DiId, -1);
         }
@@ -72,11 +72,11 @@ unsafe partial class Module1
     /// </summary>
     static void EnThickLimit(double Di, StdIntPressureEN* ip)
     {
-        if (CompareReal(ip->e, 5, 0.0) != 0)
+        if (CompareReal(ip->e, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, ip->pId, ip->fId, -1);
         }
-        if (CompareReal(ip->e / (Di + 2.0 * ip->e), 2, 0.16) != 0)
+        if (CompareReal(ip->e / (Di + 2.0 * ip->e), RelOps.GT, 0.16) != 0)
         {
             WarnAndBlinkOpt(ip->limitMsg, ip->pId, -1);
         }
@@ -98,7 +98,7 @@ unsafe partial class Module1
         double fz = ip->f * ip->z;
         ip->e = ip->P * Di / (2.0 * fz - ip->P) / ca;
         ip->Pmax = 2.0 * fz * ea * ca / (Di + ea * ca);
-        if (CompareReal(ip->e, 5, 0.0) != 0)
+        if (CompareReal(ip->e, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, ip->pId, ip->fId, -1);
         }
@@ -112,7 +112,7 @@ unsafe partial class Module1
         F23DGeometryCone* cone = (F23DGeometryCone*)EnLinked(ip, 280);
         double ca = cos(cone->alpha * Math.PI / 180.0);
         double ea = cone->body.T - ip->c;
-        if (CompareReal(cone->alpha, 2, 75.0) != 0 || CompareReal(ea * ca / (cone->body.Di + 2.0 * ip->c + ea * ca), 4, 0.001) != 0)
+        if (CompareReal(cone->alpha, RelOps.GT, 75.0) != 0 || CompareReal(ea * ca / (cone->body.Di + 2.0 * ip->c + ea * ca), RelOps.LT, 0.001) != 0)
         {
             WarnAndBlinkOpt(ip->limitMsg, cone->body.TId, -1);
         }
@@ -126,7 +126,7 @@ unsafe partial class Module1
     {
         F23DGeometryHead* hd = (F23DGeometryHead*)EnLinked(ip, 284);
         double K = hd->crown;
-        if (CompareReal(K, 5, 0.0) != 0)
+        if (CompareReal(K, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, hd->ratioId, -1);
         }
@@ -155,7 +155,7 @@ unsafe partial class Module1
             *R = hd->crown + ip->c;
             *r = hd->knuckle + ip->c;
         }
-        if (CompareReal(*R, 5, 0.0) != 0 || CompareReal(*r, 5, 0.0) != 0)
+        if (CompareReal(*R, RelOps.LE, 0.0) != 0 || CompareReal(*r, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, hd->ratioId, hd->knuckleId, -1);
         }
@@ -183,7 +183,7 @@ unsafe partial class Module1
     /// </summary>
     static double EnToriFb(StdIntPressureEN* ip)
     {
-        if (CompareReal(ip->ReT, 5, 0.0) != 0)
+        if (CompareReal(ip->ReT, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, ip->reId, -1);
         }
@@ -212,7 +212,7 @@ unsafe partial class Module1
         ip->beta = EnToriBeta(ey, R, r, Di);
         ip->eb = k * pow(P / (111.0 * EnToriFb(ip)) * pow(Di / r, 0.825), 1.0 / 1.5);
         ip->e = EngMaxReal(EngMaxReal(ip->es, ip->ey), ip->eb);
-        if (CompareReal(ip->es, 5, 0.0) != 0)
+        if (CompareReal(ip->es, RelOps.LE, 0.0) != 0)
         {
             fatal_error(27, ip->pId, ip->fId, -1);
         }
@@ -227,7 +227,7 @@ unsafe partial class Module1
         double R, r, ea;
         F23DGeometryHead* hd = EnToriRadii(ip, &R, &r);
         double Di = EnInputs(&hd->shell, ip, &ea);
-        if (CompareReal(ea, 5, 0.0) != 0)
+        if (CompareReal(ea, RelOps.LE, 0.0) != 0)
         {
             ip->Pmax = 0.0;
             return;
@@ -250,8 +250,8 @@ unsafe partial class Module1
         double Di = hd->shell.Di + 2.0 * ip->c;
         double ea = hd->shell.T - ip->c;
         double De = Di + 2.0 * ea;
-        if (CompareReal(r, 2, 0.2 * Di) != 0 || CompareReal(r, 4, 0.06 * Di) != 0 || CompareReal(r, 4, 2.0 * ip->e) != 0
-            || CompareReal(ip->e, 2, 0.08 * De) != 0 || CompareReal(ea, 4, 0.001 * De) != 0 || CompareReal(R, 2, De) != 0)
+        if (CompareReal(r, RelOps.GT, 0.2 * Di) != 0 || CompareReal(r, RelOps.LT, 0.06 * Di) != 0 || CompareReal(r, RelOps.LT, 2.0 * ip->e) != 0
+            || CompareReal(ip->e, RelOps.GT, 0.08 * De) != 0 || CompareReal(ea, RelOps.LT, 0.001 * De) != 0 || CompareReal(R, RelOps.GT, De) != 0)
         {
             WarnAndBlinkOpt(ip->limitMsg, hd->ratioId, hd->knuckleId, hd->shell.TId, -1);
         }

@@ -271,11 +271,11 @@ internal partial class Module1
     internal static unsafe ushort F23DGeometryHubSide(F23DGeometryHub* hub)
     {
         ushort side;
-        if (CompareReal(*((double*)hub + 1), 2, *((double*)hub + 5)) != 0)
+        if (CompareReal(*((double*)hub + 1), RelOps.GT, *((double*)hub + 5)) != 0)
         {
             side = 0;
         }
-        else if (CompareReal(*((double*)hub + 1), 4, *((double*)hub + 6)) == 0)
+        else if (CompareReal(*((double*)hub + 1), RelOps.LT, *((double*)hub + 6)) == 0)
         {
             side = 2;
         }
@@ -313,7 +313,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ushort F23DConvertVols(F23DGeometryData* v, double* cVol, double sg, double* vol, double* wt)
     {
-        if (CompareReal(cVol[0], 3, cVol[1]) != 0 && F23DConvertVolToWt(v, cVol[0] - cVol[1], sg, wt) == 0)
+        if (CompareReal(cVol[0], RelOps.GE, cVol[1]) != 0 && F23DConvertVolToWt(v, cVol[0] - cVol[1], sg, wt) == 0)
         {
             return (ushort)F23DConvertVolToVol(v, cVol[1], vol);
         }
@@ -340,7 +340,7 @@ internal partial class Module1
         }
 
         // Remove  any Pi2 excess
-        if (CompareReal(*ang, 3, *((double*)v + 2)) != 0)
+        if (CompareReal(*ang, RelOps.GE, *((double*)v + 2)) != 0)
         {
             do
             {
@@ -350,11 +350,11 @@ internal partial class Module1
                 fltAng = *ang - *((double*)v + 2);
                 *ang = fltAng;
             }
-            while (CompareReal(fltAng, 3, *((double*)v + 2)) != 0);
+            while (CompareReal(fltAng, RelOps.GE, *((double*)v + 2)) != 0);
         }
 
         // Add any Pi2 additions
-        if (CompareReal(*ang, 4, 0.0) != 0)
+        if (CompareReal(*ang, RelOps.LT, 0.0) != 0)
         {
             do
             {
@@ -364,12 +364,12 @@ internal partial class Module1
                 fltAng = *((double*)v + 2) + *ang;
                 *ang = fltAng;
             }
-            while (CompareReal(fltAng, 4, 0.0) != 0);
+            while (CompareReal(fltAng, RelOps.LT, 0.0) != 0);
         }
 
         // For those on the edge, meaning 360.0001 Then they 
         // become 0 or 1e-7 of first cycle.
-        if (CompareReal(*ang, 1, 0.0) != 0)
+        if (CompareReal(*ang, RelOps.EQ, 0.0) != 0)
         {
             *ang = 0.0;
         }
@@ -429,9 +429,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ushort F23DGeometryOdId(ushort amSolid, double* dia, double* thk)
     {
-        if (CompareReal(*((double*)dia + 0), 5, *((double*)dia + 1)) == 0)
+        if (CompareReal(*((double*)dia + 0), RelOps.LE, *((double*)dia + 1)) == 0)
         {
-            if (amSolid != 0 || CompareReal(*((double*)dia + 1), 5, 0.0) == 0)
+            if (amSolid != 0 || CompareReal(*((double*)dia + 1), RelOps.LE, 0.0) == 0)
             {
                 *((double*)thk + 0) = (*((double*)dia + 0) - *((double*)dia + 1)) * 0.5;
                 return 0;
@@ -470,7 +470,7 @@ internal partial class Module1
     internal static unsafe ushort F23DGeometryOid(ushort amSolid, ushort mPtr, double* dia, double thk)
     {
         double* diaPtr;
-        if (CompareReal(thk, 5, 0.0) != 0)
+        if (CompareReal(thk, RelOps.LE, 0.0) != 0)
         {
             return 3;
         }
@@ -498,9 +498,9 @@ internal partial class Module1
                     }
             }
 
-            if (CompareReal(*((double*)dia + 0), 5, *((double*)diaPtr + 0)) == 0)
+            if (CompareReal(*((double*)dia + 0), RelOps.LE, *((double*)diaPtr + 0)) == 0)
             {
-                if (CompareReal(*((double*)diaPtr + 0), 5, 0.0) == 0 || amSolid != 0)
+                if (CompareReal(*((double*)diaPtr + 0), RelOps.LE, 0.0) == 0 || amSolid != 0)
                 {
                     return 0;
                 }
@@ -516,9 +516,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ushort F23DGeometryCylValid(F23DGeometryShell* cyl)
     {
-        if (cyl != null && CompareReal(*((double*)cyl + 5), 2, 0.0) != 0 && CompareReal(*((double*)cyl + 3), 2, *((double*)cyl + 4)) != 0)
+        if (cyl != null && CompareReal(*((double*)cyl + 5), RelOps.GT, 0.0) != 0 && CompareReal(*((double*)cyl + 3), RelOps.GT, *((double*)cyl + 4)) != 0)
         {
-            if ((int)*((ushort*)cyl + 3) != 0 || CompareReal(*((double*)cyl + 4), 2, 0.0) != 0)
+            if ((int)*((ushort*)cyl + 3) != 0 || CompareReal(*((double*)cyl + 4), RelOps.GT, 0.0) != 0)
             {
                 return 1;
             }
@@ -542,7 +542,7 @@ internal partial class Module1
         {
             len = fabs(loc1 - loc2);
             *((double*)cyl + 8) = len;
-            if (canBzero != 0 || CompareReal(len, 2, 0.0) != 0)
+            if (canBzero != 0 || CompareReal(len, RelOps.GT, 0.0) != 0)
             {
                 retCode = 0;
             }
@@ -985,7 +985,7 @@ internal partial class Module1
         intpart = Math.Floor(temp);
         // Even means rVal/2 has no fraction within 1e-07. Example: 6 gives 3 against 3, which is
         // even; 7 gives 3.5 against 3, which is not.
-        isEven = CompareReal(temp, 1, intpart);
+        isEven = CompareReal(temp, RelOps.EQ, intpart);
         return isEven;
     }
 
@@ -1024,7 +1024,7 @@ internal partial class Module1
     internal static double EngMaxReal(double val1, double val2)
     {
         // Within 1e-07 the values count as equal and val2 is returned.
-        if (CompareReal(val1, 2, val2) != 0)
+        if (CompareReal(val1, RelOps.GT, val2) != 0)
         {
             return val1;
         }
@@ -1036,7 +1036,7 @@ internal partial class Module1
 
     internal static double EngMinReal(double val1, double val2)
     {
-        if (CompareReal(val1, 4, val2) != 0)
+        if (CompareReal(val1, RelOps.LT, val2) != 0)
         {
             return val1;
         }
