@@ -164,9 +164,9 @@ internal partial class Module1
         ret = F23DGeometryCylinder(v, (F23DGeometryShell*)((double*)hd + 5));
         if (ret == 0)
         {
-            switch ((int)*((ushort*)hd + 0))
+            switch (*((ushort*)hd + 0))
             {
-                case (int)3:
+                case 3:
                     {
                         ret = F23DGeometryHemiWtVol(v, hd);
                         if (ret != 0)
@@ -177,8 +177,8 @@ internal partial class Module1
                         break;
                     }
 
-                case (int)4:
-                case (int)5:
+                case 4:
+                case 5:
                     {
                         ret = F23DGeometryEllipsWtVol(v, hd);
                         if (ret != 0)
@@ -189,8 +189,8 @@ internal partial class Module1
                         break;
                     }
 
-                case (int)6:
-                case (int)7:
+                case 6:
+                case 7:
                     {
                         ret = F23DGeometryToriWtVol(v, hd);
                         if (ret != 0)
@@ -393,9 +393,9 @@ internal partial class Module1
     internal static unsafe ushort F23DGeometryNoid(F23DGeometryData* v, F23DGeometryShell* cyl)
     {
         ushort ret = 2;
-        switch ((int)*((ushort*)cyl + 0))
+        switch (*((ushort*)cyl + 0))
         {
-            case (int)0:
+            case 0:
                 {
                     if (GetPipeSchedule(*((ushort*)v + 3), *((ushort*)cyl + 1), *((ushort*)cyl + 2), (double*)((double*)cyl + 3), (double*)((double*)cyl + 5)) != 0)
                     {
@@ -405,9 +405,9 @@ internal partial class Module1
                     break;
                 }
 
-            case (int)1:
-            case (int)2:
-            case (int)3:
+            case 1:
+            case 2:
+            case 3:
                 {
                     ret = F23DGeometryNoidSet((ushort)*((ushort*)cyl + 0), (F23DGeometryShell*)cyl);
                     break;
@@ -444,9 +444,9 @@ internal partial class Module1
     internal static ushort F23DGetFlushSide(ushort noid)
     {
         ushort flushSide;
-        switch ((int)noid)
+        switch (noid)
         {
-            case (int)2:
+            case 2:
                 {
                     flushSide = 1;
                     break;
@@ -476,16 +476,16 @@ internal partial class Module1
         }
         else
         {
-            switch ((int)mPtr)
+            switch (mPtr)
             {
-                case (int)0:
+                case 0:
                     {
                         diaPtr = ((double*)dia + 1);
                         diaPtr[0] = *((double*)dia + 0) - (double)(thk * 2.0);
                         break;
                     }
 
-                case (int)1:
+                case 1:
                     {
                         diaPtr = ((double*)dia + 1);
                         dia[0] = (double)(thk * 2.0) + diaPtr[0];
